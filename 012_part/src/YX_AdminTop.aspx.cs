@@ -1,0 +1,9 @@
+using System;
+using System.Data.SqlClient;
+public partial class Admin_YX_AdminTop : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}
