@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="Class_list.ascx.cs" Inherits="Admin_Class_list" %>

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="NewsClass.ascx.cs" Inherits="Admin_NewsClass" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="YX_MSN.aspx.cs" Inherits="Admin_QQ_YX_MSN" %>

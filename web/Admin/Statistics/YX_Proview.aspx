@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="YX_Proview.aspx.cs" Inherits="Admin_Statistics_YX_Proview" %>

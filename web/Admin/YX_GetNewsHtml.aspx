@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="YX_GetNewsHtml.aspx.cs" Inherits="Admin_YX_GetNewsHtml" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="YX_SystemMaster.aspx.cs" Inherits="Admin_YX_SystemMaster" %>

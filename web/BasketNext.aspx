@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BasketNext.aspx.cs" Inherits="BasketNext" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CartBasket.aspx.cs" Inherits="CartBasket" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CartBasket_Next.aspx.cs" Inherits="CartBasket_Next" %>

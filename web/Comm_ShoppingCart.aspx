@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Comm_ShoppingCart.aspx.cs" Inherits="Comm_ShoppingCart" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DNS.aspx.cs" Inherits="DNS" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HSearchResult.aspx.cs" Inherits="HSearchResult" %>

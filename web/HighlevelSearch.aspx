@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HighlevelSearch.aspx.cs" Inherits="HighlevelSearch" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HistoryProduct.aspx.cs" Inherits="HistoryProduct" %>

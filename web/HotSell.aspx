@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HotSell.aspx.cs" Inherits="HotSell" %>

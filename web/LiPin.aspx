@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="LiPin.aspx.cs" Inherits="LiPin" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Mailsubscribe.aspx.cs" Inherits="Mailsubscribe" %>

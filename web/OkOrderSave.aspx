@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OkOrderSave.aspx.cs" Inherits="OkOrderSave" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OrderOk.aspx.cs" Inherits="OrderOk" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Pinglun.aspx.cs" Inherits="Pinglun" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ProClass.aspx.cs" Inherits="ProClass" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Productlist.aspx.cs" Inherits="Productlist" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="QueHuo.aspx.cs" Inherits="QuHuo" %>

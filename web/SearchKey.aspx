@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SearchKey.aspx.cs" Inherits="SearchKey" %>

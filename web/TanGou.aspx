@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="TanGou.aspx.cs" Inherits="TanGou" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="UpdateViewNews.aspx.cs" Inherits="UpdateViewNews" %>

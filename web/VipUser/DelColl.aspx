@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DelColl.aspx.cs" Inherits="VipUser_DelColl" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="VipReg.aspx.cs" Inherits="VipUser_VipReg" %>

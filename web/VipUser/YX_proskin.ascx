@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="YX_proskin.ascx.cs" Inherits="VipUser_YX_proskin" %>

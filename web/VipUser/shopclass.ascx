@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="shopclass.ascx.cs" Inherits="VipUser_shopclass" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="yx_buyer.aspx.cs" Inherits="VipUser_yx_buyer" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="YX_ShopVotere.aspx.cs" Inherits="YX_ShopVotere" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="buyproduct_comp.aspx.cs" Inherits="buyproduct_comp" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="closeweb.aspx.cs" Inherits="closeweb" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="creditrate.aspx.cs" Inherits="creditrate" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="infouser.aspx.cs" Inherits="infouser" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AutoReceive.aspx.cs" Inherits="AutoReceive" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="sendemall.aspx.cs" Inherits="sendemall" %>

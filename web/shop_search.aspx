@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="shop_search.aspx.cs" Inherits="ViewProductClassInfo" %>

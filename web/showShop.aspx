@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="showShop.aspx.cs" Inherits="showShop" %>

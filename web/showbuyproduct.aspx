@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="showbuyproduct.aspx.cs" Inherits="showbuyproduct" %>

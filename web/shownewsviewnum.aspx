@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="shownewsviewnum.aspx.cs" Inherits="showNewsViewnum" %>

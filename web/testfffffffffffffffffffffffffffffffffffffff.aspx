@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="testfffffffffffffffffffffffffffffffffffffff.aspx.cs" Inherits="testfffffffffffffffffffffffffffffffffffffff" %>

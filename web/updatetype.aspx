@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="updatetype.aspx.cs" Inherits="updatetype" %>
