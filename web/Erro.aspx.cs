@@ -1,3 +1,4 @@
+using PetShop.Model;
 using System;
 using System.Web;
 using System.Web.Security;

@@ -184,3 +184,6 @@ namespace ASP
         }
     }
 }
+
+// The run-time compiler names its own class for Global.asax ASP.global_asax, so Global.asax inherits this one.
+public class GlobalApplication : ASP.global_asax { }

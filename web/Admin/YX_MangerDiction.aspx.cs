@@ -184,9 +184,9 @@ public class Admin_YX_MangerDiction : System.Web.UI.Page, System.Web.SessionStat
     /// <summary>
     /// Profile 属性。
     /// </summary>
-    protected new ProfileCommon Profile {
+    protected new PetShop.Model.ProfileCommon Profile {
         get {
-            return ((ProfileCommon)(this.Context.Profile));
+            return ((PetShop.Model.ProfileCommon)(this.Context.Profile));
         }
     }
     

@@ -7,7 +7,7 @@ CREATE TABLE [YX_SHOPClass] (YX_SHOPClassid int IDENTITY(1,1) PRIMARY KEY, YX_SH
 GO
 CREATE TABLE [YX_ShopLink] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_UserID int, YX_SetUsername varchar(50), YX_SetShopName varchar(100))
 GO
-CREATE TABLE [YX_ShopTemplate] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_Name varchar(50), YX_Cssname varchar(50), YX_Default int DEFAULT (0))
+CREATE TABLE [YX_ShopTemplate] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_Cssname varchar(50), YX_Default int DEFAULT (0))
 GO
 CREATE TABLE [YX_Store] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_Name varchar(50))
 GO
@@ -41,7 +41,7 @@ CREATE TABLE [YX_Collection] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_CollUser v
 GO
 CREATE TABLE [YX_Sell] (yx_id int IDENTITY(1,1) PRIMARY KEY, YX_UserID int, YX_ProID int, YX_SellUserID int, YX_SellContent varchar(200), YX_SellType int DEFAULT (0), YX_PjType varchar(50), yx_lxfs varchar(200), yx_fhsj varchar(200), yx_xfcd varchar(200), yx_ddzt varchar(200), yx_thfw varchar(200), YX_SellDate datetime DEFAULT (getdate()))
 GO
-CREATE TABLE [YX_Vote] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_voidType int DEFAULT (0), YX_SellUser int, YX_ProID int DEFAULT (0), YX_maiuser int, YX_VoteContent text, YX_VoteTiem datetime DEFAULT (getdate()), YX_hfContent varchar(500) DEFAULT (''), YX_VoidhfTime datetime)
+CREATE TABLE [YX_Vote] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_voidType int DEFAULT (0), YX_SellUser int, YX_ProID int DEFAULT (0), YX_maiuser int, YX_VoteContent text, YX_VoteTiem datetime DEFAULT (getdate()), YX_hfContent varchar(500), YX_VoidhfTime datetime)
 GO
 CREATE TABLE [YX_Matches] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_DowryType varchar(50), YX_QdWeight float DEFAULT (0), YX_Qdprice money DEFAULT (0), YX_XFDW money DEFAULT (0))
 GO
@@ -53,11 +53,11 @@ CREATE TABLE [QueHuo] (ID int IDENTITY(1,1) PRIMARY KEY, ProclassClass1 varchar(
 GO
 CREATE TABLE [TanGou] (ID int IDENTITY(1,1) PRIMARY KEY, ProInfo varchar(50), Plany_Num int, Plany_Price varchar(50), ComPany_Name varchar(50), ComPany_Person varchar(50), ComPany_Email varchar(50), ComPany_Tel varchar(50), ComPany_Post varchar(50), ComPany_ddr varchar(50), Content varchar(500), Pro_ID int)
 GO
-CREATE TABLE [YX_ProductClass] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ClassName varchar(50), YX_ParentID int DEFAULT (0), YX_ParentPath varchar(200) DEFAULT ('0'), YX_DePath int DEFAULT (0), YX_RootID int DEFAULT (0), YX_Child int DEFAULT (0), YX_OrderID int DEFAULT (0))
+CREATE TABLE [YX_ProductClass] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ClassName varchar(50), YX_ParentID int DEFAULT (0), YX_ParentPath varchar(200), YX_DePath int DEFAULT (0), YX_RootID int DEFAULT (0), YX_Child int DEFAULT (0), YX_OrderID int DEFAULT (0))
 GO
-CREATE TABLE [YX_Article_CMSClass] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ClassName varchar(50), YX_ChannelClass int DEFAULT (0), YX_ParentID int DEFAULT (0), YX_ParentPath varchar(200) DEFAULT ('0'), YX_DePath int DEFAULT (0), YX_RootID int DEFAULT (0), YX_Child int DEFAULT (0), YX_OrderID int DEFAULT (0), YX_PrevID int DEFAULT (0), YX_NextID int DEFAULT (0))
+CREATE TABLE [YX_Article_CMSClass] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ClassName varchar(50), YX_ChannelClass int DEFAULT (0), YX_ParentID int DEFAULT (0), YX_ParentPath varchar(200), YX_DePath int DEFAULT (0), YX_RootID int DEFAULT (0), YX_Child int DEFAULT (0), YX_OrderID int DEFAULT (0), YX_PrevID int DEFAULT (0), YX_NextID int DEFAULT (0))
 GO
-CREATE TABLE [YX_NewsClass] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ClassName varchar(50), YX_ParentID int DEFAULT (0), YX_ParentPath varchar(200) DEFAULT ('0'), YX_DePath int DEFAULT (0), YX_RootID int DEFAULT (0), YX_Child int DEFAULT (0), YX_OrderID int DEFAULT (0))
+CREATE TABLE [YX_NewsClass] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ClassName varchar(50), YX_ParentID int DEFAULT (0), YX_ParentPath varchar(200), YX_DePath int DEFAULT (0), YX_RootID int DEFAULT (0), YX_Child int DEFAULT (0), YX_OrderID int DEFAULT (0))
 GO
 CREATE TABLE [YX_Area] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_AreaName varchar(50), YX_ParentID int DEFAULT (0))
 GO
@@ -113,11 +113,17 @@ CREATE TABLE [YX_MYT] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_MYTID varchar(50)
 GO
 CREATE TABLE [Yx_QQ] (YX_ID int IDENTITY(1,1) PRIMARY KEY, Yx_QQ varchar(50), Yx_Title varchar(50), Yx_Tel varchar(50), Yx_Email varchar(50))
 GO
-CREATE TABLE [dnt_users] (uid int IDENTITY(1,1) PRIMARY KEY, username varchar(50), password varchar(50), groupid int DEFAULT (0), regip varchar(50), oltime int DEFAULT (0), email varchar(50), sigstatus int DEFAULT (0), pmsound varchar(50), showemail int DEFAULT (0), newsletter int DEFAULT (0), newpm int DEFAULT (0), newpmcount int DEFAULT (0), onlinestate int DEFAULT (0))
+CREATE TABLE [dnt_users] (uid int IDENTITY(1,1) PRIMARY KEY, username varchar(50), password varchar(50), groupid int DEFAULT (0), regip varchar(50), oltime int DEFAULT (0), email varchar(50), sigstatus int DEFAULT (0), pmsound varchar(50), showemail int DEFAULT (0), newsletter int DEFAULT (0), newpm int DEFAULT (0), newpmcount int DEFAULT (0), onlinestate int DEFAULT (0), lastip varchar(50), lastvisit datetime, posts int DEFAULT (0), credits int DEFAULT (0))
 GO
 CREATE TABLE [dnt_userfields] (uid int NOT NULL PRIMARY KEY)
 GO
 CREATE TABLE [dnt_statistics] (totalusers int DEFAULT (0), lastusername varchar(50), lastuserid int DEFAULT (0), highestonlineusercount int DEFAULT (0), highestonlineusertime datetime)
+GO
+CREATE TABLE [dnt_online] (olid int NOT NULL PRIMARY KEY, userid int, username varchar(50), ip varchar(50), action int DEFAULT (0), forumid int DEFAULT (0), logintime datetime, lastupdatetime datetime)
+GO
+CREATE TABLE [dnt_failedlogins] (ip varchar(50) NOT NULL PRIMARY KEY, errcount int DEFAULT (0), lastupdate datetime)
+GO
+CREATE TABLE [YX_Profile] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_UserName nvarchar(256) NOT NULL, YX_Data ntext)
 GO
 CREATE PROCEDURE YX_CMSAddChannel @YX_ChannelName varchar(50), @YX_ChannelExc varchar(100), @YX_ChannelType int, @YX_ChannelMode int, @YX_ChannelDir varchar(10), @YX_ChannelStat int, @YX_ChannelUrl varchar(50), @YX_Template varchar(50) AS BEGIN INSERT INTO YX_Channel (YX_ChannelName, YX_ChannelExc, YX_ChannelType, YX_ChannelMode, YX_ChannelDir, YX_ChannelStat, YX_ChannelUrl, YX_Template) VALUES (@YX_ChannelName, @YX_ChannelExc, @YX_ChannelType, @YX_ChannelMode, @YX_ChannelDir, @YX_ChannelStat, @YX_ChannelUrl, @YX_Template); END
 GO
@@ -153,7 +159,7 @@ INSERT INTO YX_Template (yx_id, yx_template_name, yx_template_selectedflag) VALU
 GO
 INSERT INTO YX_Store (YX_ID, YX_Name) VALUES (1, '普通店铺')
 GO
-INSERT INTO YX_ShopTemplate (YX_ID, YX_Name, YX_Cssname, YX_Default) VALUES (1, '默认风格', 'default', 1)
+INSERT INTO YX_ShopTemplate (YX_ID, YX_Cssname, YX_Default) VALUES (1, 'default', 1)
 GO
 INSERT INTO YX_Proskin (YX_ID, YX_SkinName, YX_SkinContent, YX_Default) VALUES (1, '默认风格', 'skin2', 1)
 GO

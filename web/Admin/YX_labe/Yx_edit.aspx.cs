@@ -41,9 +41,9 @@ public class Admin_YX_labe_Yx_edit : global::System.Web.UI.Page, global::System.
     
     protected global::Admin_Admin_Btm chp1;
     
-    protected global::ProfileCommon Profile {
+    protected global::PetShop.Model.ProfileCommon Profile {
         get {
-            return ((global::ProfileCommon)(this.Context.Profile));
+            return ((global::PetShop.Model.ProfileCommon)(this.Context.Profile));
         }
     }
     

@@ -33,9 +33,9 @@ public class YX_labe_Yx_labewrite : global::System.Web.UI.Page, global::System.W
     
     protected global::Admin_Admin_Btm chp1;
     
-    protected global::ProfileCommon Profile {
+    protected global::PetShop.Model.ProfileCommon Profile {
         get {
-            return ((global::ProfileCommon)(this.Context.Profile));
+            return ((global::PetShop.Model.ProfileCommon)(this.Context.Profile));
         }
     }
     

@@ -35,9 +35,9 @@ public class Admin_YX_labe_yx_labeupdat : global::System.Web.UI.Page, global::Sy
     
     protected global::Admin_Admin_Btm SolsaLio_btm1;
     
-    protected global::ProfileCommon Profile {
+    protected global::PetShop.Model.ProfileCommon Profile {
         get {
-            return ((global::ProfileCommon)(this.Context.Profile));
+            return ((global::PetShop.Model.ProfileCommon)(this.Context.Profile));
         }
     }
     

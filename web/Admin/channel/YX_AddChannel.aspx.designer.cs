@@ -1,3 +1,4 @@
+using PetShop.Model;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 

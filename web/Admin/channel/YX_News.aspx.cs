@@ -12,9 +12,9 @@ namespace ASP {
         /// <summary>
         ///Profile 属性。
         ///</summary>
-        protected global::ProfileCommon Profile {
+        protected global::PetShop.Model.ProfileCommon Profile {
             get {
-                return ((global::ProfileCommon)(this.Context.Profile));
+                return ((global::PetShop.Model.ProfileCommon)(this.Context.Profile));
             }
         }
         
