@@ -168,7 +168,7 @@ namespace DrabeTra
         private static int N(string[] p, int i, int value)
         {
             int n;
-            return i < p.Length && int.TryParse(p[i], out n) ? n : value;
+            return i < p.Length && int.TryParse(p[i], out n) && n >= 0 ? n : value;
         }
 
         private int ClassID()
@@ -215,7 +215,7 @@ namespace DrabeTra
         public string Hope_ShowPro(int a, int b, int c)
         {
             HttpCookie k = HttpContext.Current.Request.Cookies["showpro"];
-            string[] s = k == null ? new string[0] : k.Value.Split(',');
+            string[] s = (k == null ? "" : k.Value ?? "").Split(',');
             Array.Reverse(s);
             List<object> ids = new List<object>();
             string list = Ids(s, a, ids);

@@ -166,3 +166,288 @@ GO
 INSERT INTO YX_TSType (YX_ID, YX_TypeName) VALUES (1, '举报')
 GO
 -- TEMPLATES BELOW (seed page templates are appended after this line)
+-- Template set 1 (YX_Template row 1): fragments in YX_ModCms, named by their tag (1 and 2 are YX_WebInfo.YX_Top/YX_Foot),
+-- page templates in YX_CMSModel, and the label catalogue (yx_labewrite/yx_labeviwe) of the tags the engine knows.
+INSERT INTO YX_ModCms (yx_id, yx_modcmsname, yx_modcmscode, YX_TemplateType) VALUES (1, '{$Hope_Top$}', '<div class=top><b>{$Hope_Title$}</b> <a href={$Hope_SitUrl$}Default.aspx>首页</a> <a href={$Hope_SitUrl$}Productlist.aspx>商品</a> <a href={$Hope_SitUrl$}SearchKey.aspx>搜索</a> <a href={$Hope_SitUrl$}News.aspx>资讯</a> <a href={$Hope_SitUrl$}CartList.aspx>购物车</a> <a href={$Hope_SitUrl$}VipUser/Managevip_index.aspx>会员中心</a> <a href={$Hope_SitUrl$}Help.aspx>帮助</a><br><iframe src={$Hope_SitUrl$}Login_Stat.aspx width=600 height=40 frameborder=0></iframe></div>', 1)
+GO
+INSERT INTO YX_ModCms (yx_id, yx_modcmsname, yx_modcmscode, YX_TemplateType) VALUES (2, '{$Hope_Foot$}', '<div class=foot>{$Hope_Title$} <a href={$Hope_SitUrl$}Map.aspx>网站地图</a> <a href={$Hope_SitUrl$}OrderSearch.aspx>订单查询</a></div>', 1)
+GO
+INSERT INTO YX_ModCms (yx_id, yx_modcmsname, yx_modcmscode, YX_TemplateType) VALUES (3, '{$Hope_Head$}', '<!doctype html><meta charset=utf-8><link rel=stylesheet href={$Hope_SitUrl$}{$Hope_Skin$}style/main.css>', 1)
+GO
+INSERT INTO YX_ModCms (yx_id, yx_modcmsname, yx_modcmscode, YX_TemplateType) VALUES (4, '{$Hope_Login$}', '<form method=post action={$Hope_SitUrl$}login.aspx target=_top>会员<input name=Yx_vipName size=10> 密码<input type=password name=Yx_vipPassword size=10> <input type=submit value=登录> <a href={$Hope_SitUrl$}VipUser/VipReg.aspx target=_top>注册</a></form>', 1)
+GO
+INSERT INTO YX_ModCms (yx_id, yx_modcmsname, yx_modcmscode, YX_TemplateType) VALUES (5, '{$Hope_LoginOk$}', '{$Hope_SiteUser$} 您好 <a href={$Hope_SitUrl$}VipUser/Managevip_index.aspx target=_top>会员中心</a> <a href={$Hope_SitUrl$}Default.aspx?Flag=LoginOut target=_top>退出</a>', 1)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'default', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>商品分类</h3>
+{#Hope_ClassList*50#}
+<h3>最新商品</h3>
+{#Hope_ProList*10,5,20,0#}
+<h3>最近浏览</h3>
+{#Hope_ShowPro*5,5,20#}
+<h3>最新资讯</h3>
+{#Hope_NewsList*10,30#}
+<h3>投票</h3><form method=post action=Default.aspx>{$Hope_Inves$}<input type=submit value=投票> <a href=votes.aspx>查看结果</a></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Productlist_1', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+{#Hope_ClassList*50#}
+<form method=post action=Product_comp.aspx>{#Hope_ProList*40,5,20,0,1#}<input type=submit value=对比></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'ProClass', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+{#Hope_ClassList*50#}
+<form method=post action=Product_comp.aspx>{#Hope_ProList*40,5,20,0,1#}<input type=submit value=对比></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'ProClass2', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+{#Hope_ClassList*50#}
+<form method=post action=Product_comp.aspx>{#Hope_ProList*40,5,20,0,1#}<input type=submit value=对比></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'ProClass_list', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+{#Hope_ClassList*50#}
+<form method=post action=Product_comp.aspx>{#Hope_ProList*40,5,20,0,1#}<input type=submit value=对比></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Hotsell', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>热卖商品</h3>{#Hope_ProList*40,5,20,1#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'shopChildPage', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>搜索结果</h3>{#Hope_ProList*40,5,20,0#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'HSearchResult', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>搜索结果</h3>{#Hope_ProList*40,5,20,0#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'SearchPage', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<form method=post action=Productlist.aspx>商品名称<input name=keyword><br><input type=submit value=搜索></form><a href=HighlevelSearch.aspx>高级搜索</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'HighlevelSearch', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<a id=search_pro href=HighlevelSearch.aspx>搜商品</a> <a id=search_shop href=HighlevelSearch.aspx?searchtype=1>搜店铺</a><div id=searchpro><form action=search_pros.aspx>关键字<input name=keyword> 分类号<input name=type size=4><input type=submit value=搜索></form></div><div id=searchshop><form action=shop_search.aspx><input type=hidden name=keywordtype value=1>店铺<input name=keyword> 地区<input name=address><input type=submit value=搜索></form></div>{$Hope_searchtype$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'History_Pro', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>最近浏览</h3>
+{#Hope_ShowPro*20,5,20#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Product_Comp', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>商品对比</h3>{#Hope_Compare*0#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'BuyProduct_Comp', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>求购对比</h3>{#Hope_Compare*1#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'News', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>资讯</h3>{#Hope_NewsList*30,40#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Show_ModeNews', '1', '{$Hope_Head$}<title>{$News_UrlName$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>{$News_UrlName$}</h3>{#Hope_NewsList*30,40#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'HelpCenter', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>帮助中心</h3>{#Hope_NewsList*30,40#}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Map', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>网站地图</h3><a href=Default.aspx>首页</a> <a href=Productlist.aspx>商品列表</a> <a href=HotSell.aspx>热卖</a> <a href=_ProClass_list.aspx>官方集市</a> <a href=SearchKey.aspx>搜索</a> <a href=News.aspx>资讯</a> <a href=Help.aspx>帮助</a> <a href=LiPin.aspx>礼品</a> <a href=QueHuo.aspx>缺货登记</a> <a href=Messages.aspx>留言</a> <a href=OrderSearch.aspx>订单查询</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Messages', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>留言</h3><a href=VipUser/Yx_VipSend.aspx>给管理员留言</a> <a href=VipUser/Yx_Messages.aspx>我的留言</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'LiPin', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>礼品</h3><a href=VipUser/YX_VipJF.aspx>用积分兑换礼品</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Erro', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<p>操作错误，页面或店铺不存在。<a href=Default.aspx>返回首页</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'OrderSearch', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<form action=VipUser/Yx_OderSearch.aspx><input type=hidden name=type value=1>订单号<input name=id><br><input type=submit value=查询></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'VipLogin', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<form method=post action=login.aspx>会员名<input name=Yx_vipName><br>密码<input type=password name=Yx_vipPassword><br><input type=submit value=登录></form><a href=VipUser/VipReg.aspx>注册</a> <a href=VipUser/Yx_FindPass.aspx>找回密码</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'VipRegOk', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<p>{$Hope_SiteUser$}，注册成功！<a href=Yx_VipLogin.aspx>登录</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'QueHuo', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>缺货登记</h3><form method=post action=?Flag=Save>分类<input name=name1> 商品<input name=prodname1><br>分类<input name=name2> 商品<input name=prodname2><br>分类<input name=name3> 商品<input name=prodname3><br>分类<input name=name4> 商品<input name=prodname4><br>分类<input name=name5> 商品<input name=prodname5><br>姓名<input name=uid> 电话<input name=tel> 邮箱<input name=email><br><input type=submit value=登记></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'TuanGou', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>团购：{$Hope_ProName$}</h3><img src="{$Hope_ProSimg$}"> 编码{$Hope_ProBMa$} 价格{$Hope_ProPrice$}<div>{$Hope_ProContent$}</div><form method=post action=?Flag=Save&YX_MID={$Hope_ProID$}><input type=hidden name=ID value={$Hope_ProID$}>团购说明<input name=info><br>数量<input name=buy_num><br>期望价格<input name=holp_price><br>单位<input name=com_name><br>联系人<input name=lianxiren><br>邮箱<input name=mail><br>电话<input name=tel><br>邮编<input name=zip><br>地址<input name=address><br>备注<input name=beizhu><br><input type=submit value=提交></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Pinglun', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>评论：{$Hope_Show_ProName$}</h3>{$Hope_ProPingLun$}<form method=post action=Pinglun.aspx?flag=Add&YX_MID={$Hope_Show_ProID$}>姓名<input name=pname><br>邮箱<input name=pemail><br>评分<input name=pnumber><br>内容<textarea name=pcontent></textarea><br><input type=submit value=发表></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'ShowProduct', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<link rel=stylesheet href={$Hope_proskin$}><script>function showBuyType(t,s){document.write(s>1?''暂不能购买'':t>2?''<a href=Basket_cj.aspx?YX_ID={$Pro_ID$}>出价</a>'':''<a href=Basket.aspx?YX_ID={$Pro_ID$}>立即购买</a> <a href=CartList.aspx?addItem={$Pro_ID$}>加入购物车</a> <a href=TanGou.aspx?YX_MID={$Pro_ID$}>团购</a>'')}function showBuyType2(){}</script>
+<a href=Productlist.aspx?ClassID={$Hope_Show_ClassID$}>{$Hope_Show_ClassName$}</a> &gt; {$Hope_Show_ProName$} {$Hope_pals$}{$Hope_palname$} {$Hope_pal$}
+<table><tr><td><img src="{$Hope_Show_ProSPic$}"></td><td><h2>{$Hope_Show_ProName$}</h2>价格：{$Hope_Show_ProPic$} 元 ({$YX_Progmfs$})<br>{$YX_xxqk$}{$YX_Proyfdyf$}编号：{$Hope_Show_ProID$} 编码：{$Hope_Show_ProBianMa$} 单位：{$Hope_Show_ProDw$} 重量：{$Hope_Show_ProWht$} 库存：{$Hope_Show_Prokc$} 浏览：{$YX_viewnum$}<br>新旧：{$YX_bx$} 所在地：{$YX_area$} {$strpinpai$}<ul>{$yx_strxx$}{$yx_strsx$}</ul>剩余时间：{$yx_sysj$} {$yx_tgsl$}<br>{$YX_strgmfspic$}{$Hope_gmf$} <a href="ShowProduct.aspx?YX_MID={$Pro_ID$}&Flag=1&Proname={$Hope_Show_ProName$}">收藏</a> <a href=Pinglun.aspx?YX_MID={$Pro_ID$}>评论</a></td><td>{$YX_struserinfo$}<a href="{$Hope_ShopUser$}">进入店铺</a> <a href=creditrate.aspx?userid={$Hope_Voteid$}>信用</a></td></tr></table>{$Hope_yx_zffs$}
+<h3>商品介绍</h3>{$Hope_Show_Procon$}{$Hope_Show_ProXXcon$}<h3>成交记录</h3>{$Hope_xxjls$}<h3>咨询</h3>{$Hope_Votes$}
+<h3>同类商品</h3><iframe src=YX_labe.aspx?ClassID={$Hope_classid$} width=100% frameborder=0></iframe>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'show_buyproduct', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<link rel=stylesheet href={$Hope_proskin$}><a href=Productlist.aspx?ClassID={$Hope_Show_ClassID$}>{$Hope_Show_ClassName$}</a> &gt; {$Hope_Show_ProName$} {$Hope_pals$}{$Hope_palname$} {$Hope_pal$}
+<table><tr><td><img src="{$Hope_Show_ProSPic$}"></td><td><h2>{$Hope_Show_ProName$}</h2>价格：{$Hope_Show_ProPic$} 元 数量：{$yx_num$} 浏览：{$YX_viewnum$}<br>编号：{$Hope_Show_ProID$} 分类号：{$Hope_classid$} 新旧：{$YX_bx$} 所在地：{$YX_area$} {$strpinpai$}<ul>{$yx_strxx$}{$yx_strsx$}</ul>剩余时间：{$yx_sysj$}<br><a href="showbuyproduct.aspx?YX_MID={$Hope_Show_ProID$}&Flag=1&Proname={$Hope_Show_ProName$}">收藏</a></td><td>{$YX_struserinfo$}求购者：{$Hope_ShopUser$} <a href=creditrate.aspx?userid={$Hope_Voteid$}>信用</a></td></tr></table>
+<h3>求购说明</h3>{$Hope_Show_Procon$}<h3>留言</h3>{$Hope_LyContent$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'showshop', '1', '{$Hope_Head$}<title>{$YX_ShopName$}-{$Hope_Title$}</title>{$Hope_Top$}
+<div class="shop {$Hope_ShopCssDirName$}"><img src="{$Hope_ShopLogo$}"> <b>{$YX_ShopName$}</b> 店主：{$Hope_Tname$} {$Hope_ShopQQ$} {$Hope_Shopdj$} {$Hope_ShopGua$}<br><a id=Menu1 href=showShop.aspx?uin={$Hope_ShopUser$}>店铺首页</a> <a id=Menu2 href=showShop.aspx?uin={$Hope_ShopUser$}&order=1>全部商品</a> <a id=Menu3 href=showShop.aspx?uin={$Hope_ShopUser$}&tj=1>推荐商品</a> <a href="showShop.aspx?uin={$Hope_ShopUser$}&Action=CollOk&ShopId={$YX_Collection$}&Shopname={$YX_ShopName$}">收藏店铺</a> <a href=infouser.aspx?uin={$Hope_ShopUser$}>店主信息</a>{$Hope_ymclass$}
+<p>店铺编号：{$Hope_ShopId$} 开店：{$Hope_ShopDate$} 地区：{$Hope_ShopArea$} 商品数：{$Hope_ShopProNum$}<br>{$Hope_Opinion$}<p>{$Hope_AD$}<h3>公告</h3>{$Hope_Notice$}
+<h3>商品分类</h3>{$Hope_ShopProClass$}<h3>推荐商品</h3>{$Hope_ShopTj$}<h3>友情链接</h3>{$Hope_ShopLink$}<h3>留言</h3>{$Hope_ShopVoteContent$}{$Hope_ShopVote$}</div>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'infouser', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<div class="shop {$Hope_ShopCssDirName$}"><h3>{$YX_ShopName$}</h3><img src="{$Hope_userPhoto$}"> 店主：{$Hope_ShopUser$} ({$Hope_Tname$}) {$Hope_ShopQQ$}<br>地区：{$Hope_ShopArea$} 开店：{$Hope_ShopDate$} 登录次数：{$Hope_userLoginNum$} 最后登录：{$Hope_userLoginTime$} {$Hope_userLoginIP$}<br>{$Hope_Opinion$}<div>{$Hope_ShopContent$}</div><a href=showShop.aspx?uin={$Hope_ShopUser$}>进入店铺</a></div>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'YX_ProVotere', '1', '<!doctype html><meta charset=utf-8><title>回复咨询</title>{$Hope_SiteUser$}{$Hope_ShowWriteVote$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'YX_ShopVotere', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+{$Hope_SiteUser$}{$Hope_ShowWriteVote$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Basket', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>确认购买</h3><form method=post action=BasketNext.aspx><table>{$yx_basket_shdz$}</table>卖家：{$yx_basket_buy$} 商品：{$yx_basket_proname$} 单价：{$yx_basket_price$}<br>{$yx_basket_yhfs$}<br>数量<input name=dwNum value=1> {$yx_basket_gmxz$} 可购：{$yx_basket_gmcount$}<br>留言<input name=BuyerNoteInfo><br><input type=submit value=确认购买></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Basket_cj', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>出价</h3><form method=post action=Basket_cjNext.aspx><input type=hidden name=yx_id value="{$yx_id$}"><table>{$yx_basket_shdz$}</table>卖家：{$yx_basket_buy$} 商品：{$yx_basket_proname$} 当前价：{$yx_basket_price$} 加价幅度：{$yx_basket_jjprice$}<br>出价：{$yx_basket_cjprice$}<br>{$yx_basket_yhfs$}<br><input type=checkbox name=dl value=1>代理出价，最高<input name=dwPrice><br><input type=submit value=出价></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'CartBasket', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>确认订单</h3><form method=post action=CartBasket_Next.aspx><table>{$yx_basket_shdz$}</table>留言<input name=BuyerNoteInfo><br><input type=submit value=提交订单></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Cartlist', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>购物车</h3><div id=cart>{$CartList$}</div><script>function P(b){var x=new XMLHttpRequest();x.open(''POST'',''CartList.aspx'');x.setRequestHeader(''Content-Type'',''application/x-www-form-urlencoded'');x.onload=function(){document.getElementById(''cart'').innerHTML=x.responseText};x.send(b)}function UpdataShoppCart(c,i){P(''Option=Edits&count=''+c+''&proID=''+i)}function AbuthDle(){var c=document.getElementsByName(''ShoppCartID'');for(var i=0;i<c.length;i++)if(c[i].checked)P(''Option=del&PI=''+c[i].value)}</script>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'OrderOk', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>确认订单</h3>收货人：{$Hope_Pro_Shr$} 邮编：{$Hope_Pro_Post$} 邮箱：{$Hope_Pro_Email$} 电话：{$Hope_Pro_Tel$}<br>地址：{$Hope_Pro_Addr$} 备注：{$Hope_Pro_BZ$}<br>{$Hope_ShopeCart$}商品金额：{$Hope_ProSumPrice$} 支付方式：{$Hope_ProFKFS$} 配送：{$Hope_ProPSFS$} 重量：{$Hope_ProWeight$} 合计：{$Hope_ProSumMonye$}<br><a href=OrderOk.aspx?flag=SaveOrder>提交订单</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'OkOrderSave', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>订单已提交</h3>订单号：{$Hope_OrderID$} 金额：{$Hope_SumPrice$}<br>{$Hope_Alipay$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Managevip_index', '1', '{$Hope_Head$}<title>会员中心-{$Hope_Title$}</title>{$Hope_Top$}
+<h3>会员中心</h3><a href=Yx_VipInfo.aspx>个人资料</a> <a href=Yx_ModiPass.aspx>修改密码</a> <a href=Yx_ProVipInfo.aspx>收货信息</a> <a href=Yx_VipOder.aspx>我的订单</a> <a href=Yx_VipCollection.aspx>我的收藏</a> <a href=my_collect_list.aspx>收藏管理</a> <a href=Yx_Messages.aspx>我的留言</a> <a href=Yx_VipSend.aspx>联系管理员</a> <a href=YX_VipJF.aspx>积分兑换</a> <a href=yx_buyer.aspx>求购管理</a> <a href=buyover_commodity.aspx>拍卖记录</a> <a href=yx_cerdpj.aspx>信用评价</a>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'VipReg', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>会员注册</h3><form method=post action=VipReg.aspx?Action=Add>会员名<input name=vipname><br>密码<input type=password name=vippassword><br>昵称<input name=nickname><br>邮箱<input name=vipemail><br>密码提示问题<input name=vippwdquestion><br>答案<input name=vippwdanswer><br>QQ<input name=vipqq><br>省<input name=prov value="0"><br>市<input name=city value="0"><br><input type=submit value=注册></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_FindPass', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>找回密码</h3><form method=post action=Yx_FindPass.aspx?Action=Submit>会员名<input name=vipuser><br>密码提示问题<input name=question><br>答案<input name=Daan><br><input type=submit value=下一步></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_FindPass2', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>设置新密码</h3><form method=post action=FindPass2.aspx?Action=Ok>新密码<input type=password name=pass1><br><input type=submit value=确定></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_ModiPass', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>修改密码</h3><form method=post action=Yx_ModiPass.aspx?Action=Update>原密码<input type=password name=oldpassword><br>新密码<input type=password name=newpassword><br><input type=submit value=修改></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipInfo', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>个人资料</h3><form method=post action=Yx_VipInfo.aspx?Action=Update>{$Hope_UserSex$}真实姓名<input name=viprealname value="{$Hope_UserTName$}"><br>生日<input name=vipborn value="{$Hope_UserBirthday$}"><br>邮箱<input name=vipemail value="{$Hope_UserEmail$}"><br>主页<input name=viphome value="{$Hope_UserWebSit$}"><br>手机<input name=vipmobile value="{$Hope_UserMovePhoto$}"><br>QQ<input name=vipqq value="{$Hope_UserQQ$}"><br>MSN<input name=vipmsn value="{$Hope_UserMSN$}"><br>区号<input name=dq value="{$Hope_Userdq$}"><br>电话<input name=viptel value="{$Hope_UserTel$}"><br>邮编<input name=vippost value="{$Hope_UserPost$}"><br>密码提示问题<input name=vipquestion value="{$Hope_UserQuestion$}"><br>答案<input name=vipanswer value="{$Hope_UserAnswer$}"><br>省<input name=prov value="{$prov$}"><br>市<input name=city value="{$city$}"><br>地址：{$Hope_UserAddr$}<br><input type=submit value=保存></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_ProVipInfo', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>收货信息</h3><form method=post action=Yx_ProVipInfo.aspx?Action=Update>收货人<input name=vippname value="{$Hope_ProUserName$}"><br>地址<input name=vippaddr value="{$Hope_ProUserAddr$}"><br>邮箱<input name=vippemail value="{$Hope_ProUserEmail$}"><br>邮编<input name=vipppost value="{$Hope_ProUserPost$}"><br>电话<input name=vipptel value="{$Hope_ProUserTel$}"><br><input type=submit value=保存></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipSend', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>联系管理员</h3><form method=post action=Yx_VipSend.aspx?Action=Send>标题<input name=Yx_MTitle><br>内容<textarea name=Yx_MContent></textarea><br><input type=submit value=发送></form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_Messages', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>我的留言</h3>{$Hope_MessagesBind$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipNews', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>{$Hope_UserInfo_title$}</h3><div>{$Hope_UserInfo_Content$}</div><p>回复：{$Hope_UserHFContent$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipOder', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>我的订单</h3>{$Hope_UserOrder$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipCollection', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>我的收藏</h3>{$Hope_UserVipCollection$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_OrderSearch', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>订单 {$Hope_SiteUserOrderID$}</h3>时间：{$Hope_SiteUserOrderIDTime$} 会员：{$Hope_SiteUser$}<br>收货人：{$Hope_SiteProSHR$} 邮箱：{$Hope_SiteProShrEmail$} 电话：{$Hope_SiteProShrTel$}<br>地址：{$Hope_SiteProAddr$} 邮编：{$Hope_SiteProCode$} {$Hope_SiteProVoit$} 金额：{$Hope_SiteProMany$}{$Hope_SiteOrderPro$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipJF', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>积分兑换</h3>我的积分：{$Hope_UserJF$}<h3>我兑换的礼品</h3>{$Hope_UserLP$}<h3>礼品</h3>{$Hope_Lp$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Worth', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
+<h3>充值</h3><form method=post action={$Hope_SitUrl$}payonline/chinabank/Send.aspx>订单号：{$Hope_Orderid$} 金额：{$Hope_Money$}<input type=hidden name=v_oid value="{$Hope_Orderid$}"><input type=hidden name=v_amount value="{$Hope_Money$}"> {$Hope_Brand$}</form>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Pay_state_info', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
+<h3>{$Hope_Jyzt$}</h3>{$YX_OrderInfo$}{$YX_czts$}<script>function setday(o){o.value=prompt(''yyyy-mm-dd'',o.value)||o.value}</script>
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'ArticleContent', '1', '{$Hope_Head$}<title>{$News_title$}-{$Hope_Title$}</title>{$Hope_Top$}
+<h2>{$News_title$}</h2><p>{$News_newtitle$} {$News_Addtime$} 阅读<script src={$Hope_SitUrl$}shownewsviewnum.aspx?YX_ID={$News_ID$}></script><img src={$Hope_SitUrl$}UpdateViewNews.aspx?YX_ID={$News_ID$} width=0 height=0></p><div>{$News_Content$}</div><p>{$Show_PrvTitle$}<br>{$Show_NextTitle$}
+{$Hope_Foot$}', 0)
+GO
+INSERT INTO yx_labewrite (yx_id, yx_name, yx_type, yx_value) VALUES (1, '商品列表', 1, 'Hope_ProList')
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (1, 0, '数量', '', 0)
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (1, 0, '列数', '', 0)
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (1, 0, '名称字数', '', 0)
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (1, 0, '排序(0新1热2看)', '', 0)
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (1, 0, '对比框(1有)', '', 0)
+GO
+INSERT INTO yx_labewrite (yx_id, yx_name, yx_type, yx_value) VALUES (2, '资讯列表', 1, 'Hope_NewsList')
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (2, 0, '数量', '', 0)
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (2, 0, '标题字数', '', 0)
+GO
+INSERT INTO yx_labewrite (yx_id, yx_name, yx_type, yx_value) VALUES (3, '浏览记录', 1, 'Hope_ShowPro')
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (3, 0, '数量', '', 0)
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (3, 0, '列数', '', 0)
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (3, 0, '名称字数', '', 0)
+GO
+INSERT INTO yx_labewrite (yx_id, yx_name, yx_type, yx_value) VALUES (4, '商品分类', 1, 'Hope_ClassList')
+GO
+INSERT INTO yx_labeviwe (yx_bigid, yx_paretid, yx_name, yx_value, yx_tpye) VALUES (4, 0, '数量', '', 0)
+GO
+INSERT INTO yx_labewrite (yx_id, yx_name, yx_type, yx_value) VALUES (5, '页头', 2, 'Hope_Top')
+GO
+INSERT INTO yx_labewrite (yx_id, yx_name, yx_type, yx_value) VALUES (6, '页脚', 2, 'Hope_Foot')
+GO
