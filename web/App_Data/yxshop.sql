@@ -165,6 +165,20 @@ INSERT INTO YX_Proskin (YX_ID, YX_SkinName, YX_SkinContent, YX_Default) VALUES (
 GO
 INSERT INTO YX_TSType (YX_ID, YX_TypeName) VALUES (1, '举报')
 GO
+-- seed: catalogue (a seller with an open shop, categories, products, news) that the storefront, shop and order jobs share
+INSERT INTO [YX_UserInfo] (YX_UserID, YX_User, YX_UserPassWd, YX_NickName, YX_UserPwdQuestion, YX_UserAnswer, YX_UserEmail, YX_Area, YX_SHE, YX_UserTname, YX_UserTel, YX_UserAddr, YX_Money) VALUES (1, 'seller', '7FB68603A7613DED6553194DC3B3E19E', '卖家', '问题', '答案', 'seller@localhost', '1,2', 1, '张三', '01012345678', '北京市', 1000)
+INSERT INTO [YX_Area] (YX_ID, YX_AreaName, YX_ParentID) VALUES (1, '北京', 0)
+INSERT INTO [YX_Area] (YX_ID, YX_AreaName, YX_ParentID) VALUES (2, '北京市', 1)
+INSERT INTO [YX_ProductClass] (YX_ID, YX_ClassName, YX_ParentID, YX_ParentPath, YX_DePath, YX_RootID, YX_Child, YX_OrderID) VALUES (1, '数码产品', 0, '0', 0, 1, 1, 1)
+INSERT INTO [YX_ProductClass] (YX_ID, YX_ClassName, YX_ParentID, YX_ParentPath, YX_DePath, YX_RootID, YX_Child, YX_OrderID) VALUES (2, '手机', 1, '0,1', 1, 1, 0, 1)
+INSERT INTO [YX_Shop] (YX_ShopID, YX_SHOPUserID, YX_SHOPUser, YX_SHOPName, YX_SHOPFlag, YX_Stat, YX_ShopClass, YX_ShopDj, YX_ShopContent, YX_ShopTemplate, YX_Notice) VALUES (1, 1, 'seller', '数码小店', 1, 1, 1, 1, '本店出售数码产品', 1, '欢迎光临')
+INSERT INTO [YX_SHOPClass] (YX_SHOPClassid, YX_SHOPName, yx_userid) VALUES (1, '手机', 1)
+INSERT INTO [YX_Pinpai] (YX_ID, YX_PinpaiName) VALUES (1, '易想')
+INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_shopclassid, YX_PinPai, YX_ProPrice, YX_BMa, YX_Spic, YX_Bpic, YX_ProCon, YX_ProDw, YX_ProWeight, YX_KcNum, YX_Veri, YX_Proyxq, YX_progmfs, YX_jyfs, YX_py, YX_kd, YX_EMS, YX_sptj) VALUES (1, 1, '易想手机', 2, 1, 1, 999, 'P001', 'YX_UpFile/Small/no.JPG', 'YX_UpFile/no.JPG', '一部好用的手机', '部', 0.5, 10, 1, 30, 0, 0, 10, 15, 20, 1)
+INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_shopclassid, YX_PinPai, YX_ProPrice, YX_BMa, YX_Spic, YX_Bpic, YX_ProCon, YX_ProDw, YX_ProWeight, YX_KcNum, YX_Veri, YX_Proyxq, YX_progmfs, YX_jyfs, YX_py, YX_kd, YX_EMS, YX_sptj) VALUES (2, 1, '易想耳机', 2, 1, 1, 99, 'P002', 'YX_UpFile/Small/no.JPG', 'YX_UpFile/no.JPG', '音质清晰的耳机', '副', 0.1, 1, 1, 30, 0, 0, 10, 15, 20, 0)
+INSERT INTO [YX_NewsClass] (YX_ID, YX_ClassName, YX_ParentID, YX_ParentPath, YX_RootID) VALUES (1, '商城公告', 0, '0', 1)
+INSERT INTO [YX_CmsArticle] (YX_ID, YX_NewsClass, YX_NewsTitle, YX_Content, yx_zuoze, YX_NewsSH) VALUES (1, 1, '商城开业', '易想商城今天开业。', 'admin', 1)
+GO
 -- TEMPLATES BELOW (seed page templates are appended after this line)
 -- Template set 1 (YX_Template row 1): fragments in YX_ModCms, named by their tag (1 and 2 are YX_WebInfo.YX_Top/YX_Foot),
 -- page templates in YX_CMSModel, and the label catalogue (yx_labewrite/yx_labeviwe) of the tags the engine knows.
