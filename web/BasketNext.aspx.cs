@@ -281,10 +281,12 @@ public partial class BasketNext : System.Web.UI.Page
             if (Convert.ToInt32(dr1[0]) < num)
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("当前只有" + Convert.ToInt32(dr1[0]) + "件库存,请返回修改购卖量");
+                Response.End();
             }
             if (Convert.ToInt32(dr1[1]) != 0 && Convert.ToInt32(dr1[1]) < num)
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("此商品限制了购卖数量为" + Convert.ToInt32(dr1[1]) + "件,请返回修改购卖量");
+                Response.End();
             }
         }
         dr1.Close();

@@ -89,10 +89,7 @@ public class Basket_cjNext : System.Web.UI.Page
                 {
                     dwPrice = Convert.ToDouble(Request["dwPrice"]);
                 }
-                else
-                {
-                    dwtempprice = Convert.ToDouble(Request["dq_price"]);
-                }
+                dwtempprice = Convert.ToDouble(Request["dq_price"]);
 
                 if (dwtempprice > dwPrice)
                 {

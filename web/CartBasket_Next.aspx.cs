@@ -148,10 +148,8 @@ public class CartBasket_Next : System.Web.UI.Page
             Exsql.Open();
         }
 
-        BuyerNoteInfo = "test";
-        yx_yhdyf = 1;
-        yhfs = 1;
-        yhjg = "1.0";
+        yx_yhdyf = Convert.ToInt32(Request["yx_yhdyf"]);
+        yhfs = Convert.ToInt32(Request["yhfs"]);
 
         CartOrder();
 
@@ -225,6 +223,7 @@ public class CartBasket_Next : System.Web.UI.Page
                 Exsql.Close();
 
                 Exsql.Open();
+                yhjg = yx_yhdyf == 2 ? returnyf(yx_id, yhfs) : "0";
 
                 #endregion//factor closed
 
@@ -351,5 +350,15 @@ public class CartBasket_Next : System.Web.UI.Page
 
         }
 
+    }
+
+    private string returnyf(int id, int fs)
+    {
+        SqlCommand cmd = new SqlCommand("select yx_py,yx_kd,yx_EMS from yx_product where yx_id=@id", Exsql.con);
+        cmd.Parameters.AddWithValue("@id", id);
+        SqlDataReader dr = cmd.ExecuteReader();
+        string value = dr.Read() ? dr[fs - 1].ToString() : "0";
+        dr.Close();
+        return value;
     }
 }

@@ -72,7 +72,7 @@ public class DNS : System.Web.UI.Page
         Exsql.Close();
         if (shopok > 0 && rank == 2)
         {
-            Url = yx_sit + "Shop/default.aspx?uin=" + ss;
+            Url = yx_sit + "showShop.aspx?uin=" + ss;
         }
         else
         {

@@ -158,6 +158,12 @@ namespace ASP
             }
             catch { }
         }
+        // 会员页面读 Session["userid"]/Session["username"]：取自会员 cookie
+        protected void Application_PostAcquireRequestState(object sender, EventArgs e)
+        {
+            HttpCookie user = Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()];
+            if (Context.Session != null) { Session["userid"] = user == null ? null : user.Values["CH_userid"]; Session["username"] = user == null ? null : RALTAFEN.ProductPages.ProductCMS.Decrypt(user.Values["CH_username"]); }
+        }
         private bool ProcessSqlStr(string Str)
         {
             bool ReturnValue = true;

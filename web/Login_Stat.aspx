@@ -1,1 +1,2 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Login_Stat.aspx.cs" Inherits="Login_Stat" %>
+<form runat="server"><asp:Button ID="vipManagedesk" runat="server" Text="管理桌面" OnClick="vipManagedesk_Click" /><asp:Button ID="vipcenter" runat="server" Text="会员中心" OnClick="vipcenter_Click" /><asp:Button ID="vipout" runat="server" Text="退出" OnClick="vipout_Click" /><asp:Button ID="goout" runat="server" Text="注销" OnClick="goout_Click" /></form>

@@ -43,7 +43,7 @@ public partial class Login_Stat : System.Web.UI.Page
         strMsg = strMsg.Replace("{$Hope_Skin$}", CMSclass.SitSkinName());
         if (Request.Cookies[ProductCMS.GetCookieName()] != null)
         {
-            strxx = strxx.Replace("{$Hope_SiteUser$}", ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()].Values["CH_username"].ToString()));
+            strMsg = strMsg.Replace("{$Hope_SiteUser$}", ProductCMS.Decrypt(Request.Cookies[ProductCMS.GetCookieName()].Values["CH_username"].ToString()));
 
         }
         Response.Write("<div style='float=right;'>" + strMsg + "</div>");

@@ -32,6 +32,7 @@ public partial class Mailsubscribe : System.Web.UI.Page
             if (Request["mai"] == null || Request["mai"] == "")
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("请填写邮箱");
+                return;
             }
             else
             {
@@ -39,6 +40,7 @@ public partial class Mailsubscribe : System.Web.UI.Page
                 if (!re.IsMatch(Request["mai"].ToString()))
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("请填写正确的邮箱格式");
+                    return;
                 }
             }
             sql = "select * from YX_Mailsubscribe where yx_mail='" + SqlText(Request["mai"]) + "'";
@@ -63,6 +65,7 @@ public partial class Mailsubscribe : System.Web.UI.Page
             if (Request["mai"] == null || Request["mai"] == "")
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("请填写邮箱");
+                return;
             }
             else
             {
@@ -70,6 +73,7 @@ public partial class Mailsubscribe : System.Web.UI.Page
                 if (!re.IsMatch(Request["mai"].ToString()))
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("请填写正确的邮箱格式");
+                    return;
                 }
             }
             sql = "select * from YX_Mailsubscribe where yx_mail='" + SqlText(Request["mai"]) + "'";
@@ -102,11 +106,13 @@ public partial class Mailsubscribe : System.Web.UI.Page
                 if (Convert.ToInt32(Request.Cookies[ProductCMS.GetCookieName()].Values["CH_userid"]) == 0)
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("请登陆！");
+                    return;
                 }
             }
             catch (Exception)
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("请登陆！");
+                return;
             }
             int classid;
             int.TryParse(Request["classid"], out classid);

@@ -53,7 +53,7 @@ public partial class QuHuo : System.Web.UI.Page
             Exsql.Open();
             excmd.ExecuteNonQuery();
             Exsql.Close();
-            DrabeTra_fc.Show_Msg("感谢你的登记,我们会尽快处理", "QuHuo.aspx");
+            DrabeTra_fc.Show_Msg("感谢你的登记,我们会尽快处理", "QueHuo.aspx");
         }
         #endregion
 

@@ -138,7 +138,7 @@ public partial class ShowProduct : System.Web.UI.Page
                 //使用cookies 记录浏览过的商品
                 Cooki.Value = "0";
                 Response.Cookies.Add(Cooki);
-                Cooki.Value = Request.Cookies["showpro"].Value;
+                Cooki.Value = (Request.Cookies["showpro"] ?? Cooki).Value;
                 Response.Cookies.Add(Cooki);
                 HttpCookie cook = Response.Cookies["showpro"];
                 cook.Value = cook.Value + "," + id;
@@ -497,14 +497,14 @@ public partial class ShowProduct : System.Web.UI.Page
             int str_num;
             int bstr_num;
             str_num = js(1, "", 360, 30);
-            bstr_num = js(0, "", 360, 30);
+            bstr_num = js(2, "", 360, 30);
             if (str_num != 0)
             {
-                str_num = js(1, "", 360, 30) / str_num;
+                str_num = js(1, "好评", 360, 30) * 100 / str_num;
             }
             if (bstr_num != 0)
             {
-                bstr_num = js(0, "", 360, 30) / bstr_num;
+                bstr_num = js(2, "好评", 360, 30) * 100 / bstr_num;
             }
             getsql = "select yx_userid,yx_user,yx_logintime,yx_sfzpic,yx_userrank,yx_userqq,YX_Nickname,YX_Regtime,YX_Authentication,yx_credit,yx_bcredit from yx_userinfo where yx_userid=" + userid + "";
             re_dr = exsql.Re_dr(getsql);
@@ -806,7 +806,7 @@ public partial class ShowProduct : System.Web.UI.Page
 
     public string defaultskin()
     {
-        object anob = exsql.YX_GetObj("select yx_skincontent from yx_proskin where default=1");
+        object anob = exsql.YX_GetObj("select yx_skincontent from yx_proskin where yx_default=1");
         string str = "";
         if (anob != null)
         {

@@ -69,19 +69,16 @@ public partial class TanGou : System.Web.UI.Page
                 com.Parameters["@ComPany_Post"].Value = Request["zip"];
                 com.Parameters["@ComPany_ddr"].Value = Request["address"];
                 com.Parameters["@Content"].Value = Request["beizhu"];
-                // The stored product id comes from the ID field, not from YX_MID, which drives the
-                // page display.
-                com.Parameters["@Pro_ID"].Value = Request["ID"];
+                com.Parameters["@Pro_ID"].Value = Request["YX_MID"];
                 con.Open();
                 com.ExecuteNonQuery();
                 con.Close();
+                DrabeTra.DrabeTra_fc.Show_Msg("谢谢你订购");
             }
             catch (Exception ex)
             {
                 Response.Write(ex.Message);
             }
-
-            DrabeTra.DrabeTra_fc.Show_Msg("谢谢你订购");
             
         }
 

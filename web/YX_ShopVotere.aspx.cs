@@ -113,7 +113,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
                 try
                 {
                     Exsql.YX_ExecSql(sql);
-                    DrabeTra.DrabeTra_fc.Show_Msg("删除成功", "showproduct.aspx?yx_mid=" + id + "");
+                    DrabeTra.DrabeTra_fc.Show_Msg("删除成功", "showShop.aspx?uin=" + username + "");
                 }
                 catch
                 {

@@ -88,20 +88,20 @@ public partial class creditrate : System.Web.UI.Page
     public void bind()
     {
         string sql = "";
-        sgoodida = js(1, "", 7, 0);//好评
-        ysgoodida = js(1, "", 30, 7);//好评
-        lsgoodida = js(1, "", 180, 30);//好评
-        sum7 = js(1, "", 360, 0);//好评
+        sgoodida = js(1, "好评", 7, 0);//好评
+        ysgoodida = js(1, "好评", 30, 7);//好评
+        lsgoodida = js(1, "好评", 180, 30);//好评
+        sum7 = js(1, "好评", 360, 0);//好评
 
-        smiida = js(1, "", 7, 0);//中评
-        ysmiida = js(1, "", 30, 7);//中评
-        lsmiida = js(1, "", 180, 30);//中评
-        sum8 = js(1, "", 360, 0);//中评
+        smiida = js(1, "中评", 7, 0);//中评
+        ysmiida = js(1, "中评", 30, 7);//中评
+        lsmiida = js(1, "中评", 180, 30);//中评
+        sum8 = js(1, "中评", 360, 0);//中评
 
-        sporida = js(1, "", 7, 0);//差评
-        ysporida = js(1, "", 30, 7);//差评
-        lsporida = js(1, "", 180, 30);//差评
-        sum9 = js(1, "", 360, 0);//差评
+        sporida = js(1, "差评", 7, 0);//差评
+        ysporida = js(1, "差评", 30, 7);//差评
+        lsporida = js(1, "差评", 180, 30);//差评
+        sum9 = js(1, "差评", 360, 0);//差评
 
         sum1 = sgoodida + smiida + sporida;
         sum3 = ysgoodida + ysmiida + ysporida;
@@ -117,20 +117,20 @@ public partial class creditrate : System.Web.UI.Page
             sgoodage = "0.00%";
             sporage = "0.00%";
         }
-        goodida = js(2, "", 7, 0);//好评
-        ygoodida = js(2, "", 30, 7);//好评
-        lgoodida = js(2, "", 180, 30);//好评
-        sum11 = js(2, "", 360, 0);//好评
+        goodida = js(2, "好评", 7, 0);//好评
+        ygoodida = js(2, "好评", 30, 7);//好评
+        lgoodida = js(2, "好评", 180, 30);//好评
+        sum11 = js(2, "好评", 360, 0);//好评
 
-        miida = js(2, "", 7, 0);//中评
-        ymiida = js(2, "", 30, 7);//中评
-        lmiida = js(2, "", 180, 30);//中评
-        sum12 = js(2, "", 360, 0);//中评
+        miida = js(2, "中评", 7, 0);//中评
+        ymiida = js(2, "中评", 30, 7);//中评
+        lmiida = js(2, "中评", 180, 30);//中评
+        sum12 = js(2, "中评", 360, 0);//中评
 
-        porida = js(2, "", 7, 0);//差评
-        yporida = js(2, "", 30, 7);//差评
-        lporida = js(2, "", 180, 30);//差评
-        sum13 = js(2, "", 360, 0);//差评
+        porida = js(2, "差评", 7, 0);//差评
+        yporida = js(2, "差评", 30, 7);//差评
+        lporida = js(2, "差评", 180, 30);//差评
+        sum13 = js(2, "差评", 360, 0);//差评
 
         sum2 = goodida + miida + porida;
         sum4 = ygoodida + ymiida + yporida;

@@ -162,11 +162,11 @@ public partial class infouser : System.Web.UI.Page
         float p2 = Convert.ToSingle(js(2, "", 360, 30));
         if (p1 != 0)
         {
-            p1 = (js(1, "", 360, 30) / p1) * 100;
+            p1 = (js(1, "好评", 360, 30) / p1) * 100;
         }
         if (p2 != 0)
         {
-            p2 = (js(2, "", 360, 30) / p2) * 100;
+            p2 = (js(2, "好评", 360, 30) / p2) * 100;
         }
 
         DrabeTra.DrabeTra_CMS sk = new DrabeTra.DrabeTra_CMS();

@@ -55,6 +55,7 @@ public partial class login : System.Web.UI.Page
                     myuser.Values.Add("CH_userrank", ProductCMS.Encrypt(yx[2].ToString()));
                     myuser.HttpOnly = false;
                     Response.AppendCookie(myuser);//写入cookie 
+                    Request.Cookies.Set(myuser);//Mono does not copy response cookies into the request as ASP.NET does
                     int BbsOpen = w.bbsopen;//看论坛是否开放 
                     if (BbsOpen == 1)
                     {

@@ -30,7 +30,7 @@ public partial class ViewProductClassInfo : System.Web.UI.Page
                 if (_seek != ""  && Request["keywordtype"] == "1" && Request["address"]=="")
                 { 
                 string sqlSeek = "select yx_shop.yx_shopuserid, yx_shop.yx_shopName,yx_shop.yx_shopLogo,yx_shop.yx_Createshoptime,yx_userinfo.yx_user  from yx_shop inner join yx_productClass on yx_shopclass=yx_productClass.yx_id inner join yx_userinfo on yx_shop.yx_shopuserid=yx_userinfo.yx_userid where yx_shop.yx_shopName like '%" + _seek.Replace("'", "''") + "%'";
-                string sqlConut="select count(yx_shopName)as conutName from yx_shop where yx_shopClass=(select yx_id from yx_productClass where yx_id=1)";
+                string sqlConut="select count(*) from (" + sqlSeek + ") as t";
                 Response.Write(getProductClassList(sqlConut, sqlSeek));
                 return;  
                  }

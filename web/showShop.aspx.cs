@@ -54,7 +54,7 @@ public partial class showShop : System.Web.UI.Page
                 ad.Fill(ds, "table1");
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    DrabeTra_fc.Show_Msg("此商品已收藏,不能重复收藏！", "ShowShop.aspx?uin=" + shopname);
+                    DrabeTra_fc.Show_Msg("此商品已收藏,不能重复收藏！", "ShowShop.aspx?uin=" + UserName);
                 }
                 else
                 {
@@ -222,7 +222,7 @@ public partial class showShop : System.Web.UI.Page
         }
         else
         {
-            DrabeTra_fc.Show_Msg("操作错误", "error.aspx");
+            DrabeTra_fc.Show_Msg("操作错误", "Erro.aspx");
 
         }
 
@@ -737,12 +737,12 @@ public partial class showShop : System.Web.UI.Page
         float maizhs = Convert.ToSingle(js(2, "", 360, 30));
         if (manzhs != 0)
         {
-            manzhs = ((js(1, "", 360, 30)) / manzhs * 100);
+            manzhs = ((js(1, "好评", 360, 30)) / manzhs * 100);
         }
 
         if (maizhs != 0)
         {
-            maizhs = ((js(2, "", 360, 30)) / maizhs * 100);
+            maizhs = ((js(2, "好评", 360, 30)) / maizhs * 100);
         }
         DrabeTra.DrabeTra_CMS h = new DrabeTra.DrabeTra_CMS();
 

@@ -139,7 +139,7 @@ public partial class showbuyproduct : System.Web.UI.Page
             //记录COOKIES历史访问产品编号
             Cooki.Value = "0";
             Response.Cookies.Add(Cooki);
-            Cooki.Value = Request.Cookies["showpro"].Value;
+            Cooki.Value = (Request.Cookies["showpro"] ?? Cooki).Value;
             Response.Cookies.Add(Cooki);
             HttpCookie aCookie = Response.Cookies["showpro"];
             aCookie.Value = aCookie.Value + "," + id;
@@ -409,9 +409,9 @@ public partial class showbuyproduct : System.Web.UI.Page
                 builder.Replace("{$Hope_pal$}", "");
                 builder.Replace("{$Hope_palname$}", "");
             }
-            if (exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(id) + ")") != null)
+            if (exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + Convert.ToInt32(id) + ")") != null)
             {
-                builder.Replace("{$Hope_ShopUser$}", exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(id) + ")").ToString());
+                builder.Replace("{$Hope_ShopUser$}", exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + Convert.ToInt32(id) + ")").ToString());
             }
             else
             {
@@ -473,7 +473,7 @@ public partial class showbuyproduct : System.Web.UI.Page
     #endregion
     public string defaultskin()
     {
-        object yx_skincontent = exsql.YX_GetObj("select yx_skincontent from yx_proskin where default=1");
+        object yx_skincontent = exsql.YX_GetObj("select yx_skincontent from yx_proskin where yx_default=1");
         string strsm = "";
         if (yx_skincontent != null)
         {

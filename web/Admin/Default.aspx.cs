@@ -17,17 +17,15 @@ public partial class Admin_Default : System.Web.UI.Page
     public string MenList = "";
     protected void Page_Load(object sender, EventArgs e)
     {
-        //菜单列表
-        GetMenList(ref MenList);
-
         // Throws if the "http" application value was never set, because ToString is called on
         // null.
         this.Page.Title = Application["http"].ToString();
-        // The menu is built before this check, so a redirect still pays for the database query.
         if (DrabeTra.DrabeTra_fc.Exec_check())
         {
             Response.Redirect("index.aspx");
         }
+        //菜单列表
+        GetMenList(ref MenList);
     }
 
     /// <summary>
@@ -59,7 +57,7 @@ public partial class Admin_Default : System.Web.UI.Page
             // Block ids are "g_1" plus i+2, so the first channel gets g_12 and the second g_13.
             // The collapse() call and the id on the matching td must use the same value.
             sMenList += "<tr><td onmouseover=\"over(this)\" onmouseout=\"out(this)\" onclick=\"collapse('g_1" + (i + 2) + "')\" >";
-            // The channel name is HTML-encoded here and on line 60. The IDs in the links are
+            // The channel name is HTML-encoded here and in the manage link below. The IDs in the links are
             // inserted as they are.
             sMenList += "<table  width=139 height=36 cellpadding=\"0\" cellspacing=\"0\"><tr><td background=\"images/CMS.jpg\" height=36   style='font-weight:bold;color:white;padding-right:13px;filter:DropShadow(Color=#2664BD, OffX=3, OffY=3, Positive=true);cursor:hand' >" + HttpUtility.HtmlEncode(dr["YX_ChannelName"].ToString()) + "</td></tr></table></td></tr>";
             sMenList += "<tr><td id=\"g_1" + (i + 2) + "\"><div><p><img src=\"images/dot.gif\" />";

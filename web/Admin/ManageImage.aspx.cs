@@ -64,7 +64,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
         showpic(ano1, bno1, Myfile, perpageshou, weiyeno, dirpath, dir); //显示页面
 
 
-        Response.Write("一共有:" + filexh + "张图片信息,每页显示" + (perpagenum + 1) + "张,一共" + (filexh / perpagenum + 1) + "页，当前是第" + (ano1 + 1) + "张至第" + (bno1 + 1) + "张");
+        Response.Write("一共有:" + filexh + "张图片信息,每页显示" + (perpagenum + 1) + "张,一共" + ((filexh - 1) / (perpagenum + 1) + 1) + "页，当前是第" + (ano1 + 1) + "张至第" + (bno1 + 1) + "张");
         Response.Write("<input type=button  name=seall onclick='seall()' value=全选 onmousemove=showBtnOver(this) onmouseout=showBtnOut(this)  Class=submitMiniGreen> &nbsp;<input type=button name=senoall onclick='senoall()' value=反选 onmousemove=showBtnOver(this) onmouseout=showBtnOut(this)  Class=submitMiniGreen>&nbsp;&nbsp;&nbsp;<input type=button name=getva onclick='deltrue()' value=删除所选项 onmousemove=showBtnOver(this) onmouseout=showBtnOut(this)  Class=submitMiniGreen></td></tr></table> ");
         Response.Write("<br><font color=red><b>请不要随意的删除这些图片！否则，造成前台页面的调用图片无法正常显示！</b></font>");
     }
@@ -129,10 +129,10 @@ public partial class Admin_ManageImage : System.Web.UI.Page
         path = path + "</tr></table><table width=100% border=0 bgcolor=#ffffff align=center cellpadding=0 cellspacing=0 id=TABLE2><tr><td>";
         Response.Write(path);//添加分页按扭
         Response.Write("<a href=?ano=0&bno=" + shouno + "&dir=" + dir + ">首页</a>&nbsp;");
-        if (fromno - perpagenum >= 0)
-            Response.Write("<a href=?ano=" + (fromno - perpagenum) + "&bno=" + (tono - perpagenum) + "&dir=" + dir + ">上一页</a>&nbsp;");
-        if (tono + perpagenum < weiyeno)
-            Response.Write("<a href=?ano=" + (fromno + perpagenum) + "&bno=" + (tono + perpagenum) + "&dir=" + dir + ">下一页</a>&nbsp;");
+        if (fromno - perpagenum - 1 >= 0)
+            Response.Write("<a href=?ano=" + (fromno - perpagenum - 1) + "&bno=" + (fromno - 1) + "&dir=" + dir + ">上一页</a>&nbsp;");
+        if (tono < weiyeno)
+            Response.Write("<a href=?ano=" + (fromno + perpagenum + 1) + "&bno=" + (tono + perpagenum + 1) + "&dir=" + dir + ">下一页</a>&nbsp;");
         if ((weiyeno - perpagenum) > 0)
             Response.Write("<a href=?ano=" + (weiyeno - perpagenum) + "&bno=" + weiyeno + "&dir=" + dir + ">尾页</a>");
     }
@@ -149,7 +149,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
     {
 
         string CutPicUrl = "";
-        int k = PicUrl.LastIndexOf("\\") + 1;
+        int k = PicUrl.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
         CutPicUrl = infoname + "/" + PicUrl.Substring(k);
         return CutPicUrl;
 

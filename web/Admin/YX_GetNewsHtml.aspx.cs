@@ -177,9 +177,7 @@ public class Admin_YX_GetNewsHtml : System.Web.UI.Page
                 // the links point to missing files.
                 string str = Server.MapPath("../") + "Html\\" + Convert.ToDateTime(dr["YX_Addtime"]).ToString("ss-mm-hh-dd-MM").Replace("-", "") + dr["YX_ID"] + ".htm";
                 ch.SetHtml(sb, str);
-                // Elapsed.Milliseconds is only the millisecond part (0 to 999) of the time since
-                // the stopwatch started, not the total.
-                processBar(i, dt.Rows.Count, stw.Elapsed.Milliseconds);
+                processBar(i, dt.Rows.Count, (int)stw.Elapsed.TotalMilliseconds);
           
         }
         stw.Stop();

@@ -1,1 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="YX_Login_info.aspx.cs" Inherits="Admin_YX_Login_info" %>
+<%@ Register Src="YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc" %>
+<html><head><script>function isdel(){return confirm('确定删除吗?')}</script></head><body><form runat="server"><uc:YX_CheckLogin ID="chk1" runat="server" _Column="9" />
+<asp:DataGrid ID="dg1" runat="server" AutoGenerateColumns="false"><Columns><asp:TemplateColumn><ItemTemplate><input type="checkbox" name="YX_CH" value="<%#Eval("YX_ID")%>"> <%#Eval("YX_AdminUser")%> <%#Eval("YX_LoginTime")%> <%#Eval("YX_LoginIP")%> <%#check_login((int)Eval("YX_LoginSuccess"))%> <a href="?YX_MID=<%#Eval("YX_ID")%>">删除</a></ItemTemplate></asp:TemplateColumn></Columns></asp:DataGrid>
+<asp:Label ID="Label1" runat="server" /> <asp:Label ID="Label2" runat="server" /> <asp:HyperLink ID="start" runat="server" Text="首页" /> <asp:HyperLink ID="prev" runat="server" Text="上一页" /> <asp:HyperLink ID="next" runat="server" Text="下一页" /> <asp:HyperLink ID="max" runat="server" Text="尾页" />
+<asp:DropDownList ID="iPage" runat="server" AutoPostBack="true" OnSelectedIndexChanged="sic" /> <asp:Button ID="Button1" runat="server" Text="删除所选" OnClick="Button1_Click" /></form></body></html>

@@ -47,7 +47,7 @@ CREATE TABLE [YX_Matches] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_DowryType var
 GO
 CREATE TABLE [yx_rui] (yx_id int IDENTITY(1,1) PRIMARY KEY, yx_orderid varchar(50), yx_start int DEFAULT (0))
 GO
-CREATE TABLE [yx_worth] (yx_id int IDENTITY(1,1) PRIMARY KEY, yx_orderid varchar(50), yx_start int DEFAULT (0), yx_orderidstart int DEFAULT (0))
+CREATE TABLE [yx_worth] (yx_id int IDENTITY(1,1) PRIMARY KEY, yx_orderid varchar(50), yx_start int DEFAULT (0))
 GO
 CREATE TABLE [QueHuo] (ID int IDENTITY(1,1) PRIMARY KEY, ProclassClass1 varchar(50), ProName1 varchar(100), ProclassClass2 varchar(50), ProName2 varchar(100), ProclassClass3 varchar(50), ProName3 varchar(100), ProclassClass4 varchar(50), ProName4 varchar(100), ProclassClass5 varchar(50), ProName5 varchar(100), PresonName varchar(50), Tel varchar(50), email varchar(50))
 GO
@@ -75,7 +75,7 @@ CREATE TABLE [YX_CMSModel] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_TemplateType
 GO
 CREATE TABLE [YX_ModCms] (yx_id int IDENTITY(1,1) PRIMARY KEY, yx_modcmsname varchar(50), yx_modcmscode text, YX_TemplateType int DEFAULT (0))
 GO
-CREATE TABLE [YX_CmsArticle] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ChannelID int DEFAULT (0), YX_NewsClass int DEFAULT (0), YX_NewsTitle varchar(200), YX_Content text, yx_zuoze varchar(50), YX_PicUrl varchar(200), YX_ShowPic int DEFAULT (0), YX_Addtime datetime DEFAULT (getdate()), YX_ViewNum int DEFAULT (0), YX_NewsSH int DEFAULT (0), YX_SH int DEFAULT (0), YX_Stat1 int DEFAULT (0), YX_Stat2 int DEFAULT (0), YX_Stat3 int DEFAULT (0), default_html int DEFAULT (0))
+CREATE TABLE [YX_CmsArticle] (YX_ID int IDENTITY(1,1) PRIMARY KEY, YX_ChannelID int DEFAULT (0), YX_NewsClass int DEFAULT (0), YX_NewsTitle varchar(200), YX_Content text, yx_zuoze varchar(50), YX_PicUrl varchar(200), YX_ShowPic int DEFAULT (0), YX_Addtime datetime DEFAULT (getdate()), YX_ViewNum int DEFAULT (0), YX_NewsSH int DEFAULT (0), YX_Stat1 int DEFAULT (0), YX_Stat2 int DEFAULT (0), YX_Stat3 int DEFAULT (0), default_html int DEFAULT (0))
 GO
 CREATE TABLE [yx_labewrite] (yx_id int IDENTITY(1,1) PRIMARY KEY, yx_name varchar(50), yx_type int DEFAULT (0), yx_value text)
 GO
@@ -179,6 +179,79 @@ INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_shopcla
 INSERT INTO [YX_NewsClass] (YX_ID, YX_ClassName, YX_ParentID, YX_ParentPath, YX_RootID) VALUES (1, '商城公告', 0, '0', 1)
 INSERT INTO [YX_CmsArticle] (YX_ID, YX_NewsClass, YX_NewsTitle, YX_Content, yx_zuoze, YX_NewsSH) VALUES (1, 1, '商城开业', '易想商城今天开业。', 'admin', 1)
 GO
+-- seed: channels and articles (channel 1 with a category tree 1 | 10 > 11 > 12, and one approved article)
+INSERT INTO [YX_Channel] (YX_ID, YX_ChannelName, YX_ChannelExc, YX_ChannelType, YX_ChannelMode, YX_ChannelDir, YX_ChannelStat, YX_ChannelUrl, YX_Template) VALUES (1, '新闻中心', '商城新闻', 1, 1, 'News', 0, '', 1)
+INSERT INTO [YX_Article_CMSClass] (YX_ID, YX_ClassName, YX_ChannelClass, YX_ParentID, YX_ParentPath, YX_DePath, YX_RootID, YX_Child, YX_OrderID, YX_PrevID, YX_NextID) VALUES (1, '公告', 1, 0, '0', 0, 1, 0, 1, 0, 10)
+INSERT INTO [YX_Article_CMSClass] (YX_ID, YX_ClassName, YX_ChannelClass, YX_ParentID, YX_ParentPath, YX_DePath, YX_RootID, YX_Child, YX_OrderID, YX_PrevID, YX_NextID) VALUES (10, '资讯', 1, 0, '0', 0, 10, 1, 2, 1, 0)
+INSERT INTO [YX_Article_CMSClass] (YX_ID, YX_ClassName, YX_ChannelClass, YX_ParentID, YX_ParentPath, YX_DePath, YX_RootID, YX_Child, YX_OrderID, YX_PrevID, YX_NextID) VALUES (11, '行业', 1, 10, '0,10', 1, 10, 1, 3, 0, 0)
+INSERT INTO [YX_Article_CMSClass] (YX_ID, YX_ClassName, YX_ChannelClass, YX_ParentID, YX_ParentPath, YX_DePath, YX_RootID, YX_Child, YX_OrderID, YX_PrevID, YX_NextID) VALUES (12, '手机', 1, 11, '0,10,11', 2, 10, 0, 4, 0, 0)
+INSERT INTO [YX_CmsArticle] (YX_ID, YX_ChannelID, YX_NewsClass, YX_NewsTitle, YX_Content, yx_zuoze, YX_Addtime, YX_NewsSH, default_html) VALUES (2, 1, 12, '新机上市', '新款手机今天上市。', 'admin', '2024-01-05 09:07:03', 1, 1)
+GO
+-- seed: buying (an auction product)
+INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_ProPrice, YX_KcNum, YX_Veri, YX_Proyxq, YX_progmfs, YX_projjfd) VALUES (13, 1, '易想相机', 2, 500, 1, 1, 30, 1, 10)
+GO
+-- seed: orders and payment (a buyer with a balance; products 11 (官方担保) and 111 (网银在线) of the seller; orders 11 and 111 new,
+-- 112 completed; the gateway keys of the site (row 2) and of the seller; a top-up record T1)
+UPDATE YX_Onlinepayment SET YX_HankXX='sitekey', YX_HankUser='1001' WHERE YX_ID=2
+INSERT INTO YX_Onlinepayment (YX_ID, YX_HankName, YX_HankXX, YX_HankUser, YX_HankOk, YX_userid) VALUES (111, '网银在线', 'sellerkey', '1002', 1, 1)
+INSERT INTO [YX_UserInfo] (YX_UserID, YX_User, YX_UserPassWd, YX_UserEmail, YX_SHE, YX_Money) VALUES (11, 'buyer', '82F44B9109F164943B3CC984D244AF3B', 'buyer@localhost', 1, 2000)
+INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_ProPrice, YX_KcNum, YX_jyfs) VALUES (11, 1, '担保商品', 100, 10, 3)
+INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_ProPrice, YX_KcNum, YX_jyfs) VALUES (111, 1, '网银商品', 100, 10, 5)
+INSERT INTO [YX_OrderForm] (YX_ID, YX_OrderFormID, YX_ProID, YX_ProName, YX_UserID, YX_ReUserID, YX_SumPrice, YX_SumCount, YX_DGoodsType, YX_DGoodsPrice, YX_OrderStart) VALUES (11, 'D11', 11, '担保商品', 1, 11, 100, 1, 2, 10, 0)
+INSERT INTO [YX_OrderForm] (YX_ID, YX_OrderFormID, YX_ProID, YX_ProName, YX_UserID, YX_ReUserID, YX_SumPrice, YX_SumCount, YX_DGoodsType, YX_DGoodsPrice, YX_OrderStart) VALUES (111, 'D111', 111, '网银商品', 1, 11, 100, 1, 2, 10, 0)
+INSERT INTO [YX_OrderForm] (YX_ID, YX_OrderFormID, YX_ProID, YX_ProName, YX_UserID, YX_ReUserID, YX_SumPrice, YX_SumCount, YX_DGoodsType, YX_DGoodsPrice, YX_OrderStart) VALUES (112, 'D112', 11, '担保商品', 1, 11, 100, 1, 2, 10, 5)
+INSERT INTO [yx_worth] (yx_id, yx_orderid) VALUES (11, 'T1')
+GO
+-- seed: shops (the seller's shop gets its own host name; a second shop; ratings, a shop link and messages)
+UPDATE [YX_UserInfo] SET YX_UserRank=2, YX_ShopOkDay=365 WHERE YX_UserID=1
+INSERT INTO [YX_UserInfo] (YX_UserID, YX_User, YX_NickName, YX_Area, YX_SHE) VALUES (14, 'shopper', '买家', '1,2', 1)
+INSERT INTO [YX_Shop] (YX_ShopID, YX_SHOPUserID, YX_SHOPUser, YX_SHOPName, YX_SHOPFlag, YX_Stat, YX_ShopClass) VALUES (14, 14, 'shopper', '朋友的杂货铺', 1, 1, 1)
+INSERT INTO [YX_ShopLink] (YX_ID, YX_UserID, YX_SetUsername, YX_SetShopName) VALUES (14, 1, 'shopper', '朋友的杂货铺')
+INSERT INTO [YX_Sell] (yx_id, YX_UserID, YX_ProID, YX_SellUserID, YX_SellContent, YX_SellType, YX_PjType) VALUES (14, 14, 1, 1, '手机很好', 1, '好评')
+INSERT INTO [YX_Sell] (yx_id, YX_UserID, YX_ProID, YX_SellUserID, YX_SellContent, YX_SellType, YX_PjType) VALUES (15, 14, 2, 1, '耳机坏了', 1, '差评')
+INSERT INTO [YX_Sell] (yx_id, YX_UserID, YX_ProID, YX_SellUserID, YX_SellContent, YX_SellType, YX_PjType) VALUES (16, 14, 1, 1, '发货很快', 2, '好评')
+INSERT INTO [YX_Vote] (YX_ID, YX_SellUser, YX_ProID, YX_maiuser, YX_VoteContent, YX_hfContent, YX_VoidhfTime) VALUES (14, 1, 1, 14, '有货吗？', '有货，欢迎选购', getdate())
+INSERT INTO [YX_Vote] (YX_ID, YX_SellUser, YX_ProID, YX_maiuser, YX_VoteContent) VALUES (15, 1, 1, 14, '包邮吗？')
+GO
+-- seed: storefront (two poll options; a member's buy request)
+INSERT INTO [YX_Inves] (YX_ID, YX_InvesName) VALUES (12, '满意')
+INSERT INTO [YX_Inves] (YX_ID, YX_InvesName) VALUES (121, '不满意')
+INSERT INTO [YX_UserInfo] (YX_UserID, YX_User, YX_NickName, YX_SHE) VALUES (12, 'qiugou', '求购者', 1)
+INSERT INTO [YX_BuyProduct] (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_ProPrice, YX_KcNum, YX_Veri, YX_Proyxq, YX_ProCon) VALUES (12, 12, '求购二手手机', 2, 300, 2, 1, 30, '九成新即可')
+GO
+-- seed: member centre (member 10 'vip' / vip888 with points, an order, buy requests (one expired), ended auction bids, an answered
+-- message; gifts 10 (no points) and 101 (100 points))
+INSERT INTO [YX_UserInfo] (YX_UserID, YX_User, YX_UserPassWd, YX_UserEmail, YX_SHE, YX_JF) VALUES (10, 'vip', '9B7AF89EC28BD8426FB9558641A0D2E8', 'vip@localhost', 1, 150)
+INSERT INTO [YX_OrderForm] (YX_ID, YX_OrderFormID, YX_OrderUser, YX_SumPrice, YX_RGoodsUser, YX_RGoodsAddr, YX_Ok) VALUES (10, 'V10', 'vip', 999, '李四', '上海市', 1)
+INSERT INTO [YX_Shoping] (YX_ID, YX_OrderID, YX_User, YX_ProBianMa, YX_ProName, YX_ProID, YX_OrderProNum, YX_Price, YX_ShopPrice) VALUES (10, 'V10', 'vip', 'P001', '易想手机', 1, 1, 999, 999)
+INSERT INTO [YX_BuyProduct] (YX_ID, YX_UserID, YX_ProductName, YX_KcNum, YX_Proyxq) VALUES (10, 10, '求购手机', 5, 30)
+INSERT INTO [YX_BuyProduct] (YX_ID, YX_UserID, YX_ProductName, YX_KcNum, YX_Proyxq, YX_AddTime) VALUES (101, 10, '求购耳机', 2, 30, '2020-01-01')
+INSERT INTO [YX_jppro] (yx_id, yx_proid, yx_reusercj, yx_reuserid, YX_paimaizt, yx_ok, yx_enddate) VALUES (10, 1, 100, 10, 1, 1, '2020-01-01')
+INSERT INTO [YX_jppro] (yx_id, yx_proid, yx_reusercj, yx_reuserid, YX_paimaizt, yx_ok, yx_enddate) VALUES (101, 2, 120, 10, 1, 1, '2020-01-01')
+INSERT INTO [YX_jppro] (yx_id, yx_proid, yx_reusercj, yx_reuserid, YX_paimaizt, yx_ok, yx_enddate) VALUES (102, 1, 150, 1, 1, 1, '2020-01-01')
+INSERT INTO [Yx_Messages] (Yx_ID, Yx_SendID, Yx_UserName, Yx_Title, Yx_Content, Yx_Hf, Yx_Back) VALUES (10, 10, 'vip', '发票', '请开发票', 1, '发票已寄出')
+INSERT INTO [YX_Lp] (YX_ID, YX_LpName, YX_LpPic, YX_LpPrie, YX_LpJF, YX_LpNum) VALUES (10, '钥匙扣', '', 5, 0, 9)
+INSERT INTO [YX_Lp] (YX_ID, YX_LpName, YX_LpPic, YX_LpPrie, YX_LpJF, YX_LpNum) VALUES (101, '保温杯', '', 50, 100, 9)
+GO
+-- seed: admin complaints, statistics, review replies (members 91/92, products 91/92; product 91 is in old class 34 of xmbuy)
+INSERT INTO YX_UserInfo (YX_UserID, YX_User) VALUES (91, 'tsbuyer')
+GO
+INSERT INTO YX_UserInfo (YX_UserID, YX_User) VALUES (92, 'tsseller')
+GO
+INSERT INTO YX_Product (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_XSNum, YX_ViewNum, YX_Veri) VALUES (91, 92, '统计甲', 34, 5, 9, 1)
+GO
+INSERT INTO YX_Product (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_XSNum, YX_ViewNum, YX_Veri) VALUES (92, 92, '统计乙', 0, 8, 2, 1)
+GO
+INSERT INTO YX_OrderForm (YX_ID, YX_ProID, YX_ProName, YX_UserID, YX_ReUserID, YX_SumCount) VALUES (91, 91, '统计甲', 91, 92, 3)
+GO
+INSERT INTO YX_OrderForm (YX_ID, YX_ProID, YX_ProName, YX_UserID, YX_ReUserID, YX_SumCount) VALUES (92, 92, '统计乙', 91, 92, 5)
+GO
+INSERT INTO YX_TS (yx_id, yx_userid, yx_proid, yx_tscontent) VALUES (91, 91, 91, '商品与描述不符')
+GO
+INSERT INTO YX_TS (yx_id, yx_userid, yx_proid, yx_tsuserid, yx_tscontent) VALUES (92, 91, 0, 92, '卖家不发货')
+GO
+INSERT INTO Yx_PingLun (YX_ID, Yx_UserName, Yx_Content, YX_MID, Yx_ProName) VALUES (91, 'tsbuyer', '质量不错', '91', '统计甲')
+GO
 -- TEMPLATES BELOW (seed page templates are appended after this line)
 -- Template set 1 (YX_Template row 1): fragments in YX_ModCms, named by their tag (1 and 2 are YX_WebInfo.YX_Top/YX_Foot),
 -- page templates in YX_CMSModel, and the label catalogue (yx_labewrite/yx_labeviwe) of the tags the engine knows.
@@ -201,7 +274,7 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {#Hope_ShowPro*5,5,20#}
 <h3>最新资讯</h3>
 {#Hope_NewsList*10,30#}
-<h3>投票</h3><form method=post action=Default.aspx>{$Hope_Inves$}<input type=submit value=投票> <a href=votes.aspx>查看结果</a></form>
+<h3>投票</h3><form method=post action=Default.aspx>{$Hope_Inves$}<input type=submit value=投票> <a href=votes.aspx>查看结果</a></form><form action=Mailsubscribe.aspx>邮箱<input name=mai><input type=radio name=falg value=addmail checked>订阅<input type=radio name=falg value=delmail>退订<input type=submit value=确定></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Productlist_1', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
@@ -302,17 +375,17 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'TuanGou', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>团购：{$Hope_ProName$}</h3><img src="{$Hope_ProSimg$}"> 编码{$Hope_ProBMa$} 价格{$Hope_ProPrice$}<div>{$Hope_ProContent$}</div><form method=post action=?Flag=Save&YX_MID={$Hope_ProID$}><input type=hidden name=ID value={$Hope_ProID$}>团购说明<input name=info><br>数量<input name=buy_num><br>期望价格<input name=holp_price><br>单位<input name=com_name><br>联系人<input name=lianxiren><br>邮箱<input name=mail><br>电话<input name=tel><br>邮编<input name=zip><br>地址<input name=address><br>备注<input name=beizhu><br><input type=submit value=提交></form>
+<h3>团购：{$Hope_ProName$}</h3><img src="{$Hope_ProSimg$}"> 编码{$Hope_ProBMa$} 价格{$Hope_ProPrice$}<div>{$Hope_ProContent$}</div><form method=post action=?Flag=Save&YX_MID={$Hope_ProID$}>团购说明<input name=info><br>数量<input name=buy_num><br>期望价格<input name=holp_price><br>单位<input name=com_name><br>联系人<input name=lianxiren><br>邮箱<input name=mail><br>电话<input name=tel><br>邮编<input name=zip><br>地址<input name=address><br>备注<input name=beizhu><br><input type=submit value=提交></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Pinglun', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>评论：{$Hope_Show_ProName$}</h3>{$Hope_ProPingLun$}<form method=post action=Pinglun.aspx?flag=Add&YX_MID={$Hope_Show_ProID$}>姓名<input name=pname><br>邮箱<input name=pemail><br>评分<input name=pnumber><br>内容<textarea name=pcontent></textarea><br><input type=submit value=发表></form>
+<h3>评论：{$Hope_Show_ProName$}</h3>{$Hope_ProPingLun$}<form method=post action="Pinglun.aspx?flag=Add&YX_MID={$Hope_Show_ProID$}&YX_ProName={$Hope_Show_ProName$}">姓名<input name=pname><br>邮箱<input name=pemail><br>评分<input name=pnumber><br>内容<textarea name=pcontent></textarea><br><input type=submit value=发表></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'ShowProduct', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
 <link rel=stylesheet href={$Hope_proskin$}><script>function showBuyType(t,s){document.write(s>1?''暂不能购买'':t>2?''<a href=Basket_cj.aspx?YX_ID={$Pro_ID$}>出价</a>'':''<a href=Basket.aspx?YX_ID={$Pro_ID$}>立即购买</a> <a href=CartList.aspx?addItem={$Pro_ID$}>加入购物车</a> <a href=TanGou.aspx?YX_MID={$Pro_ID$}>团购</a>'')}function showBuyType2(){}</script>
 <a href=Productlist.aspx?ClassID={$Hope_Show_ClassID$}>{$Hope_Show_ClassName$}</a> &gt; {$Hope_Show_ProName$} {$Hope_pals$}{$Hope_palname$} {$Hope_pal$}
-<table><tr><td><img src="{$Hope_Show_ProSPic$}"></td><td><h2>{$Hope_Show_ProName$}</h2>价格：{$Hope_Show_ProPic$} 元 ({$YX_Progmfs$})<br>{$YX_xxqk$}{$YX_Proyfdyf$}编号：{$Hope_Show_ProID$} 编码：{$Hope_Show_ProBianMa$} 单位：{$Hope_Show_ProDw$} 重量：{$Hope_Show_ProWht$} 库存：{$Hope_Show_Prokc$} 浏览：{$YX_viewnum$}<br>新旧：{$YX_bx$} 所在地：{$YX_area$} {$strpinpai$}<ul>{$yx_strxx$}{$yx_strsx$}</ul>剩余时间：{$yx_sysj$} {$yx_tgsl$}<br>{$YX_strgmfspic$}{$Hope_gmf$} <a href="ShowProduct.aspx?YX_MID={$Pro_ID$}&Flag=1&Proname={$Hope_Show_ProName$}">收藏</a> <a href=Pinglun.aspx?YX_MID={$Pro_ID$}>评论</a></td><td>{$YX_struserinfo$}<a href="{$Hope_ShopUser$}">进入店铺</a> <a href=creditrate.aspx?userid={$Hope_Voteid$}>信用</a></td></tr></table>{$Hope_yx_zffs$}
+<table><tr><td><img src="{$Hope_Show_ProSPic$}"></td><td><h2>{$Hope_Show_ProName$}</h2>价格：{$Hope_Show_ProPic$} 元 ({$YX_Progmfs$})<br>{$YX_xxqk$}{$YX_Proyfdyf$}编号：{$Hope_Show_ProID$} 编码：{$Hope_Show_ProBianMa$} 单位：{$Hope_Show_ProDw$} 重量：{$Hope_Show_ProWht$} 库存：{$Hope_Show_Prokc$} 浏览：{$YX_viewnum$}<br>新旧：{$YX_bx$} 所在地：{$YX_area$} {$strpinpai$}<ul>{$yx_strxx$}{$yx_strsx$}</ul>剩余时间：{$yx_sysj$} {$yx_tgsl$}<br>{$YX_strgmfspic$}{$Hope_gmf$} <a href="ShowProduct.aspx?YX_MID={$Pro_ID$}&Flag=1&Proname={$Hope_Show_ProName$}">收藏</a> <a href="Pinglun.aspx?YX_MID={$Pro_ID$}&YX_ProName={$Hope_Show_ProName$}">评论</a></td><td>{$YX_struserinfo$}<a href="{$Hope_ShopUser$}">进入店铺</a> <a href=creditrate.aspx?userid={$Hope_Voteid$}>信用</a></td></tr></table>{$Hope_yx_zffs$}
 <h3>商品介绍</h3>{$Hope_Show_Procon$}{$Hope_Show_ProXXcon$}<h3>成交记录</h3>{$Hope_xxjls$}<h3>咨询</h3>{$Hope_Votes$}
 <h3>同类商品</h3><iframe src=YX_labe.aspx?ClassID={$Hope_classid$} width=100% frameborder=0></iframe>
 {$Hope_Foot$}', 0)
@@ -348,7 +421,7 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'CartBasket', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
-<h3>确认订单</h3><form method=post action=CartBasket_Next.aspx><table>{$yx_basket_shdz$}</table>留言<input name=BuyerNoteInfo><br><input type=submit value=提交订单></form>
+<h3>确认订单</h3><form method=post action=CartBasket_Next.aspx><table>{$yx_basket_shdz$}</table><input type=hidden name=yx_yhdyf value=2><input type=radio name=yhfs value=1 checked>平邮<input type=radio name=yhfs value=2>快递<input type=radio name=yhfs value=3>EMS<br>留言<input name=BuyerNoteInfo><br><input type=submit value=提交订单></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Cartlist', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
@@ -363,12 +436,11 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 <h3>订单已提交</h3>订单号：{$Hope_OrderID$} 金额：{$Hope_SumPrice$}<br>{$Hope_Alipay$}
 {$Hope_Foot$}', 0)
 GO
-INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Managevip_index', '1', '{$Hope_Head$}<title>会员中心-{$Hope_Title$}</title>{$Hope_Top$}
-<h3>会员中心</h3><a href=Yx_VipInfo.aspx>个人资料</a> <a href=Yx_ModiPass.aspx>修改密码</a> <a href=Yx_ProVipInfo.aspx>收货信息</a> <a href=Yx_VipOder.aspx>我的订单</a> <a href=Yx_VipCollection.aspx>我的收藏</a> <a href=my_collect_list.aspx>收藏管理</a> <a href=Yx_Messages.aspx>我的留言</a> <a href=Yx_VipSend.aspx>联系管理员</a> <a href=YX_VipJF.aspx>积分兑换</a> <a href=yx_buyer.aspx>求购管理</a> <a href=buyover_commodity.aspx>拍卖记录</a> <a href=yx_cerdpj.aspx>信用评价</a>
-{$Hope_Foot$}', 0)
+INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Managevip_index', '1', '{$Hope_Head$}<title>会员中心-{$Hope_Title$}</title>
+<h3>会员中心</h3><a href=Yx_VipInfo.aspx>个人资料</a> <a href=Yx_ModiPass.aspx>修改密码</a> <a href=Yx_ProVipInfo.aspx>收货信息</a> <a href=Yx_VipOder.aspx>我的订单</a> <a href=Yx_VipCollection.aspx>我的收藏</a> <a href=my_collect_list.aspx>收藏管理</a> <a href=Yx_Messages.aspx>我的留言</a> <a href=Yx_VipSend.aspx>联系管理员</a> <a href=YX_VipJF.aspx>积分兑换</a> <a href=yx_buyer.aspx>求购管理</a> <a href=buyover_commodity.aspx>拍卖记录</a> <a href=yx_cerdpj.aspx>信用评价</a>', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'VipReg', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
-<h3>会员注册</h3><form method=post action=VipReg.aspx?Action=Add>会员名<input name=vipname><br>密码<input type=password name=vippassword><br>昵称<input name=nickname><br>邮箱<input name=vipemail><br>密码提示问题<input name=vippwdquestion><br>答案<input name=vippwdanswer><br>QQ<input name=vipqq><br>省<input name=prov value="0"><br>市<input name=city value="0"><br><input type=submit value=注册></form>
+<h3>会员注册</h3><form method=post action=VipReg.aspx?Action=Add>会员名<input name=vipname required><br>密码<input type=password name=vippassword><br>昵称<input name=nickname><br>邮箱<input name=vipemail><br>密码提示问题<input name=vippwdquestion><br>答案<input name=vippwdanswer><br>QQ<input name=vipqq><br>省<input name=prov value="0"><br>市<input name=city value="0"><br><input type=submit value=注册></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_FindPass', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
@@ -404,7 +476,7 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipOder', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>我的订单</h3>{$Hope_UserOrder$}
+<h3>我的订单</h3><table>{$Hope_UserOrder$}</table>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipCollection', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}

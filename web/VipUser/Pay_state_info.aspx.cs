@@ -291,7 +291,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
 
                 if (this.userid == yx_reuserid)
                 {
-                    this.sql = "update YX_OrderForm set YX_OrderStart=5 where YX_ID=" + this.orderid + "";
+                    this.sql = "update YX_OrderForm set YX_OrderStart=4 where YX_ID=" + this.orderid + "";
                     this.Exsql.YX_ExecSql(sql);
                     DrabeTra_fc.Show_Msg("确认成功", "Pay_state_info.aspx?orderid=" + this.orderid + "&YX_proID=" + yx_proid + "");
                 }

@@ -85,7 +85,7 @@ public partial class VipUser_Yx_Messages : System.Web.UI.Page
     }
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Request.QueryString["YX_MID"] != null)
+        if (Session["userid"] != null)
         {
 
             if (DrabeTra_fc.RteNum(Request.QueryString["YX_MID"]))
@@ -93,7 +93,7 @@ public partial class VipUser_Yx_Messages : System.Web.UI.Page
                 Del();
                 DrabeTra_fc.Show_Msg("操作成功", "Yx_Messages.aspx");    
             }
-            else
+            else if (Request.QueryString["YX_MID"] != null)
             {
                 DrabeTra_fc.Show_Msg("非法操作！");
             }

@@ -50,9 +50,9 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
             Response.Write("数据库连接失败！<br>" + ex.Message);
         }
 
-        string oldPassWord = FormsAuthentication.HashPasswordForStoringInConfigFile(Request["newpassword"] , "md5");
+        string oldPassWord = FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra_fc.newstr(ClearInputString(Request["newpassword"], Request["newpassword"].Length)), "md5");
 
-        string passWord = FormsAuthentication.HashPasswordForStoringInConfigFile(Request["oldpassword"], "md5");
+        string passWord = FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra_fc.newstr(ClearInputString(Request["oldpassword"], Request["oldpassword"].Length)), "md5");
         
         string strSql;
         strSql = "SELECT * FROM YX_UserInfo WHERE YX_UserID=@YX_UserID";

@@ -73,7 +73,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
                 sb.Replace("{$Hope_UserEmail$}", t5);
                 sb.Replace("{$Hope_UserTName$}", t14);
                 sb.Replace("{$Hope_UserBirthday$}", t4);
-                sb.Replace("{$Hope_UserAddr$}", t2);
+                sb.Replace("{$Hope_UserAddr$}", t1);
                 sb.Replace("{$Hope_UserPost$}", t9);
                 sb.Replace("{$Hope_UserMovePhoto$}", t7);
                 sb.Replace("{$Hope_UserTel$}", t2);
@@ -119,6 +119,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
 
         if (thisdr.Read())
         {
+            t1 = thisdr["YX_UserAddr"].ToString();
             t3 = thisdr["YX_UserAnswer"].ToString();
             t4 = thisdr["YX_UserBrithday"].ToString();
             t5 = thisdr["YX_UserEmail"].ToString();
@@ -187,7 +188,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
         thisCmd.Parameters.AddWithValue("@YX_UserHttp", DrabeTra_fc.newstr(Request["viphome"]) ?? "");
         thisCmd.Parameters.AddWithValue("@YX_Mobel", DrabeTra_fc.newstr(Request["vipmobile"]) ?? "");
         thisCmd.Parameters.AddWithValue("@YX_Area", strxx);
-        thisCmd.Parameters.AddWithValue("@YX_UserMSN", ClearInputString(Request["Text"], Request["vipmsn"].Length));
+        thisCmd.Parameters.AddWithValue("@YX_UserMSN", ClearInputString(Request["vipmsn"], Request["vipmsn"].Length));
         thisCmd.Parameters.AddWithValue("@YX_UserCode", ClearInputString(Request["vippost"], Request["vippost"].Length));
         thisCmd.Parameters.AddWithValue("@YX_UserQQ", ClearInputString(Request["vipqq"], Request["vipqq"].Length));
         thisCmd.Parameters.AddWithValue("@YX_UserPwdQuestion", ClearInputString(Request["vipquestion"], Request["vipquestion"].Length));

@@ -49,7 +49,7 @@ public partial class VipUser_shopclass : System.Web.UI.UserControl
     {
         string sql = "select * from YX_SHOPClass where yx_userid=" + user_id;
         SqlDataReader dr = Ex_sql.Re_dr(sql);
-        string str = "<select name=sShopClassid><option value=0>请选择分类</a>";
+        string str = "<select name=sShopClassid><option value=0>请选择分类</option>";
         while (dr.Read())
         {
             string che = "";

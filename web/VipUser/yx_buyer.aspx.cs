@@ -116,11 +116,13 @@ public partial class VipUser_yx_buyer : System.Web.UI.Page
         if (TB.Text == "")
         {
             DrabeTra.DrabeTra_fc.Show_Msg("请输入数正确的数量");
+            return;
         }
         mn = Convert.ToInt32(TB.Text);
         if (mn == 0)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("数量不能为0,请填写正确");
+            return;
         }
 
         int ID = Convert.ToInt32(((System.Web.UI.DataBoundLiteralControl)(e.Item.Cells[1].Controls[0])).Text);

@@ -242,7 +242,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
 
         // With ticked rows, option 0 marks them successful, 4 marks them failed and 1 deletes
         // them; with nothing ticked, 2 deletes every row and 3 marks every row successful.
-        if (strCh != "")
+        if (strCh != null)
         {
             if (selectv == "0")
             {

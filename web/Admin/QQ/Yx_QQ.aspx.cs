@@ -31,7 +31,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
     {
         if (this.ClearInputString(TextBox1.Text.ToString(), TextBox1.Text.Length) != null && this.ClearInputString(TextBox2.Text.ToString(), TextBox2.Text.Length) != null && this.ClearInputString(TextBox3.Text.ToString(), TextBox3.Text.Length) != null && this.ClearInputString(TextBox4.Text.ToString(), TextBox4.Text.Length) != null)
         {
-            this.InsertQQ();
+            if (this.InsertQQ())
             Response.Write("<script>alert('在线服务QQ添加成功！');location.href='Yx_QQ.aspx';</script>");
             Response.End();
         }
@@ -66,7 +66,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
         }
     }
     //添加在QQ服务资料
-    private void InsertQQ()
+    private bool InsertQQ()
     {
         string qq = TextBox1.Text.Trim().ToString();
         string yxname = TextBox2.Text.Trim().ToString();
@@ -81,12 +81,12 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
             {
                 Response.Write("<script>alert('数据类型不正确');location.href='Yx_QQ.aspx';</script>");
                 TextBox1.Text = null;
-                return;
+                return false;
             }
             else if (qq.Length < 5 || qq.Length > 9)
             {
                 TextBox1.Text = null;
-                return;
+                return false;
             }
         }
         bool IsZhengze = Regex.IsMatch(yxname, @"^[\u4e00-\u9fa5]+$");
@@ -94,7 +94,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
         {
             TextBox2.Text = null;
             Response.Write("<script>alert('请用中文输入');location.href='Yx_QQ.aspx';</script>");
-            return;
+            return false;
         }
 
         foreach (byte convYxTel in byteTel)
@@ -103,7 +103,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
             {
                 Response.Write("<script>alert('数据类型不正确');location.href='Yx_QQ.aspx';</script>");
                 TextBox3.Text = null;
-                return;
+                return false;
             }
         }
         try
@@ -128,7 +128,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
         {
             Response.Write("添加在线服务时出错！<br>" + ex.Message);
         }
-
+        return true;
     }
     //绑定在线QQ信息
     private void BindQQ()

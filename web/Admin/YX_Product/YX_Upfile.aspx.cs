@@ -50,7 +50,7 @@ public partial class Admin_YX_Product_YX_Upfile : System.Web.UI.Page
     {
         string timename = null;
         // Concatenates year, month, day, hour, minute and millisecond, e.g. 2023-01-05 09:07, 42
-        // ms gives "202315974".
+        // ms gives "2023159742".
         timename = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.TimeOfDay.Hours.ToString() + DateTime.Now.TimeOfDay.Minutes.ToString() + DateTime.Now.TimeOfDay.Milliseconds.ToString();
         return timename;
     }

@@ -248,7 +248,7 @@ public partial class Admin_YX_labe_yx_labeview : System.Web.UI.Page
 
             // Response.Redirect ends the request by throwing, which the empty catch also absorbs;
             // the finally still closes the connection.
-            Response.Redirect("YX_labeviwe.aspx");
+            Response.Redirect("yx_labeview.aspx");
         }
         catch { }
         finally { Exsql.Close(); }
@@ -269,7 +269,7 @@ public partial class Admin_YX_labe_yx_labeview : System.Web.UI.Page
             sql = "delete from yx_labeviwe where yx_paretid  in(" + ids + ")";
             Exsql.YX_ExecSql(sql);
 
-            Response.Redirect("YX_labeviwe.aspx?YX_FX="+ Request["YX_FX"] +"");
+            Response.Redirect("yx_labeview.aspx?YX_FX="+ Request["YX_FX"] +"");
         }
         catch { }
         finally { Exsql.Close(); }

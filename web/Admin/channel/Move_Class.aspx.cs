@@ -389,7 +389,7 @@ using DrabeTra;
                     {
                         // Rebases the descendants of a moved top-level category. For example,
                         // "0,7" becomes "7", and under target 9 with path "0" that gives "0,9,7".
-                        KIU = MyParentPath + "," + MyClassID.ToString() + "," + PPP["YX_ParentPath"].ToString().Replace("0,", "");
+                        KIU = MyParentPath + "," + MyClassID.ToString() + "," + PPP["YX_ParentPath"].ToString().Substring(2);
                         YX_DB.YX_ExecSql("update YX_Article_CMSClass set YX_DePath=YX_DePath-" + (ClassDePath - MyDePath - 1) + ",YX_OrderID=" + (ClassOrderID + TestInt1) + ",YX_RootID=" + MyRootID + ",YX_ParentPath='" + KIU + "' where YX_ID=" + Convert.ToInt16(PPP["YX_ID"]));
                     }
                 }

@@ -44,9 +44,9 @@ public partial class Admin_Channel_YX_AddChannel : System.Web.UI.Page
 
         //Url 是指module里面   url
         Url = url.Value;
-        // The site root gets exactly one trailing backslash, so the prefix test below cannot match
+        // The site root gets exactly one trailing separator, so the prefix test below cannot match
         // a sibling folder such as "C:\siteX" against root "C:\site".
-        string root = Path.GetFullPath(Server.MapPath("~")).TrimEnd('\\') + "\\";
+        string root = Path.GetFullPath(Server.MapPath("~")).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
         // GetFullPath resolves ".." segments before the check, so an input like "..\other" becomes
         // a path outside the root and is rejected.
         string dirname = Path.GetFullPath(Server.MapPath("~") + "\\" + dir.Value);
@@ -81,6 +81,7 @@ public partial class Admin_Channel_YX_AddChannel : System.Web.UI.Page
             {
 
                 DrabeTra_fc.Show_Msg("文件夹存在！", "YX_AddChannel.aspx");
+                return;
             }
             else
             {
@@ -213,8 +214,7 @@ public partial class Admin_Channel_YX_AddChannel : System.Web.UI.Page
             param[7].L_strPName = "@YX_Template";
             sql.YX_PROCEDURE_NonQuery("YX_CMSAddChannel", param);
         }
-        // Runs after every path that reaches the end of the method, including the branch where the
-        // folder already existed.
+        // Runs after every path that reaches the end of the method.
         DrabeTra_fc.Show_Msg("添加成功！", "YX_AddChannel.aspx");
     }
 }

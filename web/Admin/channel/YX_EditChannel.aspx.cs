@@ -158,6 +158,7 @@ public partial class Admin_channel_YX_EditChannel : System.Web.UI.Page
         string s7 = Server.MapPath("~") + Session["oldpath"];
         string s8 = Server.MapPath("~") + dir.Value;
 
+        if (dir.Value != Convert.ToString(Session["oldpath"]))
         try
         {
             System.IO.DirectoryInfo dir_obj = new System.IO.DirectoryInfo(s8);

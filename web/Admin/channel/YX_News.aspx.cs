@@ -590,7 +590,7 @@ namespace ASP {
 
                 //取下一条信息
                 sqlPage = ("select top 1 c.YX_ID,c.YX_NewsTitle,c.YX_Addtime,c.YX_newsClass,a.yx_classname from  YX_CmsArticle as c inner join YX_" +
-                        "Article_CMSClass as a on c.yx_newsclass=a.yx_id where c.YX_NewsSH=1 and c.YX_ID>" + (global::System.Convert.ToInt32(yx_ID) + (" and c.YX_newsClass=" + (ctype + " order by c.YX_ID desc"))));
+                        "Article_CMSClass as a on c.yx_newsclass=a.yx_id where c.YX_NewsSH=1 and c.YX_ID>" + (global::System.Convert.ToInt32(yx_ID) + (" and c.YX_newsClass=" + (ctype + " order by c.YX_ID asc"))));
                 dr = Exc_sql.Re_dr(sqlPage);
                 if (dr.Read())
                 {
@@ -667,14 +667,14 @@ namespace ASP {
 
                     case 1:
                         
-                        sql = (("select * from YX_CmsArticle where YX_ChannelID=" + (ChannelID + (" and YX_SH=0 and yx_zuoze=\'" + (global::RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[global::RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"].ToString()).Replace("'", "''") + "\' order by YX_ID desc")))) 
+                        sql = (("select * from YX_CmsArticle where YX_ChannelID=" + (ChannelID + (" and YX_NewsSH=0 and yx_zuoze=\'" + (global::RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[global::RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"].ToString()).Replace("'", "''") + "\' order by YX_ID desc")))) 
                                     + "");
 
                         break;
                     case 2:
                         
                         sql = (("select * from YX_CmsArticle where YX_ChannelID=" 
-                                    + (ChannelID + (" and YX_SH=1 and yx_zuoze=\'" 
+                                    + (ChannelID + (" and YX_NewsSH=1 and yx_zuoze=\'" 
                                     + (global::RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[global::RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"].ToString()).Replace("'", "''") + "\' order by YX_ID desc")))) 
                                     + "");
 
@@ -815,13 +815,13 @@ namespace ASP {
 
                 case 1:
                     
-                    sql = (("select * from YX_CmsArticle where YX_ChannelID=" + (ChannelID + (" and YX_SH=0 and yx_zuoze=\'" + (global::RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[global::RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"].ToString()).Replace("'", "''") + "\' order by YX_ID desc")))) 
+                    sql = (("select * from YX_CmsArticle where YX_ChannelID=" + (ChannelID + (" and YX_NewsSH=0 and yx_zuoze=\'" + (global::RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[global::RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"].ToString()).Replace("'", "''") + "\' order by YX_ID desc")))) 
                                 + "");
                     break;
                 case 2:
                     
                     sql = (("select * from YX_CmsArticle where YX_ChannelID=" 
-                                + (ChannelID + (" and YX_SH=1 and yx_zuoze=\'" 
+                                + (ChannelID + (" and YX_NewsSH=1 and yx_zuoze=\'" 
                                 + (global::RALTAFEN.ProductPages.ProductCMS.Decrypt(this.Request.Cookies[global::RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"].ToString()).Replace("'", "''") + "\' order by YX_ID desc")))) 
                                 + "");
                     break;

@@ -100,7 +100,6 @@ public partial class AutoReceive : System.Web.UI.Page
           if (falg == "user" && v_pstatus.Equals("20"))
           {
               Exsql.Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id='" + v_oid + "'");
-              Exsql.Executesql(sql);                
           }
           if (falg == "rui")
           {
@@ -116,7 +115,7 @@ public partial class AutoReceive : System.Web.UI.Page
                   Exsql.Executesql(sql);
               }
           }
-          else
+          else if (falg != "user")
           {
               
               if (v_pstatus.Equals("20"))

@@ -104,7 +104,6 @@ public partial class Receive : System.Web.UI.Page
               if (v_pstatus.Equals("20"))
               {
                   Exsql.Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id='" + v_oid + "'");
-                  Exsql.Executesql(sql);
               }
           }
           else if (falg == "rui")
@@ -124,12 +123,12 @@ public partial class Receive : System.Web.UI.Page
           {
               if (v_pstatus.Equals("20"))
               {
-                  sql = "update yx_worth set yx_orderidstart=20 where yx_orderid='" + v_oid + "'";
+                  sql = "update yx_worth set yx_start=20 where yx_orderid='" + v_oid + "'";
                   Exsql.Executesql(sql);
               }
               else if (v_pstatus.Equals("30"))
               {
-                  sql = "update yx_worth set yx_orderidstart=30 where yx_orderid='" + v_oid + "'";
+                  sql = "update yx_worth set yx_start=30 where yx_orderid='" + v_oid + "'";
                   Exsql.Executesql(sql);
               }
           }

@@ -102,7 +102,7 @@ public partial class Send : System.Web.UI.Page
       v_mid = yx_user;
       if (falg == "user")
       {
-          v_url =Yx_URL+"payonline/chinabank/Receive.aspx?falg=user&userid=" + System.Web.HttpContext.Current.Request["yx_id"] + "";
+          v_url =Yx_URL+"payonline/chinabank/Receive.aspx?falg=user&userid=" + System.Web.HttpContext.Current.Request["v_oid"] + "";
       }
       else if (falg == "rui")
       {

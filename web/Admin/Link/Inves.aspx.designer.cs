@@ -1,0 +1,17 @@
+using System.Web.UI.WebControls;
+
+public partial class Admin_Link_Inves
+{
+    protected Panel Panel1;
+    protected Panel Panel2;
+    protected DataGrid dg1;
+    protected Label Label1;
+    protected Label Label2;
+    protected HyperLink start;
+    protected HyperLink prev;
+    protected HyperLink next;
+    protected HyperLink max;
+    protected DropDownList iPage;
+    protected TextBox YX_fcname;
+    protected HiddenField HiddenField1;
+}

@@ -1,0 +1,10 @@
+using System.Web.UI.WebControls;
+
+public partial class Admin_QQ_Yx_QQ
+{
+    protected GridView GridView1;
+    protected TextBox TextBox1;
+    protected TextBox TextBox2;
+    protected TextBox TextBox3;
+    protected TextBox TextBox4;
+}

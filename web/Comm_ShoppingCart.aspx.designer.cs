@@ -1,0 +1,6 @@
+using PetShop.Model;
+
+public partial class Comm_ShoppingCart
+{
+    protected ProfileCommon Profile { get { return (ProfileCommon)Context.Profile; } }
+}

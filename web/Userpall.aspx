@@ -1,0 +1,2 @@
+<%@ Page Language="C#" %>
+<a href="UserDetail.aspx">我的标记</a>

@@ -1,0 +1,1 @@
+<html><body>评价成功 <a href="yx_cerdpj.aspx">返回</a></body></html>
