@@ -48,6 +48,10 @@ public partial class OrderOk : System.Web.UI.Page
                 DrabeTra_fc.Show_Msg("请选择货运方式！");
                 Response.End();
             }
+            DataTable cart = new DataTable();
+            foreach (string c in "YX_ProID,YX_ProName,YX_Price,ZK,YX_ShopPrice,YX_OrderProNum,TotalPrice".Split(',')) cart.Columns.Add(c);
+            foreach (PetShop.Model.CartItemInfo item in new PetShop.Model.ProfileCommon().ShoppingCart.CartItems) cart.Rows.Add(item.ProductId, item.ProductName, item.Price, 1, item.Price, item.Quantity, item.Price * item.Quantity);
+            if (cart.Rows.Count > 0) Session["myCartTable"] = cart;
             d1 = Request["shr"];
             d2 = Request["Post"];
             d3 = Request["Email"];
@@ -389,7 +393,7 @@ public partial class OrderOk : System.Web.UI.Page
             exsqlcmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsType", System.Data.SqlDbType.VarChar, 50));
             exsqlcmd.Parameters["@YX_DGoodsType"].Value = szdata[10].ToString();
             exsqlcmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_DGoodsPrice", System.Data.SqlDbType.Float));
-            exsqlcmd.Parameters["@YX_DGoodsPrice"].Value = szdata[9].ToString();
+            exsqlcmd.Parameters["@YX_DGoodsPrice"].Value = Convert.ToDouble(szdata[11]) - Convert.ToDouble(szdata[6]);
             exsqlcmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentType", System.Data.SqlDbType.VarChar, 50));
             exsqlcmd.Parameters["@YX_PaymentType"].Value = szdata[7].ToString();
             exsqlcmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@YX_PaymentPrice", System.Data.SqlDbType.Float));
@@ -414,6 +418,7 @@ public partial class OrderOk : System.Web.UI.Page
                 exsqlcmd.ExecuteNonQuery();
             }
             Session["myCartTable"] = null;
+            PetShop.Model.ProfileCommon profile = new PetShop.Model.ProfileCommon(); profile.ShoppingCart.Clear(); profile.Save();
             Response.Redirect("OkOrderSave.aspx?order=" + OrderID + "&SumPri=" + szdata[11].ToString() + "&Alipay=" + szdata[7].ToString() + "&Tal=" + szdata[11].ToString() + "&Post=" + szdata[10].ToString() + "");
             Response.End();
             }

@@ -39,8 +39,8 @@ public class MemberTests
     public void M3ChangePassword()
     {
         var b = NewMember(out var name);
-        Assert.Contains("密码不正确", b.Post("VipUser/Yx_ModiPass.aspx?Action=Update", ("oldpassword", "wrong"), ("newpassword", "changed1")));
-        Assert.Contains("操作成功", b.Post("VipUser/Yx_ModiPass.aspx?Action=Update", ("oldpassword", Member.Password), ("newpassword", "changed1")));
+        Assert.Contains("密码不正确", b.Post("VipUser/Yx_ModiPass.aspx?Action=Save", ("oldpassword", "wrong"), ("newpassword", "changed1")));
+        Assert.Contains("操作成功", b.Post("VipUser/Yx_ModiPass.aspx?Action=Save", ("oldpassword", Member.Password), ("newpassword", "changed1")));
         Member.LogIn(new Browser(), name, "changed1");
     }
 
@@ -48,7 +48,7 @@ public class MemberTests
     public void M4ProfileFieldsShowInTheirPlaces()
     {
         var b = NewMember(out _);
-        Assert.Contains("操作成功", b.Post("VipUser/Yx_VipInfo.aspx?Action=Update", ("vipanswer", "a2"), ("vipborn", "1990-01-02"), ("vipemail", "p@localhost"),
+        Assert.Contains("操作成功", b.Post("VipUser/Yx_VipInfo.aspx?Action=Save", ("vipanswer", "a2"), ("vipborn", "1990-01-02"), ("vipemail", "p@localhost"),
             ("viphome", "home.example"), ("vipmobile", "13800000000"), ("prov", "1"), ("city", "2"), ("vipmsn", "m@msn"), ("vippost", "100000"),
             ("vipqq", "12345"), ("vipquestion", "q2"), ("vipsex", "1"), ("dq", "010"), ("viptel", "87654321"), ("viprealname", "王五")));
         var html = b.Get("VipUser/Yx_VipInfo.aspx");
@@ -60,7 +60,7 @@ public class MemberTests
     public void M5ShippingContact()
     {
         var b = NewMember(out _);
-        Assert.Contains("操作成功", b.Post("VipUser/Yx_ProVipInfo.aspx?Action=Update", ("vippname", "赵六"), ("vippaddr", "广州市"), ("vippemail", "z@localhost"), ("vipppost", "510000"), ("vipptel", "020-1234")));
+        Assert.Contains("操作成功", b.Post("VipUser/Yx_ProVipInfo.aspx?Action=Save", ("vippname", "赵六"), ("vippaddr", "广州市"), ("vippemail", "z@localhost"), ("vipppost", "510000"), ("vipptel", "020-1234")));
         Assert.Contains("vippaddr value=\"广州市\"", b.Get("VipUser/Yx_ProVipInfo.aspx"));
     }
 

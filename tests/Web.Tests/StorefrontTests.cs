@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -45,10 +48,18 @@ public class StorefrontTests
         var b = new Browser();
         Assert.Contains("<h2>易想手机</h2>", b.Get("ShowProduct.aspx?YX_MID=1"));
         Assert.Contains("href=\"http://127.0.0.1:8080/showShop.aspx?uin=seller\">进入店铺", b.Html);
-        b.Get("ShowProduct.aspx?YX_MID=2");
-        Assert.EndsWith(",1,2", b.Cookie("showpro"));
-        Assert.Contains("易想手机", b.Get("History_Pro.aspx"));
-        Assert.Contains("易想耳机", b.Get("HistoryProduct.aspx"));
+        // The viewed list is cookie showpro ("0,1,2"): the Browser's jar cuts it at the commas, so it goes here as a browser sends it.
+        var h = new HttpClient(new HttpClientHandler { UseCookies = false }) { BaseAddress = new Uri(Site.Url) };
+        string Viewed(string path, string ids)
+        {
+            var r = new HttpRequestMessage(HttpMethod.Get, path);
+            r.Headers.TryAddWithoutValidation("Cookie", "showpro=" + ids);
+            var a = h.Send(r);
+            return a.Headers + new StreamReader(a.Content.ReadAsStream()).ReadToEnd();
+        }
+        Assert.Contains("showpro=0,1,2;", Viewed("ShowProduct.aspx?YX_MID=2", "0,1"));
+        Assert.Contains("易想手机", Viewed("History_Pro.aspx", "0,1,2"));
+        Assert.Contains("易想耳机", Viewed("HistoryProduct.aspx", "0,1,2"));
         Assert.Contains("易想耳机", b.Get("YX_labe.aspx?ClassID=2"));
         Assert.Contains("求购者：求购者", b.Get("showbuyproduct.aspx?YX_MID=12"));
         Assert.Contains("不存在该商品", b.Get("ShowProduct.aspx?YX_MID=999"));

@@ -1,1 +1,2 @@
+<%@ Page Language="C#" %>
 商品评论管理

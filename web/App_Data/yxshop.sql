@@ -201,6 +201,7 @@ INSERT INTO [YX_OrderForm] (YX_ID, YX_OrderFormID, YX_ProID, YX_ProName, YX_User
 INSERT INTO [YX_OrderForm] (YX_ID, YX_OrderFormID, YX_ProID, YX_ProName, YX_UserID, YX_ReUserID, YX_SumPrice, YX_SumCount, YX_DGoodsType, YX_DGoodsPrice, YX_OrderStart) VALUES (111, 'D111', 111, '网银商品', 1, 11, 100, 1, 2, 10, 0)
 INSERT INTO [YX_OrderForm] (YX_ID, YX_OrderFormID, YX_ProID, YX_ProName, YX_UserID, YX_ReUserID, YX_SumPrice, YX_SumCount, YX_DGoodsType, YX_DGoodsPrice, YX_OrderStart) VALUES (112, 'D112', 11, '担保商品', 1, 11, 100, 1, 2, 10, 5)
 INSERT INTO [yx_worth] (yx_id, yx_orderid) VALUES (11, 'T1')
+INSERT INTO [YX_Matches] (YX_ID, YX_DowryType, YX_QdWeight, YX_Qdprice, YX_XFDW) VALUES (1, 'EMS', 1, 20, 10)
 GO
 -- seed: shops (the seller's shop gets its own host name; a second shop; ratings, a shop link and messages)
 UPDATE [YX_UserInfo] SET YX_UserRank=2, YX_ShopOkDay=365 WHERE YX_UserID=1
@@ -452,15 +453,15 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_ModiPass', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>修改密码</h3><form method=post action=Yx_ModiPass.aspx?Action=Update>原密码<input type=password name=oldpassword><br>新密码<input type=password name=newpassword><br><input type=submit value=修改></form>
+<h3>修改密码</h3><form method=post action=Yx_ModiPass.aspx?Action=Save>原密码<input type=password name=oldpassword><br>新密码<input type=password name=newpassword><br><input type=submit value=修改></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipInfo', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>个人资料</h3><form method=post action=Yx_VipInfo.aspx?Action=Update>{$Hope_UserSex$}真实姓名<input name=viprealname value="{$Hope_UserTName$}"><br>生日<input name=vipborn value="{$Hope_UserBirthday$}"><br>邮箱<input name=vipemail value="{$Hope_UserEmail$}"><br>主页<input name=viphome value="{$Hope_UserWebSit$}"><br>手机<input name=vipmobile value="{$Hope_UserMovePhoto$}"><br>QQ<input name=vipqq value="{$Hope_UserQQ$}"><br>MSN<input name=vipmsn value="{$Hope_UserMSN$}"><br>区号<input name=dq value="{$Hope_Userdq$}"><br>电话<input name=viptel value="{$Hope_UserTel$}"><br>邮编<input name=vippost value="{$Hope_UserPost$}"><br>密码提示问题<input name=vipquestion value="{$Hope_UserQuestion$}"><br>答案<input name=vipanswer value="{$Hope_UserAnswer$}"><br>省<input name=prov value="{$prov$}"><br>市<input name=city value="{$city$}"><br>地址：{$Hope_UserAddr$}<br><input type=submit value=保存></form>
+<h3>个人资料</h3><form method=post action=Yx_VipInfo.aspx?Action=Save>{$Hope_UserSex$}真实姓名<input name=viprealname value="{$Hope_UserTName$}"><br>生日<input name=vipborn value="{$Hope_UserBirthday$}"><br>邮箱<input name=vipemail value="{$Hope_UserEmail$}"><br>主页<input name=viphome value="{$Hope_UserWebSit$}"><br>手机<input name=vipmobile value="{$Hope_UserMovePhoto$}"><br>QQ<input name=vipqq value="{$Hope_UserQQ$}"><br>MSN<input name=vipmsn value="{$Hope_UserMSN$}"><br>区号<input name=dq value="{$Hope_Userdq$}"><br>电话<input name=viptel value="{$Hope_UserTel$}"><br>邮编<input name=vippost value="{$Hope_UserPost$}"><br>密码提示问题<input name=vipquestion value="{$Hope_UserQuestion$}"><br>答案<input name=vipanswer value="{$Hope_UserAnswer$}"><br>省<input name=prov value="{$prov$}"><br>市<input name=city value="{$city$}"><br>地址：{$Hope_UserAddr$}<br><input type=submit value=保存></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_ProVipInfo', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>收货信息</h3><form method=post action=Yx_ProVipInfo.aspx?Action=Update>收货人<input name=vippname value="{$Hope_ProUserName$}"><br>地址<input name=vippaddr value="{$Hope_ProUserAddr$}"><br>邮箱<input name=vippemail value="{$Hope_ProUserEmail$}"><br>邮编<input name=vipppost value="{$Hope_ProUserPost$}"><br>电话<input name=vipptel value="{$Hope_ProUserTel$}"><br><input type=submit value=保存></form>
+<h3>收货信息</h3><form method=post action=Yx_ProVipInfo.aspx?Action=Save>收货人<input name=vippname value="{$Hope_ProUserName$}"><br>地址<input name=vippaddr value="{$Hope_ProUserAddr$}"><br>邮箱<input name=vippemail value="{$Hope_ProUserEmail$}"><br>邮编<input name=vipppost value="{$Hope_ProUserPost$}"><br>电话<input name=vipptel value="{$Hope_ProUserTel$}"><br><input type=submit value=保存></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Yx_VipSend', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}

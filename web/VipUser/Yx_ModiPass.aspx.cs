@@ -20,7 +20,7 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            if (Request["Action"] == "Update")
+            if (Request["Action"] == "Save")
             {
                 Update();
             }

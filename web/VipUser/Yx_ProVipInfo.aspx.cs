@@ -21,7 +21,7 @@ public partial class VipUser_Yx_ProVipInfo : System.Web.UI.Page
         if (!Page.IsPostBack)
         {
 
-            if (Request["Action"] == "Update")
+            if (Request["Action"] == "Save")
             {
                 Update();
             }

@@ -41,7 +41,7 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
         if (!Page.IsPostBack)
         {
 
-            if (Request["Action"] == "Update")
+            if (Request["Action"] == "Save")
             {
                 Update();
                 return;

@@ -13,7 +13,7 @@ public partial class VipUser_yx_buyer : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         
-        manage_band();
+        if (!IsPostBack) manage_band();
         
     }
     

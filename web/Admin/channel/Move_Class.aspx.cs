@@ -290,7 +290,7 @@ using DrabeTra;
                     // "0,9,7". The depth shift ClassDePath - MyDePath - 1 is zero when the
                     // category keeps the same depth.
                     string KIU = MyParentPath + "," + MyClassID.ToString() + HJG["YX_ParentPath"].ToString().Replace(OIPO, "");
-                    YX_DB.YX_ExecSql("update YX_Article_CMSClass set YX_DePath=YX_DePath-" + (ClassDePath - MyDePath - 1) + ",YX_OrderID=" + (ClassOrderID + TestInt1) + ",YX_RootID=" + MyRootID + ",YX_ParentPath='" + KIU + "' where YX_ID=" + Convert.ToInt16(HJG["YX_ID"]));
+                    YX_DB.YX_ExecSql("update YX_Article_CMSClass set YX_DePath=YX_DePath-(" + (ClassDePath - MyDePath - 1) + "),YX_OrderID=" + (ClassOrderID + TestInt1) + ",YX_RootID=" + MyRootID + ",YX_ParentPath='" + KIU + "' where YX_ID=" + Convert.ToInt16(HJG["YX_ID"]));
                 }
                 HJG.Close();
 
@@ -390,7 +390,7 @@ using DrabeTra;
                         // Rebases the descendants of a moved top-level category. For example,
                         // "0,7" becomes "7", and under target 9 with path "0" that gives "0,9,7".
                         KIU = MyParentPath + "," + MyClassID.ToString() + "," + PPP["YX_ParentPath"].ToString().Substring(2);
-                        YX_DB.YX_ExecSql("update YX_Article_CMSClass set YX_DePath=YX_DePath-" + (ClassDePath - MyDePath - 1) + ",YX_OrderID=" + (ClassOrderID + TestInt1) + ",YX_RootID=" + MyRootID + ",YX_ParentPath='" + KIU + "' where YX_ID=" + Convert.ToInt16(PPP["YX_ID"]));
+                        YX_DB.YX_ExecSql("update YX_Article_CMSClass set YX_DePath=YX_DePath-(" + (ClassDePath - MyDePath - 1) + "),YX_OrderID=" + (ClassOrderID + TestInt1) + ",YX_RootID=" + MyRootID + ",YX_ParentPath='" + KIU + "' where YX_ID=" + Convert.ToInt16(PPP["YX_ID"]));
                     }
                 }
                 PPP.Close();
