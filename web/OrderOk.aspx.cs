@@ -48,7 +48,7 @@ public partial class OrderOk : System.Web.UI.Page
                 DrabeTra_fc.Show_Msg("请选择货运方式！");
                 Response.End();
             }
-            DataTable cart = new DataTable();
+            DataTable cart = new DataTable("myCartTable");
             foreach (string c in "YX_ProID,YX_ProName,YX_Price,ZK,YX_ShopPrice,YX_OrderProNum,TotalPrice".Split(',')) cart.Columns.Add(c);
             foreach (PetShop.Model.CartItemInfo item in new PetShop.Model.ProfileCommon().ShoppingCart.CartItems) cart.Rows.Add(item.ProductId, item.ProductName, item.Price, 1, item.Price, item.Quantity, item.Price * item.Quantity);
             if (cart.Rows.Count > 0) Session["myCartTable"] = cart;

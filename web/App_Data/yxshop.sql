@@ -430,7 +430,7 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'OrderOk', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>确认订单</h3>收货人：{$Hope_Pro_Shr$} 邮编：{$Hope_Pro_Post$} 邮箱：{$Hope_Pro_Email$} 电话：{$Hope_Pro_Tel$}<br>地址：{$Hope_Pro_Addr$} 备注：{$Hope_Pro_BZ$}<br>{$Hope_ShopeCart$}商品金额：{$Hope_ProSumPrice$} 支付方式：{$Hope_ProFKFS$} 配送：{$Hope_ProPSFS$} 重量：{$Hope_ProWeight$} 合计：{$Hope_ProSumMonye$}<br><a href=OrderOk.aspx?flag=SaveOrder>提交订单</a>
+<h3>确认订单</h3>收货人：{$Hope_Pro_Shr$} 邮编：{$Hope_Pro_Post$} 邮箱：{$Hope_Pro_Email$} 电话：{$Hope_Pro_Tel$}<br>地址：{$Hope_Pro_Addr$} 备注：{$Hope_Pro_BZ$}<br><table>{$Hope_ShopeCart$}</table>商品金额：{$Hope_ProSumPrice$} 支付方式：{$Hope_ProFKFS$} 配送：{$Hope_ProPSFS$} 重量：{$Hope_ProWeight$} 合计：{$Hope_ProSumMonye$}<br><a href=OrderOk.aspx?flag=SaveOrder>提交订单</a>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'OkOrderSave', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}

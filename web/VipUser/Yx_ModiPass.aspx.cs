@@ -73,7 +73,7 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
         {
             if (passWord == dataReader["YX_UserPassWd"].ToString())
             {
-
+                dataReader.Close();
                 ModifyPassword(oldPassWord);   
                
             }

@@ -49,7 +49,8 @@ public partial class Admin_Statistics_YX_ProOrder : System.Web.UI.Page
                 string sumSql = "Select sum(yx_sumcount) from YX_OrderForm where YX_ProName=@ProName";
                 SqlCommand Cmd_1 = new SqlCommand(sumSql, Exc_sql.con);
                 Cmd_1.Parameters.AddWithValue("@ProName", tpdr[0].ToString());
-                int sumCount = Convert.ToInt32(Cmd_1.ExecuteScalar());
+                object sum = Cmd_1.ExecuteScalar(); // NULL for the orders of the cart, which carry no product name
+                int sumCount = sum == DBNull.Value ? 0 : Convert.ToInt32(sum);
                 //通过货品名称 得到货品的编号
                 string idSql = "Select YX_ProID from YX_OrderForm where YX_ProName=@ProName";
                 SqlCommand Cmd_2 = new SqlCommand(idSql, Exc_sql.con);
@@ -163,7 +164,8 @@ public partial class Admin_Statistics_YX_ProOrder : System.Web.UI.Page
             string sumSql = "Select sum(yx_sumcount) from YX_OrderForm where YX_ProName=@ProName";
             SqlCommand Cmd_1 = new SqlCommand(sumSql, Exc_sql1.con);
             Cmd_1.Parameters.AddWithValue("@ProName", Dr_0[0].ToString());
-            int sumCount = Convert.ToInt32(Cmd_1.ExecuteScalar());
+            object sum = Cmd_1.ExecuteScalar(); // NULL for the orders of the cart, which carry no product name
+            int sumCount = sum == DBNull.Value ? 0 : Convert.ToInt32(sum);
 
             string idSql = "Select YX_ProID from YX_OrderForm where YX_ProName=@ProName";
             SqlCommand Cmd_2 = new SqlCommand(idSql, Exc_sql1.con);

@@ -939,7 +939,7 @@ namespace ASP {
             string Str = "";
             try
             {
-                Str = ("../Html/" + (global::System.Convert.ToDateTime(date).ToString("ss-mm-hh-dd-MM").Replace("-", "") + (YX_ID + ".htm")));
+                Str = ("../../Html/" + (global::System.Convert.ToDateTime(date).ToString("ss-mm-hh-dd-MM").Replace("-", "") + (YX_ID + ".htm")));
             }
             catch(global::System.Exception ex)
             {
