@@ -41,6 +41,7 @@ public class SiteAdminTests
     {
         var b = Admin();
         var id = AddLabel(b, "列表A12", "Hope_A12", "数量");
+        b.Get(Add);
         Assert.Contains("标签名也存在", b.PostBack(Add, "Button1", ("Name", "别名A12"), ("value", "Hope_A12")));
         Assert.Contains("数量 填写类型", b.Get(View + "?YX_FX=" + id));
     }
