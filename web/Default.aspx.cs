@@ -49,8 +49,8 @@ public partial class _Default : System.Web.UI.Page
             int Flag = hc.bbsopen;
             if (Flag == 1)
             {
-                Discuz.Forum.Users.UpdateOnlineTime(Convert.ToInt32(Request.Cookies[ProductCMS.GetCookieName()].Values["CH_userid"]));//更新在线时间
-                OnlineUsers.DeleteRows(Convert.ToInt32(Request.Cookies[ProductCMS.GetCookieName()].Values["CH_userid"]));
+                Discuz.Forum.Users.UpdateOnlineTime(Convert.ToInt32(Request.Cookies["dnt"]?.Values["userid"]));//更新在线时间
+                OnlineUsers.DeleteRows(Convert.ToInt32(Request.Cookies["dnt"]?.Values["userid"]));
                 ForumUtils.ClearUserCookie();  //退出登陆后清除cookie
             }
 

@@ -253,6 +253,9 @@ INSERT INTO YX_TS (yx_id, yx_userid, yx_proid, yx_tsuserid, yx_tscontent) VALUES
 GO
 INSERT INTO Yx_PingLun (YX_ID, Yx_UserName, Yx_Content, YX_MID, Yx_ProName) VALUES (91, 'tsbuyer', '质量不错', '91', '统计甲')
 GO
+-- seed: forum (its one statistics row, counted by registration)
+INSERT INTO dnt_statistics (totalusers) VALUES (0)
+GO
 -- TEMPLATES BELOW (seed page templates are appended after this line)
 -- Template set 1 (YX_Template row 1): fragments in YX_ModCms, named by their tag (1 and 2 are YX_WebInfo.YX_Top/YX_Foot),
 -- page templates in YX_CMSModel, and the label catalogue (yx_labewrite/yx_labeviwe) of the tags the engine knows.
