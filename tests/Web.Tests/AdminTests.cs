@@ -16,10 +16,10 @@ for(int i=0;i<4;i++){int m=int.MaxValue;char z='0';for(char d='0';d<='9';d++){va
 g.DrawString(s+d,new Font(FontFamily.GenericSansSerif,12,FontStyle.Bold),Brushes.DarkBlue,5,2);int e=0;
 for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m){m=e;z=d;}}s+=z;}print(s);";
 
-    static string Captcha(Browser b)
+    public static string Captcha(Browser b, string page = "Admin/Image.aspx")
     {
         var png = Path.GetTempFileName();
-        File.WriteAllBytes(png, new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }).GetByteArrayAsync(Site.Url + "Admin/Image.aspx").Result);
+        File.WriteAllBytes(png, new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }).GetByteArrayAsync(Site.Url + page).Result);
         File.WriteAllText(png + ".csx", Reader);
         var info = new ProcessStartInfo("csharp", "-r:System.Drawing " + png + ".csx") { RedirectStandardOutput = true };
         info.Environment["PNG"] = png;

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,18 +11,11 @@ public class ChannelTests
     const string Add = "Admin/channel/YX_AddChannel.aspx", List = "Admin/channel/YX_AdminChannel.aspx";
     static readonly string Web = Path.Combine(Site.Root, "web");
 
-    static string Encrypt(string s)
-    {
-        byte[] k = Encoding.ASCII.GetBytes("RALTAFEN"), n = Encoding.UTF8.GetBytes(s);
-        return Convert.ToHexString(DES.Create().CreateEncryptor(k, k).TransformFinalBlock(n, 0, n.Length));
-    }
-
-    // A browser with the admin cookie as Admin/index.aspx writes it, and the cookie of member 1 ("seller").
+    // The administrator logged in at Admin/index.aspx, and member 1 ("seller") logged in at login.aspx.
     static Browser Admin()
     {
-        var b = new Browser();
-        b.Cookies.Add(new Uri(Site.Url), new Cookie("adminlogin", "yx_admin=" + Encrypt("admin") + "&yx_diction=1|1|1|1|1|1|1|1|1"));
-        b.Cookies.Add(new Uri(Site.Url), new Cookie("YXShopUser", "CH_userid=1&CH_username=" + Encrypt("seller")));
+        var b = AdminTests.Login();
+        Member.LogIn(b, "seller", "seller888");
         return b;
     }
 

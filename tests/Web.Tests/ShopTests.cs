@@ -24,9 +24,11 @@ public class ShopTests
         var name = Member.SignUp(m);
         Member.LogIn(m, name, Member.Password);
         Assert.Contains("src='include/Image.aspx'", m.Get("showShop.aspx?uin=seller"));
-        Assert.Contains("PNG", m.Get("include/Image.aspx"));
-        Assert.Contains("验证码不正确", m.Post("showShop.aspx?uin=seller&Action=Save", ("leavemsgarea", "hi"), ("verifycode", "x"),
-            ("sellid", "1"), ("maiid", m.Cookie("YXShopUser", "CH_userid")), ("shopid", "1")));
+        (string, string)[] Message(string code) => new[] { ("leavemsgarea", "有货吗"), ("verifycode", code), ("sellid", "1"), ("maiid", m.Cookie("YXShopUser", "CH_userid")), ("shopid", "1") };
+        var code = AdminTests.Captcha(m, "include/Image.aspx");
+        Assert.Contains("验证码不正确", m.Post("showShop.aspx?uin=seller&Action=Save", Message("x")));
+        Assert.Contains("留言成功", m.Post("showShop.aspx?uin=seller&Action=Save", Message(code)));
+        Assert.Contains("有货吗", m.Get("showShop.aspx?uin=seller"));
         var s = new Browser();
         Member.LogIn(s, "seller", "seller888");
         Assert.Contains("包邮吗？", s.Get("YX_ShopVotere.aspx?proid=1&voteid=15"));

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -13,15 +12,7 @@ public class SiteAdminTests
 {
     const string Add = "Admin/YX_labe/Yx_labeadd.aspx", View = "Admin/YX_labe/yx_labeview.aspx";
 
-    // A browser with the admin cookie as Admin/index.aspx writes it (the name encrypted as ProductCMS.Encrypt does).
-    static Browser Admin()
-    {
-        var b = new Browser();
-        byte[] k = Encoding.ASCII.GetBytes("RALTAFEN"), n = Encoding.UTF8.GetBytes("admin");
-        var name = Convert.ToHexString(DES.Create().CreateEncryptor(k, k).TransformFinalBlock(n, 0, n.Length));
-        b.Cookies.Add(new Uri(Site.Url), new Cookie("adminlogin", "yx_admin=" + name + "&yx_diction=1|1|1|1|1|1|1|1|1"));
-        return b;
-    }
+    static Browser Admin() => AdminTests.Login();
 
     static string Select(Browser b, string page, string list, string value) => b.PostBack(page, null, ("__EVENTTARGET", list), (list, value));
 
