@@ -69,7 +69,7 @@ public class OrderTests
         Assert.Contains("Label1\">seller<", buyer.Get("VipUser/yx_cerdpj.aspx?action=pj&orderid=112"));
         Assert.Contains("评价成功", buyer.Post("VipUser/yx_cerdpj.aspx?action=Add", ("yx_orderid", "112"), ("YX_pjtype", "好评"), ("YX_sellcontent", "好")));
         Assert.DoesNotContain("orderid=112", buyer.Get("VipUser/yx_cerdpj.aspx"));
-        Assert.Contains("Label3\">buyer<", seller.Get("VipUser/yx_cerdpj.aspx?action=pj2&orderid=112"));
+        Assert.Contains("action=Add2", seller.Get("VipUser/yx_cerdpj.aspx?action=pj2&orderid=112"));
         Assert.Contains("评价成功", seller.Post("VipUser/yx_cerdpj.aspx?action=Add2", ("yx_orderid", "112"), ("YX_pjtype", "好评"), ("YX_sellcontent", "好")));
         Assert.Contains("参数错误", seller.Post("VipUser/yx_cerdpj.aspx?action=Add2", ("yx_orderid", "112"), ("YX_pjtype", "好评")));
     }

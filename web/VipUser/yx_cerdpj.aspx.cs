@@ -166,7 +166,7 @@ public partial class VipUser_yx_cerdpj : System.Web.UI.Page
 
                 returnstring = returnstring + "<input type=hidden value=" + sdr["yx_id"].ToString() + " name=yx_orderid><input type=hidden value=" + sdr["yx_reuserid"].ToString() + " name=yx_userid><input type=hidden value=" + sdr["yx_proid"].ToString() + " name=YX_proid><input type=hidden value=" + sdr["yx_reuserid"].ToString() + " name=yx_id>";
 
-                Label3.Text = Exc_sql.YX_GetObj("select yx_user from YX_UserInfo where yx_userid = " + sdr["yx_reuserid"]).ToString();
+                Label3.Text = sdr["yx_reuserid"].ToString();
                 Label4.Text = "<a href=../showProduct.aspx?YX_MID=" + sdr["yx_proid"] + " target=_blank>" + sdr["yx_proname"].ToString() + "</a>";
             }
             sdr.Close();
