@@ -1,6 +1,4 @@
 using System;
-using System.Configuration;
-using System.Data.SqlClient;
 
 namespace DrabeTra
 {
@@ -19,14 +17,8 @@ namespace DrabeTra
 
         static object ShopStat(int userId)
         {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.AppSettings["YXPath"]))
-            using (SqlCommand cmd = new SqlCommand("select YX_Stat from YX_Shop where YX_SHOPUserID=@u", con))
-            {
-                cmd.Parameters.AddWithValue("@u", userId);
-                con.Open();
-                object s = cmd.ExecuteScalar();
-                return s == DBNull.Value ? 0 : s;
-            }
+            object s = DrabeTra_CMS.Scalar("select YX_Stat from YX_Shop where YX_SHOPUserID=@p0", userId);
+            return s == DBNull.Value ? 0 : s;
         }
     }
 }
