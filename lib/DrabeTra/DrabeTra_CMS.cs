@@ -24,47 +24,12 @@ namespace DrabeTra
         private int tid = -1;
         private DataTable mods;
 
-        #region data access (each call on a connection of its own; values go as @p0, @p1, ...)
-        private static SqlCommand Command(string sql, SqlConnection con, object[] args)
-        {
-            SqlCommand cmd = new SqlCommand(sql, con);
-            for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
-            return cmd;
-        }
-
-        internal static DataTable Table(string sql, params object[] args)
-        {
-            using (SqlConnection con = new SqlConnection(YX_sql.ConnectionString()))
-            {
-                DataTable t = new DataTable();
-                new SqlDataAdapter(Command(sql, con, args)).Fill(t);
-                return t;
-            }
-        }
-
-        internal static object Scalar(string sql, params object[] args)
-        {
-            DataTable t = Table(sql, args);
-            return t.Rows.Count > 0 ? t.Rows[0][0] : null;
-        }
-
-        internal static void Exec(string sql, params object[] args)
-        {
-            using (SqlConnection con = new SqlConnection(YX_sql.ConnectionString()))
-            {
-                SqlCommand cmd = Command(sql, con, args);
-                con.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
-        #endregion
-
         #region site values
         private string W(string column)
         {
             if (web == null)
             {
-                DataTable t = Table("select top 1 * from YX_WebInfo order by YX_ID");
+                DataTable t = YX_sql.Table("select top 1 * from YX_WebInfo order by YX_ID");
                 web = t.Rows.Count > 0 ? t.Rows[0] : t.NewRow();
             }
             return Convert.ToString(web[column]);
@@ -86,7 +51,7 @@ namespace DrabeTra
         /// <summary>The id of the active template set, 0 when none is selected.</summary>
         public int TemplateID()
         {
-            if (tid < 0) tid = Convert.ToInt32(Scalar("select top 1 yx_id from YX_Template where yx_template_selectedflag=1 order by yx_id") ?? 0);
+            if (tid < 0) tid = Convert.ToInt32(YX_sql.Scalar("select top 1 yx_id from YX_Template where yx_template_selectedflag=1 order by yx_id") ?? 0);
             return tid;
         }
 
@@ -98,13 +63,13 @@ namespace DrabeTra
         /// <summary>The template of this name in template set templateId ("" when there is none).</summary>
         public string GetMob(string templateName, int templateId)
         {
-            return Convert.ToString(Scalar("select top 1 YX_CMSContent from YX_CMSModel where YX_CMSModelName=@p0 and YX_TemplateType=@p1 order by YX_ID", templateName, templateId));
+            return Convert.ToString(YX_sql.Scalar("select top 1 YX_CMSContent from YX_CMSModel where YX_CMSModelName=@p0 and YX_TemplateType=@p1 order by YX_ID", templateName, templateId));
         }
 
         /// <summary>The YX_CMSContent of the first row that the caller's query on YX_CMSModel returns.</summary>
         public string GetMob(string sql)
         {
-            DataTable t = Table(sql);
+            DataTable t = YX_sql.Table(sql);
             return t.Rows.Count > 0 && t.Columns.Contains("YX_CMSContent") ? t.Rows[0]["YX_CMSContent"].ToString() : "";
         }
 
@@ -127,7 +92,7 @@ namespace DrabeTra
         public string GetStaticTag(string html)
         {
             if (string.IsNullOrEmpty(html)) return "";
-            if (mods == null) mods = Table("select yx_modcmsname,yx_modcmscode from YX_ModCms where YX_TemplateType=@p0 order by yx_id", TemplateID());
+            if (mods == null) mods = YX_sql.Table("select yx_modcmsname,yx_modcmscode from YX_ModCms where YX_TemplateType=@p0 order by yx_id", TemplateID());
             for (int pass = 0; pass < 3 && html.Contains("{$"); pass++)
             {
                 bool hit = false;
@@ -220,7 +185,7 @@ namespace DrabeTra
             List<object> ids = new List<object>();
             string list = Ids(s, a, ids);
             if (list == "") return "";
-            return Items(Table("select YX_ID,YX_ProductName,YX_Spic,YX_ProPrice from YX_Product where YX_ID in (" + list + ")", ids.ToArray()), b, c);
+            return Items(YX_sql.Table("select YX_ID,YX_ProductName,YX_Spic,YX_ProPrice from YX_Product where YX_ID in (" + list + ")", ids.ToArray()), b, c);
         }
 
         // Approved products of the class (and its sub-classes) and keyword of the request; sort 0 newest, 1 best sold, 2 most viewed.
@@ -234,7 +199,7 @@ namespace DrabeTra
             if (!string.IsNullOrEmpty(q["keyword"])) { w += " and YX_ProductName like @p" + a.Count; a.Add("%" + q["keyword"] + "%"); }
             if (q["distype"] == "6") w += " and YX_Proyb=2";
             string order = sort == 1 ? "YX_XSNum desc" : sort == 2 ? "YX_ViewNum desc" : "YX_ID desc";
-            return Items(Table("select top " + n + " YX_ID,YX_ProductName,YX_Spic,YX_ProPrice from YX_Product where " + w + " order by " + order, a.ToArray()), cols, len, "ShowProduct", check);
+            return Items(YX_sql.Table("select top " + n + " YX_ID,YX_ProductName,YX_Spic,YX_ProPrice from YX_Product where " + w + " order by " + order, a.ToArray()), cols, len, "ShowProduct", check);
         }
 
         // The products (buy requests when buy is set) ticked in the compare form (yx_id=1,2,...), side by side.
@@ -244,14 +209,14 @@ namespace DrabeTra
             string list = Ids((HttpContext.Current.Request["yx_id"] ?? "").Split(','), 10, ids);
             if (list == "") return "";
             string sql = "select YX_ID,YX_ProductName,YX_Spic,YX_ProPrice from " + (buy ? "YX_BuyProduct" : "YX_Product") + " where YX_ID in (" + list + ")";
-            return Items(Table(sql, ids.ToArray()), 0, 0, buy ? "showbuyproduct" : "ShowProduct");
+            return Items(YX_sql.Table(sql, ids.ToArray()), 0, 0, buy ? "showbuyproduct" : "ShowProduct");
         }
 
         // The sub-classes of the request's class (the top classes when there is none), as links to their product lists.
         private string ClassList(int n)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (DataRow r in Table("select top " + n + " YX_ID,YX_ClassName from YX_ProductClass where YX_ParentID=@p0 order by YX_OrderID,YX_ID", ClassID()).Rows)
+            foreach (DataRow r in YX_sql.Table("select top " + n + " YX_ID,YX_ClassName from YX_ProductClass where YX_ParentID=@p0 order by YX_OrderID,YX_ID", ClassID()).Rows)
                 sb.Append("<a href=\"" + Hope_SitUrl + "Productlist.aspx?ClassID=" + r[0] + "\">" + HttpUtility.HtmlEncode(r[1].ToString()) + "</a> ");
             return sb.ToString();
         }
@@ -260,7 +225,7 @@ namespace DrabeTra
         private string NewsList(int n, int len)
         {
             int c = ClassID();
-            DataTable t = Table("select top " + n + " YX_ID,YX_NewsTitle,YX_Addtime from YX_CmsArticle where YX_NewsSH=1" + (c > 0 ? " and YX_NewsClass=@p0" : "") + " order by YX_ID desc", c > 0 ? new object[] { c } : new object[0]);
+            DataTable t = YX_sql.Table("select top " + n + " YX_ID,YX_NewsTitle,YX_Addtime from YX_CmsArticle where YX_NewsSH=1" + (c > 0 ? " and YX_NewsClass=@p0" : "") + " order by YX_ID desc", c > 0 ? new object[] { c } : new object[0]);
             StringBuilder sb = new StringBuilder("<ul class=news>");
             foreach (DataRow r in t.Rows)
                 sb.Append("<li><a href=\"" + Hope_SitUrl + "Html/" + Convert.ToDateTime(r[2]).ToString("ssmmhhddMM") + r[0] + ".htm\">" + HttpUtility.HtmlEncode(Cut(r[1].ToString(), len)) + "</a> " + Convert.ToDateTime(r[2]).ToString("yyyy-MM-dd") + "</li>");
@@ -286,7 +251,7 @@ namespace DrabeTra
         /// <summary>A QQ contact link for the member, "" when the member gave no QQ number.</summary>
         public string dis_userQQ(string userName)
         {
-            string qq = Convert.ToString(Scalar("select YX_UserQQ from YX_UserInfo where YX_User=@p0", userName ?? ""));
+            string qq = Convert.ToString(YX_sql.Scalar("select YX_UserQQ from YX_UserInfo where YX_User=@p0", userName ?? ""));
             return qq == "" ? "" : "<a href=\"tencent://message/?uin=" + HttpUtility.UrlEncode(qq) + "\">QQ:" + HttpUtility.HtmlEncode(qq) + "</a>";
         }
 
@@ -303,7 +268,7 @@ namespace DrabeTra
         /// <summary>The name of an area (YX_Area).</summary>
         public static string province(int areaId)
         {
-            return Convert.ToString(Scalar("select YX_AreaName from YX_Area where YX_ID=@p0", areaId));
+            return Convert.ToString(YX_sql.Scalar("select YX_AreaName from YX_Area where YX_ID=@p0", areaId));
         }
 
         /// <summary>Writes a generated page to fileName (the callers' '\' separators made the system's), making its folder.</summary>

@@ -7,7 +7,7 @@ namespace DrabeTra
         /// <summary>Column column of the table row whose keyColumn equals keyValue; "" when there is none.</summary>
         public static object User_column(string table, string keyValue, string column, string keyColumn)
         {
-            object o = DrabeTra_CMS.Scalar("select " + column + " from " + table + " where " + keyColumn + "=@p0", keyValue);
+            object o = YX_sql.Scalar("select " + column + " from " + table + " where " + keyColumn + "=@p0", keyValue);
             return o == null || o == DBNull.Value ? "" : o;
         }
     }

@@ -21,7 +21,7 @@ namespace DrabeTra
 
         private void Load(string table, int id)
         {
-            DataTable t = DrabeTra_CMS.Table("select * from " + table + " where YX_ID=@p0", id);
+            DataTable t = YX_sql.Table("select * from " + table + " where YX_ID=@p0", id);
             if (t.Rows.Count == 0) return;
             DataRow r = t.Rows[0];
             Func<string, string> s = c => t.Columns.Contains(c) ? Convert.ToString(r[c]) : "";
@@ -50,7 +50,7 @@ namespace DrabeTra
         /// <summary>Records the auctions that have ended: each bidder's highest bid goes into YX_jppro, once per product.</summary>
         public void updatepaipai()
         {
-            DrabeTra_CMS.Exec("insert into YX_jppro (yx_proid,yx_reuserid,yx_reusercj,YX_paimaizt,yx_ok,yx_enddate) select yx_proid,yx_reuserid,max(yx_reusercj),1,1,max(YX_EndDate) from YX_Paipai"
+            YX_sql.Exec("insert into YX_jppro (yx_proid,yx_reuserid,yx_reusercj,YX_paimaizt,yx_ok,yx_enddate) select yx_proid,yx_reuserid,max(yx_reusercj),1,1,max(YX_EndDate) from YX_Paipai"
                 + " where YX_EndDate<getdate() and yx_proid not in (select yx_proid from YX_jppro) group by yx_proid,yx_reuserid");
         }
     }

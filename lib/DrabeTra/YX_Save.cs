@@ -17,7 +17,7 @@ namespace DrabeTra
 
         static object ShopStat(int userId)
         {
-            object s = DrabeTra_CMS.Scalar("select YX_Stat from YX_Shop where YX_SHOPUserID=@p0", userId);
+            object s = YX_sql.Scalar("select YX_Stat from YX_Shop where YX_SHOPUserID=@p0", userId);
             return s == DBNull.Value ? 0 : s;
         }
     }

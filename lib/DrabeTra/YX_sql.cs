@@ -33,6 +33,41 @@ namespace DrabeTra
             return ConfigurationManager.AppSettings["YXPath"];
         }
 
+        #region data access (each call on a connection of its own; values go as @p0, @p1, ...)
+        private static SqlCommand Command(string sql, SqlConnection con, object[] args)
+        {
+            SqlCommand cmd = new SqlCommand(sql, con);
+            for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
+            return cmd;
+        }
+
+        internal static DataTable Table(string sql, params object[] args)
+        {
+            using (SqlConnection con = new SqlConnection(ConnectionString()))
+            {
+                DataTable t = new DataTable();
+                new SqlDataAdapter(Command(sql, con, args)).Fill(t);
+                return t;
+            }
+        }
+
+        internal static object Scalar(string sql, params object[] args)
+        {
+            DataTable t = Table(sql, args);
+            return t.Rows.Count > 0 ? t.Rows[0][0] : null;
+        }
+
+        internal static void Exec(string sql, params object[] args)
+        {
+            using (SqlConnection con = new SqlConnection(ConnectionString()))
+            {
+                SqlCommand cmd = Command(sql, con, args);
+                con.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+        #endregion
+
         public void Open()
         {
             if (con.State == ConnectionState.Closed)
@@ -80,12 +115,7 @@ namespace DrabeTra
 
         public object YX_GetObj(string sql)
         {
-            using (SqlConnection conn = new SqlConnection(ConnectionString()))
-            {
-                SqlCommand cmd = new SqlCommand(sql, conn);
-                conn.Open();
-                return cmd.ExecuteScalar();
-            }
+            return Scalar(sql);
         }
 
         public int YX_Execint(string sql)
@@ -100,12 +130,7 @@ namespace DrabeTra
 
         public void YX_ExecSql(string sql)
         {
-            using (SqlConnection conn = new SqlConnection(ConnectionString()))
-            {
-                SqlCommand cmd = new SqlCommand(sql, conn);
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
+            Exec(sql);
         }
 
         public void Executesql(string sql)

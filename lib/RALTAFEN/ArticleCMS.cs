@@ -10,7 +10,7 @@ namespace RALTAFEN.Pages
         /// <summary>The channel's own template of this name in set templateId, else the set's one for all channels (ChannelID 0).</summary>
         public string GetArticleMob(string templateName, int channelId, int templateId)
         {
-            return Convert.ToString(Scalar("select top 1 YX_CMSContent from YX_CMSModel where YX_CMSModelName=@p0 and YX_TemplateType=@p1 and (ChannelID=@p2 or ChannelID=0) order by ChannelID desc", templateName, templateId, channelId));
+            return Convert.ToString(DrabeTra.YX_sql.Scalar("select top 1 YX_CMSContent from YX_CMSModel where YX_CMSModelName=@p0 and YX_TemplateType=@p1 and (ChannelID=@p2 or ChannelID=0) order by ChannelID desc", templateName, templateId, channelId));
         }
 
         /// <summary>The file of an article's static page: Html/ + its add time as ssmmhhddMM + its id + ".htm"; "" when there is no such article.</summary>
@@ -18,7 +18,7 @@ namespace RALTAFEN.Pages
         {
             int id;
             if (!int.TryParse(articleId, out id)) return "";
-            object t = Scalar("select YX_Addtime from YX_CmsArticle where YX_ID=@p0", id);
+            object t = DrabeTra.YX_sql.Scalar("select YX_Addtime from YX_CmsArticle where YX_ID=@p0", id);
             if (t == null || t == DBNull.Value) return "";
             return Path.Combine(HttpContext.Current.Server.MapPath("~/Html"), Convert.ToDateTime(t).ToString("ssmmhhddMM") + id + ".htm");
         }
