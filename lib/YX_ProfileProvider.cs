@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.IO.Compression;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Web.Profile;
+using DrabeTra;
 
 /// <summary>Keeps each profile in the site's database: table YX_Profile, one row a user (or anonymous id),
 /// its property values (name, value, name, value...) binary-serialized, deflated and Base64-encoded in YX_Data.</summary>
@@ -14,32 +13,14 @@ public class YX_ProfileProvider : ProfileProvider
 {
     public override string ApplicationName { get; set; }
 
-    static SqlCommand Cmd(SqlConnection con, string sql, string user)
-    {
-        SqlCommand cmd = new SqlCommand(sql, con);
-        cmd.Parameters.Add("@u", SqlDbType.NVarChar, 256).Value = user;
-        return cmd;
-    }
-
-    static SqlConnection Open()
-    {
-        SqlConnection con = new SqlConnection(ConfigurationManager.AppSettings["YXPath"]);
-        con.Open();
-        return con;
-    }
-
     public override SettingsPropertyValueCollection GetPropertyValues(SettingsContext context, SettingsPropertyCollection properties)
     {
         object[] saved = null;
         string user = (string)context["UserName"];
-        if (!string.IsNullOrEmpty(user))
-            using (SqlConnection con = Open())
-            {
-                object data = Cmd(con, "select YX_Data from YX_Profile where YX_UserName=@u", user).ExecuteScalar();
-                if (data is string)
-                    try { saved = (object[])new BinaryFormatter().Deserialize(new DeflateStream(new MemoryStream(Convert.FromBase64String((string)data)), CompressionMode.Decompress)); }
-                    catch (Exception) { }
-            }
+        object data = string.IsNullOrEmpty(user) ? null : YX_sql.Scalar("select YX_Data from YX_Profile where YX_UserName=@p0", user);
+        if (data is string)
+            try { saved = (object[])new BinaryFormatter().Deserialize(new DeflateStream(new MemoryStream(Convert.FromBase64String((string)data)), CompressionMode.Decompress)); }
+            catch (Exception) { }
         SettingsPropertyValueCollection values = new SettingsPropertyValueCollection();
         foreach (SettingsProperty p in properties)
         {
@@ -59,19 +40,13 @@ public class YX_ProfileProvider : ProfileProvider
         foreach (SettingsPropertyValue v in values) { a.Add(v.Name); a.Add(v.PropertyValue); }
         MemoryStream ms = new MemoryStream();
         using (DeflateStream z = new DeflateStream(ms, CompressionMode.Compress, true)) new BinaryFormatter().Serialize(z, a.ToArray());
-        using (SqlConnection con = Open())
-        {
-            Cmd(con, "delete from YX_Profile where YX_UserName=@u", user).ExecuteNonQuery();
-            SqlCommand ins = Cmd(con, "insert into YX_Profile (YX_UserName,YX_Data) values (@u,@d)", user);
-            ins.Parameters.Add("@d", SqlDbType.NText).Value = Convert.ToBase64String(ms.ToArray());
-            ins.ExecuteNonQuery();
-        }
+        YX_sql.Exec("delete from YX_Profile where YX_UserName=@p0", user);
+        YX_sql.Exec("insert into YX_Profile (YX_UserName,YX_Data) values (@p0,@p1)", user, Convert.ToBase64String(ms.ToArray()));
     }
 
     public override int DeleteProfiles(string[] usernames)
     {
-        using (SqlConnection con = Open())
-            foreach (string u in usernames) Cmd(con, "delete from YX_Profile where YX_UserName=@u", u).ExecuteNonQuery();
+        foreach (string u in usernames) YX_sql.Exec("delete from YX_Profile where YX_UserName=@p0", u);
         return usernames.Length;
     }
 
