@@ -17,13 +17,13 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
     YX_sql Exc_sql = new YX_sql();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!this.Page.IsPostBack)
-        {
-            this.BindQQ();
-        }
         if (Request.QueryString["id"] != null)
         {
             this.DelQQ(Request.QueryString["id"].ToString());
+        }
+        if (!this.Page.IsPostBack)
+        {
+            this.BindQQ();
         }
     }
 
@@ -58,7 +58,6 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
         try
         {
             cmd.ExecuteNonQuery();
-            BindQQ();
         }
         catch (Exception ex)
         {

@@ -275,8 +275,7 @@ public partial class Admin_YX_labe_yx_labeview : System.Web.UI.Page
         finally { Exsql.Close(); }
     }
     /// <summary>
-    /// Filters always begin with " where", so a search term combined with lclass other than 1 or 2
-    /// yields "and" with no "where" and the query fails.
+    /// Every kind starts the filter with " where", so a search term adds its condition with "and".
     /// </summary>
     protected void Button4_Click(object sender, EventArgs e)
     {
@@ -291,6 +290,7 @@ public partial class Admin_YX_labe_yx_labeview : System.Web.UI.Page
                 wrstr = wrstr + " where yx_type=1";
                 break;
             default:
+                wrstr = wrstr + " where 1=1";
                 break;
         }
         if (sj.Text != "")

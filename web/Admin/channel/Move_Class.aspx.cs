@@ -96,7 +96,7 @@ using DrabeTra;
             SqlDataReader htjj;
             //----分类合法性检查
             
-            TestSql = "select YX_ID From YX_Article_CMSClass where YX_ParentPath like '" + ClassParentPath + "," + ClassID + "%' and YX_ID=" + MyClassID;
+            TestSql = "select YX_ID From YX_Article_CMSClass where YX_ParentPath+',' like '" + ClassParentPath + "," + ClassID + ",%' and YX_ID=" + MyClassID;
             htjj = Exsql.Re_dr(TestSql);
             if (htjj.Read())
             {
@@ -146,7 +146,7 @@ using DrabeTra;
                     Response.End();
                 }
                 int testint = 0;
-                TestSql = "select count(*) From YX_Article_CMSClass where YX_ParentPath like ('" + ClassParentPath + "," + ClassID + "%')";
+                TestSql = "select count(*) From YX_Article_CMSClass where YX_ParentPath+',' like ('" + ClassParentPath + "," + ClassID + ",%')";
                 cmd.CommandText = TestSql; cmd.Connection = Exsql.con; testint = Convert.ToInt16(cmd.ExecuteScalar());
 
                 TestSql = "select Max(YX_OrderID) from YX_Article_CMSClass";
@@ -178,7 +178,7 @@ using DrabeTra;
 
                 if (ClassChild > 0)
                 {
-                    TestSql = "select * From YX_Article_CMSClass where YX_ParentPath like '" + ClassParentPath + "," + ClassID + "%' order by YX_OrderID,YX_RootID";
+                    TestSql = "select * From YX_Article_CMSClass where YX_ParentPath+',' like '" + ClassParentPath + "," + ClassID + ",%' order by YX_OrderID,YX_RootID";
                     SqlDataReader JKH;
                     JKH = Exsql.Re_dr(TestSql);
                     int MyHJ = 1;
@@ -205,7 +205,7 @@ using DrabeTra;
             else if (ClassParentClassID > 0)
             {
                 int testint = 0;
-                TestSql = "select count(*) From YX_Article_CMSClass where YX_ParentPath like '" + ClassParentPath + "," + ClassID + "%'";
+                TestSql = "select count(*) From YX_Article_CMSClass where YX_ParentPath+',' like '" + ClassParentPath + "," + ClassID + ",%'";
                 cmd.CommandText = TestSql; cmd.Connection = Exsql.con;
                 testint = Convert.ToInt16(cmd.ExecuteScalar());
 
@@ -234,7 +234,7 @@ using DrabeTra;
                     my99.Close();
 
                     int TestInt = 0;
-                    TestSql = "select Max(YX_OrderID) From YX_Article_CMSClass where YX_ParentPath like '" + MyParentPath + "," + MyClassID + "%'";
+                    TestSql = "select Max(YX_OrderID) From YX_Article_CMSClass where YX_ParentPath+',' like '" + MyParentPath + "," + MyClassID + ",%'";
                     cmd.CommandText = TestSql; cmd.Connection = Exsql.con;
                     TestInt = Convert.ToInt16(cmd.ExecuteScalar());
                     // The new last child must come after the whole subtree of the previous last
@@ -276,7 +276,7 @@ using DrabeTra;
                 TestSql = "update YX_Article_CMSClass set YX_DePath=" + (MyDePath + 1) + ",YX_OrderID=" + (ClassOrderID + 1) + ",YX_RootID=" + MyRootID + ",YX_ParentID=" + MyClassID + ",YX_ParentPath='" + MyParentPath + "," + MyClassID + "',YX_PrevID=" + PrevID + ",YX_NextID=0 where YX_ID=" + ClassID;
                 YX_DB.YX_ExecSql(TestSql);
 
-                TestSql = "select * From YX_Article_CMSClass where YX_ParentPath like '" + ClassParentPath + "," + ClassID + "%' order by YX_OrderID,YX_RootID";
+                TestSql = "select * From YX_Article_CMSClass where YX_ParentPath+',' like '" + ClassParentPath + "," + ClassID + ",%' order by YX_OrderID,YX_RootID";
 
                 SqlDataReader HJG;
                 HJG = Exsql.Re_dr(TestSql);
@@ -289,7 +289,7 @@ using DrabeTra;
                     // "0,3", target path "0" and MyClassID 9 turn "0,3,7" into ",7" and then
                     // "0,9,7". The depth shift ClassDePath - MyDePath - 1 is zero when the
                     // category keeps the same depth.
-                    string KIU = MyParentPath + "," + MyClassID.ToString() + HJG["YX_ParentPath"].ToString().Replace(OIPO, "");
+                    string KIU = MyParentPath + "," + MyClassID.ToString() + HJG["YX_ParentPath"].ToString().Substring(OIPO.Length);
                     YX_DB.YX_ExecSql("update YX_Article_CMSClass set YX_DePath=YX_DePath-(" + (ClassDePath - MyDePath - 1) + "),YX_OrderID=" + (ClassOrderID + TestInt1) + ",YX_RootID=" + MyRootID + ",YX_ParentPath='" + KIU + "' where YX_ID=" + Convert.ToInt16(HJG["YX_ID"]));
                 }
                 HJG.Close();
@@ -335,7 +335,7 @@ using DrabeTra;
                     IUO.Close();
 
                     int TestInt = 0;
-                    TestSql = "select Max(YX_OrderID) From YX_Article_CMSClass where YX_ParentPath like '" + MyParentPath + "," + MyClassID + "%'";
+                    TestSql = "select Max(YX_OrderID) From YX_Article_CMSClass where YX_ParentPath+',' like '" + MyParentPath + "," + MyClassID + ",%'";
                     cmd.CommandText = TestSql; cmd.Connection = Exsql.con;
                     TestInt = Convert.ToInt16(cmd.ExecuteScalar());
                     if (TestInt > ClassOrderID) ClassOrderID = TestInt;

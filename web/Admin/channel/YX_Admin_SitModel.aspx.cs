@@ -56,7 +56,7 @@ public partial class Admin_YX_SitModel_YX_channel_SitModel : System.Web.UI.Page
                         DropDownList5.SelectedValue = Request["ChannelID"];
                         TextBox5.Text = YX_dr["YX_CMSSM"].ToString();
                         TextBox4.Text = YX_dr[5].ToString();
-                        DropDownList4.SelectedIndex = Convert.ToInt16(YX_dr["ChannelID"]);
+                        DropDownList5.SelectedValue = YX_dr["ChannelID"].ToString();
                     }
                 }
                 catch
@@ -159,7 +159,7 @@ public partial class Admin_YX_SitModel_YX_channel_SitModel : System.Web.UI.Page
             sqlcom.Parameters.Add(new SqlParameter("@YX_TemplateType", SqlDbType.SmallInt));
             sqlcom.Parameters["@YX_TemplateType"].Value = Cms.TemplateID();
             sqlcom.Parameters.Add(new SqlParameter("@ChannelID", SqlDbType.SmallInt));
-            sqlcom.Parameters["@ChannelID"].Value = Request["ChannelID"].ToString();          
+            sqlcom.Parameters["@ChannelID"].Value = DropDownList4.SelectedValue;          
             sqlcom.ExecuteNonQuery();
             Response.Write("<script>alert('操作成功！');location.href='YX_Admin_SitModel.aspx?ChannelID=" + Request["ChannelID"].ToString() + "'</script>");
         }
@@ -188,7 +188,7 @@ public partial class Admin_YX_SitModel_YX_channel_SitModel : System.Web.UI.Page
             sqlcom.Parameters.Add(new SqlParameter("@YX_CMSContent", SqlDbType.Text, 50000));
             sqlcom.Parameters["@YX_CMSContent"].Value = TextBox4.Text;          
             sqlcom.Parameters.Add(new SqlParameter("@ChannelID", SqlDbType.SmallInt));
-            sqlcom.Parameters["@ChannelID"].Value = Request["ChannelID"].ToString(); 
+            sqlcom.Parameters["@ChannelID"].Value = DropDownList5.SelectedValue; 
             sqlcom.ExecuteNonQuery();
             Exc_sql.Close();
             Response.Write("<script>alert('操作成功！');location.href='YX_Admin_SitModel.aspx?ChannelID=" + Request["ChannelID"].ToString() + "'</script>");
