@@ -17,15 +17,17 @@ public partial class Admin_Default : System.Web.UI.Page
     public string MenList = "";
     protected void Page_Load(object sender, EventArgs e)
     {
+        //菜单列表
+        GetMenList(ref MenList);
+
         // Throws if the "http" application value was never set, because ToString is called on
         // null.
         this.Page.Title = Application["http"].ToString();
+        // The menu is built before this check, so a redirect still pays for the database query.
         if (DrabeTra.DrabeTra_fc.Exec_check())
         {
             Response.Redirect("index.aspx");
         }
-        //菜单列表
-        GetMenList(ref MenList);
     }
 
     /// <summary>
@@ -57,12 +59,12 @@ public partial class Admin_Default : System.Web.UI.Page
             // Block ids are "g_1" plus i+2, so the first channel gets g_12 and the second g_13.
             // The collapse() call and the id on the matching td must use the same value.
             sMenList += "<tr><td onmouseover=\"over(this)\" onmouseout=\"out(this)\" onclick=\"collapse('g_1" + (i + 2) + "')\" >";
-            // The channel name is HTML-encoded here and in the manage link below. The IDs in the links are
+            // The channel name is HTML-encoded here and on line 60. The IDs in the links are
             // inserted as they are.
             sMenList += "<table  width=139 height=36 cellpadding=\"0\" cellspacing=\"0\"><tr><td background=\"images/CMS.jpg\" height=36   style='font-weight:bold;color:white;padding-right:13px;filter:DropShadow(Color=#2664BD, OffX=3, OffY=3, Positive=true);cursor:hand' >" + HttpUtility.HtmlEncode(dr["YX_ChannelName"].ToString()) + "</td></tr></table></td></tr>";
             sMenList += "<tr><td id=\"g_1" + (i + 2) + "\"><div><p><img src=\"images/dot.gif\" />";
-            sMenList += "<a href=\"channel/add.aspx?ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">文章分类管理</a> |";
-            sMenList += "<a href=\"channel/add.aspx?action=add&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">添加</a></p><br>";
+            sMenList += "<a href=\"channel/YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">文章分类管理</a> |";
+            sMenList += "<a href=\"channel/YX_AddArticleClass.aspx?action=add&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">添加</a></p><br>";
             sMenList += "<p><img src=\"images/dot.gif\" />";
             sMenList += "<a href=\"channel/YX_News.aspx?YX_FS=Admin&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">文章列表管理</a> |";
             sMenList += "<a href=\"channel/YX_News.aspx?ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">添加</a>";
@@ -77,8 +79,8 @@ public partial class Admin_Default : System.Web.UI.Page
             // Unlike the other add links, this one carries no ChannelID.
             sMenList += "<a href=\"YX_SitModel/YX_Module.aspx?YX_FS=AddCMS\" target=\"mainFrame\">添加</a></p><br>";
             sMenList += "<p><img src=\"images/dot.gif\" />";
-            sMenList += "<a href=\"YX_SitModel/YX_Amin_CMS.aspx?YX_FS=Admin&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">自定义标签管理</a> |";
-            sMenList += "<a href=\"YX_SitModel/YX_Admin_SitCMS.aspx?YX_FS=CurCMS&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">添加</a></p><br>";
+            sMenList += "<a href=\"YX_labe/yx_labeview.aspx?YX_FS=Admin&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">自定义标签管理</a> |";
+            sMenList += "<a href=\"YX_labe/Yx_labeadd.aspx?YX_FS=CurCMS&ChannelID=" + dr[0].ToString() + "\" target=\"mainFrame\">添加</a></p><br>";
             sMenList += "<p><img src='images/dot.gif' /><a href='YX_GetNewsHtml.aspx?ChannelID=" + dr[0].ToString() + "' target='mainFrame'>自定义生成</a>";
             sMenList += "<a href='YX_GetNewsHtml.aspx?ChannelID=" + dr[0].ToString() + "&actionstring=all' target='mainFrame'> 全部生成</a></p>";
             sMenList += "</div></td></tr>";
