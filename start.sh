@@ -1,9 +1,10 @@
 #!/bin/bash
 # Starts the mall: the SQL Server stand-in, a local mail server, fastcgi-mono-server4 and Apache.
 # Usage: ./start.sh            (serves http://127.0.0.1:8080/ until Ctrl-C)
-# Environment: PORT (8080), FCGI (9000), SQLPORT (1433), SMTPPORT (2525), DATA (./data), RUN (./run)
+# Environment: DATA (./data), RUN (./run). The ports are fixed: the site's address and mail server come from the
+# database's YX_WebInfo row (8080, 2525) and Web.config names the database at port 1433.
 ROOT="$(cd "$(dirname "$0")" && pwd)"
-PORT=${PORT:-8080}; FCGI=${FCGI:-9000}; SQLPORT=${SQLPORT:-1433}; SMTPPORT=${SMTPPORT:-2525}
+PORT=8080; FCGI=9000; SQLPORT=1433; SMTPPORT=2525
 DATA=${DATA:-$ROOT/data}; RUN=${RUN:-$ROOT/run}
 USER_=$(id -un); [ "$USER_" = root ] && USER_=www-data
 mkdir -p "$DATA" "$RUN"

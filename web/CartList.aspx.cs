@@ -25,7 +25,7 @@ public partial class CartList : System.Web.UI.Page
         }
         if (!IsPostBack)
         {
-            ProfileCommon vProfile = Profile;
+            ProfileCommon vProfile = new ProfileCommon();
             string addProductId = Request.QueryString["addItem"];
 
             if (Request.Form["Option"] != null && !Request.Form["Option"].Trim().Equals(string.Empty))

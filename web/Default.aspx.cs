@@ -49,8 +49,11 @@ public partial class _Default : System.Web.UI.Page
             int Flag = hc.bbsopen;
             if (Flag == 1)
             {
-                Discuz.Forum.Users.UpdateOnlineTime(Convert.ToInt32(Request.Cookies["dnt"]?.Values["userid"]));//更新在线时间
-                OnlineUsers.DeleteRows(Convert.ToInt32(Request.Cookies["dnt"]?.Values["userid"]));
+                if (Request.Cookies["dnt"] != null)
+                {
+                    Discuz.Forum.Users.UpdateOnlineTime(Convert.ToInt32(Request.Cookies["dnt"].Values["userid"]));//更新在线时间
+                    OnlineUsers.DeleteRows(Convert.ToInt32(Request.Cookies["dnt"].Values["userid"]));
+                }
                 ForumUtils.ClearUserCookie();  //退出登陆后清除cookie
             }
 

@@ -162,7 +162,16 @@ namespace ASP
         protected void Application_PostAcquireRequestState(object sender, EventArgs e)
         {
             HttpCookie user = Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()];
-            if (Context.Session != null) { Session["userid"] = user == null ? null : user.Values["CH_userid"]; Session["username"] = user == null ? null : RALTAFEN.ProductPages.ProductCMS.Decrypt(user.Values["CH_username"]); }
+            if (Context.Session != null)
+            {
+                Session["userid"] = null;
+                Session["username"] = null;
+                if (user != null)
+                {
+                    Session["userid"] = user.Values["CH_userid"];
+                    Session["username"] = RALTAFEN.ProductPages.ProductCMS.Decrypt(user.Values["CH_username"]);
+                }
+            }
         }
         private bool ProcessSqlStr(string Str)
         {

@@ -49,9 +49,18 @@ public partial class OrderOk : System.Web.UI.Page
                 Response.End();
             }
             DataTable cart = new DataTable("myCartTable");
-            foreach (string c in "YX_ProID,YX_ProName,YX_Price,ZK,YX_ShopPrice,YX_OrderProNum,TotalPrice".Split(',')) cart.Columns.Add(c);
-            foreach (PetShop.Model.CartItemInfo item in new PetShop.Model.ProfileCommon().ShoppingCart.CartItems) cart.Rows.Add(item.ProductId, item.ProductName, item.Price, 1, item.Price, item.Quantity, item.Price * item.Quantity);
-            if (cart.Rows.Count > 0) Session["myCartTable"] = cart;
+            foreach (string c in "YX_ProID,YX_ProName,YX_Price,ZK,YX_ShopPrice,YX_OrderProNum,TotalPrice".Split(','))
+            {
+                cart.Columns.Add(c);
+            }
+            foreach (PetShop.Model.CartItemInfo item in new PetShop.Model.ProfileCommon().ShoppingCart.CartItems)
+            {
+                cart.Rows.Add(item.ProductId, item.ProductName, item.Price, 1, item.Price, item.Quantity, item.Price * item.Quantity);
+            }
+            if (cart.Rows.Count > 0)
+            {
+                Session["myCartTable"] = cart;
+            }
             d1 = Request["shr"];
             d2 = Request["Post"];
             d3 = Request["Email"];
@@ -418,7 +427,9 @@ public partial class OrderOk : System.Web.UI.Page
                 exsqlcmd.ExecuteNonQuery();
             }
             Session["myCartTable"] = null;
-            PetShop.Model.ProfileCommon profile = new PetShop.Model.ProfileCommon(); profile.ShoppingCart.Clear(); profile.Save();
+            PetShop.Model.ProfileCommon profile = new PetShop.Model.ProfileCommon();
+            profile.ShoppingCart.Clear();
+            profile.Save();
             Response.Redirect("OkOrderSave.aspx?order=" + OrderID + "&SumPri=" + szdata[11].ToString() + "&Alipay=" + szdata[7].ToString() + "&Tal=" + szdata[11].ToString() + "&Post=" + szdata[10].ToString() + "");
             Response.End();
             }

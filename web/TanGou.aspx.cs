@@ -69,7 +69,9 @@ public partial class TanGou : System.Web.UI.Page
                 com.Parameters["@ComPany_Post"].Value = Request["zip"];
                 com.Parameters["@ComPany_ddr"].Value = Request["address"];
                 com.Parameters["@Content"].Value = Request["beizhu"];
-                com.Parameters["@Pro_ID"].Value = Request["YX_MID"];
+                // The stored product id comes from the ID field, not from YX_MID, which drives the
+                // page display.
+                com.Parameters["@Pro_ID"].Value = Request["ID"];
                 con.Open();
                 com.ExecuteNonQuery();
                 con.Close();

@@ -99,9 +99,16 @@ namespace DrabeTra
                 foreach (DataRow r in mods.Rows)
                 {
                     string name = r[0].ToString();
-                    if (name.Length > 0 && html.Contains(name)) { html = html.Replace(name, r[1].ToString()); hit = true; }
+                    if (name.Length > 0 && html.Contains(name))
+                    {
+                        html = html.Replace(name, r[1].ToString());
+                        hit = true;
+                    }
                 }
-                if (!hit) break;
+                if (!hit)
+                {
+                    break;
+                }
             }
             return ReplaceHtmlTag(html);
         }
@@ -112,7 +119,10 @@ namespace DrabeTra
         /// <summary>The dynamic labels {#Function*a,b,...#}; an unknown function gives nothing.</summary>
         public string GetUserTag(string html)
         {
-            if (string.IsNullOrEmpty(html)) return "";
+            if (string.IsNullOrEmpty(html))
+            {
+                return "";
+            }
             return Regex.Replace(html, @"\{#(\w+)\*?([^#]*)#\}", m => Label(m.Groups[1].Value, GetTagID(m.Groups[2].Value)));
         }
 
@@ -195,9 +205,21 @@ namespace DrabeTra
             List<object> a = new List<object>();
             string w = "YX_Veri=1";
             int c = ClassID();
-            if (c > 0) { w += " and (YX_Class=@p0 or YX_Class in (select YX_ID from YX_ProductClass where ','+YX_ParentPath+',' like @p1))"; a.Add(c); a.Add("%," + c + ",%"); }
-            if (!string.IsNullOrEmpty(q["keyword"])) { w += " and YX_ProductName like @p" + a.Count; a.Add("%" + q["keyword"] + "%"); }
-            if (q["distype"] == "6") w += " and YX_Proyb=2";
+            if (c > 0)
+            {
+                w += " and (YX_Class=@p0 or YX_Class in (select YX_ID from YX_ProductClass where ','+YX_ParentPath+',' like @p1))";
+                a.Add(c);
+                a.Add("%," + c + ",%");
+            }
+            if (!string.IsNullOrEmpty(q["keyword"]))
+            {
+                w += " and YX_ProductName like @p" + a.Count;
+                a.Add("%" + q["keyword"] + "%");
+            }
+            if (q["distype"] == "6")
+            {
+                w += " and YX_Proyb=2";
+            }
             string order = sort == 1 ? "YX_XSNum desc" : sort == 2 ? "YX_ViewNum desc" : "YX_ID desc";
             return Items(YX_sql.Table("select top " + n + " YX_ID,YX_ProductName,YX_Spic,YX_ProPrice from YX_Product where " + w + " order by " + order, a.ToArray()), cols, len, "ShowProduct", check);
         }

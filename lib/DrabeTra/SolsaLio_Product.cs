@@ -22,20 +22,56 @@ namespace DrabeTra
         private void Load(string table, int id)
         {
             DataTable t = YX_sql.Table("select * from " + table + " where YX_ID=@p0", id);
-            if (t.Rows.Count == 0) return;
+            if (t.Rows.Count == 0)
+            {
+                return;
+            }
             DataRow r = t.Rows[0];
-            Func<string, string> s = c => t.Columns.Contains(c) ? Convert.ToString(r[c]) : "";
-            Func<string, double> d = c => { double v; double.TryParse(s(c), out v); return v; };
-            Func<string, int> i = c => (int)d(c);
-            addsj = s("YX_AddTime"); YBMa = s("YX_BMa"); YXBpic = s("YX_Bpic"); YXPinPai = s("YX_PinPai"); YXProCon = s("YX_ProCon");
-            YXProductName = s("YX_ProductName"); YXProDw = s("YX_ProDw"); YXProDZ = s("YX_ProDZ"); YXProsxid = s("YX_Prosxid");
-            YXProXXCon = s("YX_ProXXCon"); YXSpic = s("YX_Spic");
-            YXClass = i("YX_Class"); YXKcNum = i("YX_KcNum"); YXProbx = i("YX_Probx"); YXProcs = i("YX_Procs"); YXProgmfs = i("YX_progmfs");
-            YXProhp = i("YX_Prohp"); YXProjyfs = i("YX_jyfs"); YXProsf = i("YX_Prosf"); YXproskin = i("YX_proskin"); YXProyb = i("YX_Proyb");
-            YXProyfdyf = i("YX_yhdyf"); YXProyxq = i("YX_Proyxq"); YXUserid = i("YX_UserID"); YXViewNum = i("YX_ViewNum"); YXXSNum = i("YX_XSNum");
-            YXEMS = d("YX_EMS"); YXProjjpd = d("YX_projjfd"); YXProkd = d("YX_kd"); YXProPrice = d("YX_ProPrice"); YXPropy = d("YX_py");
-            YXProWeight = d("YX_ProWeight");
-            YXsj = i("YX_Veri") == 1 ? 0 : 1;
+            addsj = Text(r, "YX_AddTime");
+            YBMa = Text(r, "YX_BMa");
+            YXBpic = Text(r, "YX_Bpic");
+            YXPinPai = Text(r, "YX_PinPai");
+            YXProCon = Text(r, "YX_ProCon");
+            YXProductName = Text(r, "YX_ProductName");
+            YXProDw = Text(r, "YX_ProDw");
+            YXProDZ = Text(r, "YX_ProDZ");
+            YXProsxid = Text(r, "YX_Prosxid");
+            YXProXXCon = Text(r, "YX_ProXXCon");
+            YXSpic = Text(r, "YX_Spic");
+            YXClass = (int)Number(r, "YX_Class");
+            YXKcNum = (int)Number(r, "YX_KcNum");
+            YXProbx = (int)Number(r, "YX_Probx");
+            YXProcs = (int)Number(r, "YX_Procs");
+            YXProgmfs = (int)Number(r, "YX_progmfs");
+            YXProhp = (int)Number(r, "YX_Prohp");
+            YXProjyfs = (int)Number(r, "YX_jyfs");
+            YXProsf = (int)Number(r, "YX_Prosf");
+            YXproskin = (int)Number(r, "YX_proskin");
+            YXProyb = (int)Number(r, "YX_Proyb");
+            YXProyfdyf = (int)Number(r, "YX_yhdyf");
+            YXProyxq = (int)Number(r, "YX_Proyxq");
+            YXUserid = (int)Number(r, "YX_UserID");
+            YXViewNum = (int)Number(r, "YX_ViewNum");
+            YXXSNum = (int)Number(r, "YX_XSNum");
+            YXEMS = Number(r, "YX_EMS");
+            YXProjjpd = Number(r, "YX_projjfd");
+            YXProkd = Number(r, "YX_kd");
+            YXProPrice = Number(r, "YX_ProPrice");
+            YXPropy = Number(r, "YX_py");
+            YXProWeight = Number(r, "YX_ProWeight");
+            YXsj = (int)Number(r, "YX_Veri") == 1 ? 0 : 1;
+        }
+
+        private static string Text(DataRow r, string column)
+        {
+            return r.Table.Columns.Contains(column) ? Convert.ToString(r[column]) : "";
+        }
+
+        private static double Number(DataRow r, string column)
+        {
+            double v;
+            double.TryParse(Text(r, column), out v);
+            return v;
         }
 
         /// <summary>Seconds left until addTime plus validDays (the countdown the pages show); negative once over.</summary>

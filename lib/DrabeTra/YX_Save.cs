@@ -6,7 +6,11 @@ namespace DrabeTra
     public class YX_Save
     {
         /// <summary>0 when the member has a shop whose YX_Stat is kind (1 = open), else 1.</summary>
-        public static int shopkd(int userId, int kind) { object s = ShopStat(userId); return s != null && Convert.ToInt32(s) == kind ? 0 : 1; }
+        public static int shopkd(int userId, int kind)
+        {
+            object s = ShopStat(userId);
+            return s != null && Convert.ToInt32(s) == kind ? 0 : 1;
+        }
 
         /// <summary>0 = the member's shop is open, 1 = the shop is applied for and awaits the administrator, 2 = no shop yet.</summary>
         public static int shopkd1(int userId, bool flag)

@@ -379,7 +379,7 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'TuanGou', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
-<h3>团购：{$Hope_ProName$}</h3><img src="{$Hope_ProSimg$}"> 编码{$Hope_ProBMa$} 价格{$Hope_ProPrice$}<div>{$Hope_ProContent$}</div><form method=post action=?Flag=Save&YX_MID={$Hope_ProID$}>团购说明<input name=info><br>数量<input name=buy_num><br>期望价格<input name=holp_price><br>单位<input name=com_name><br>联系人<input name=lianxiren><br>邮箱<input name=mail><br>电话<input name=tel><br>邮编<input name=zip><br>地址<input name=address><br>备注<input name=beizhu><br><input type=submit value=提交></form>
+<h3>团购：{$Hope_ProName$}</h3><img src="{$Hope_ProSimg$}"> 编码{$Hope_ProBMa$} 价格{$Hope_ProPrice$}<div>{$Hope_ProContent$}</div><form method=post action=?Flag=Save&YX_MID={$Hope_ProID$}><input type=hidden name=ID value={$Hope_ProID$}>团购说明<input name=info><br>数量<input name=buy_num><br>期望价格<input name=holp_price><br>单位<input name=com_name><br>联系人<input name=lianxiren><br>邮箱<input name=mail><br>电话<input name=tel><br>邮编<input name=zip><br>地址<input name=address><br>备注<input name=beizhu><br><input type=submit value=提交></form>
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'Pinglun', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
