@@ -58,7 +58,11 @@ for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m)
         var b = Login();
         Assert.Contains("YX_AdminTop.aspx", b.Html);
         Assert.Equal("1|1|1|1|1|1|1|1|1", b.Cookie("adminlogin", "yx_diction"));
-        Assert.Contains("文章分类管理", b.Get("Admin/Default.aspx"));
+        var menu = b.Get("Admin/Default.aspx");
+        string Open(string link) => b.Get("Admin/" + Regex.Match(menu, "href=\"([^\"]*)\" target=\"mainFrame\">" + link + "<").Groups[1].Value);
+        Assert.Contains("Move_Class.aspx?YX_MID=12&ChannelID=1", Open("文章分类管理"));
+        Assert.Contains("添加标签", Open("自定义标签管理"));
+        Assert.Contains("添加属性", b.Get("Admin/" + Regex.Match(menu, "href=\"(YX_labe/[^\"]*)\" target=\"mainFrame\">添加<").Groups[1].Value));
         b.Get("Admin/Logout.aspx");
         Assert.Null(b.Cookie("adminlogin"));
         Assert.Contains("登录超时", b.Get("Admin/YX_SystemMaster.aspx"));
@@ -122,6 +126,10 @@ for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m)
         try
         {
             var b = Login();
+            foreach (var shipped in new[] { "Small", "User_Logo", "Usercard" })
+            {
+                Assert.Contains("上传的图片文件管理", b.Get("Admin/ManageImage.aspx?dir=" + shipped));
+            }
             Assert.Contains("一共有:21张图片信息,每页显示20张,一共2页", b.Get("Admin/ManageImage.aspx?dir=T7"));
             Assert.Contains("第21张至第21张", b.Get("Admin/ManageImage.aspx" + Regex.Match(b.Html, "<a href=(\\?ano=[^>]*)>下一页").Groups[1].Value));
             var file = Regex.Match(b.Html, "name=delname value=([^>]*)>").Groups[1].Value;

@@ -53,12 +53,19 @@ public class BuyingTests
     {
         var (b, name) = Buyer();
         b.Get("CartList.aspx?addItem=1");
+        b.Get("CartList.aspx?addItem=2");
         int stock = Stock(b, 1), mails = Mails(name);
         Assert.Contains("name=yhfs", b.Get("CartBasket.aspx"));
         Assert.Contains("订购成功", b.Post("CartBasket_Next.aspx", ("news", "0"), ("yx_userproname", "李四"), ("yx_userproaddress", "北京"),
             ("yx_yhdyf", "2"), ("yhfs", "2"), ("BuyerNoteInfo", "请尽快发货")));
+        // It ends on the buyer's new orders, each linking to its own order page.
+        var orders = b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
+        var links = Regex.Matches(orders, "href='(Pay_state_info.aspx\\?orderid=\\d+&YX_proID=(\\d+))'");
+        Assert.Equal(new[] { "2", "1" }, links.Select(l => l.Groups[2].Value));
+        Assert.Contains("易想耳机", b.Get("VipUser/" + links[0].Groups[1].Value));
+        Assert.Contains("易想手机", b.Get("VipUser/" + links[1].Groups[1].Value));
         Assert.Equal(stock - 1, Stock(b, 1));
-        Assert.Equal(mails + 1, Mails(name));
+        Assert.Equal(mails + 2, Mails(name));
         Assert.Contains("还没有商品", b.Get("CartList.aspx"));
     }
 

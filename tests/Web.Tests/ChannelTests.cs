@@ -51,31 +51,73 @@ public class ChannelTests
         Assert.DoesNotContain("改名频道", b.Get(List));
     }
 
+    // A template is saved under the channel picked in its form (a new channel here), not the one of the page's address.
     [Fact]
     public void ChannelTemplateIsAddedAndEdited()
     {
         var b = Admin();
+        AddChannel(b, "t8tpl");
+        var channel = Regex.Match(b.Get(List), "YX_ID=(\\d+)\">编辑</a> <a[^>]*ChannelDir=t8tpl").Groups[1].Value;
         const string page = "Admin/channel/YX_Admin_SitModel.aspx?ChannelID=1";
         b.Get(page + "&YX_FS=Add");
-        Assert.Contains("操作成功", b.PostBack(page + "&YX_FS=Add", "Button1", ("YX_fcname", "T8List"), ("TextBox2", "t8"), ("content1", "<h1>{$Hope_Title$}</h1>")));
-        var edit = Regex.Match(b.Get(page), "YX_FS=Edit&YX_ID=(\\d+)&ChannelID=1\">T8List<").Groups[1].Value;
+        Assert.Contains("操作成功", b.PostBack(page + "&YX_FS=Add", "Button1", ("YX_fcname", "T8List"), ("TextBox2", "t8"), ("content1", "<h1>{$Hope_Title$}</h1>"), ("DropDownList4", channel)));
+        Assert.DoesNotContain("T8List", b.Get(page));
+        var edit = Regex.Match(b.Get("Admin/channel/YX_Admin_SitModel.aspx?ChannelID=" + channel), "YX_FS=Edit&YX_ID=(\\d+)&ChannelID=" + channel + "\">T8List<").Groups[1].Value;
         b.Get(page + "&YX_FS=Edit&YX_ID=" + edit);
         Assert.Contains("{$Hope_Title$}", b.Html);
-        b.PostBack(page + "&YX_FS=Edit&YX_ID=" + edit, "Button3", ("TextBox1", "T8List2"));
+        Assert.Contains("selected=\"selected\" value=\"" + channel + "\"", b.Html);
+        b.PostBack(page + "&YX_FS=Edit&YX_ID=" + edit, "Button3", ("TextBox1", "T8List2"), ("DropDownList5", "1"));
         Assert.Contains("T8List2", b.Get(page));
+        b.Get("Admin/channel/YX_EditChannel.aspx?Flag=Del&YX_ID=" + channel + "&ChannelDir=t8tpl&ChannelID=" + channel);
     }
 
-    // Category 10 (with 11 and 12 below it) moves under 1; its subtree's paths follow ("0,1,10,11" for 12), which the
-    // check that refuses a move under one's own subcategory then reads.
+    // Adds an article category of channel 1 through the category form; gives its id, read off the category list.
+    static string AddCategory(Browser b, string name, string parent)
+    {
+        const string add = "Admin/channel/YX_AddArticleClass.aspx?action=add&ChannelID=1";
+        b.Get(add);
+        Assert.Contains("添加成功", b.PostBack(add, "Button1", ("TextBox1", name), ("DropDownList1", parent)));
+        return Regex.Match(b.Get("Admin/channel/YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=1"), name + "</td><td><a href=\"Move_Class.aspx\\?YX_MID=(\\d+)").Groups[1].Value;
+    }
+
+    static string Move(Browser b, string id, string to)
+    {
+        string page = "Admin/channel/Move_Class.aspx?YX_MID=" + id + "&ChannelID=1";
+        b.Get(page);
+        return b.PostBack(page, "Button1", ("classroot2", to));
+    }
+
+    // Seed categories 1 and 10 (with 11 and 12 below it). A category moves with its subtree, and paths are compared by
+    // whole elements: 10 moved from under 1 to a new top category (id 13 and up) keeps 12's path "0,N,10,11", so it can't
+    // go under 12; and 1 goes under 12, whose path "0,N,10,11" begins with the digits "0,1", then back to the top.
     [Fact]
     public void CategoryMovesWithItsSubcategories()
     {
         var b = Admin();
-        const string page = "Admin/channel/Move_Class.aspx?YX_MID=10&ChannelID=1";
-        b.Get(page);
-        Assert.Contains("操作成功", b.PostBack(page, "Button1", ("classroot2", "1")));
-        b.Get(page);
-        Assert.Contains("您不能指定该分类的下属分类作为所属分类", b.PostBack(page, "Button1", ("classroot2", "12")));
+        Assert.Contains("操作成功", Move(b, "10", "1"));
+        Assert.Contains("您不能指定该分类的下属分类作为所属分类", Move(b, "10", "12"));
+        var top = AddCategory(b, "t19顶", "0");
+        Assert.Contains("操作成功", Move(b, "10", top));
+        Assert.Contains("您不能指定该分类的下属分类作为所属分类", Move(b, "10", "12"));
+        Assert.Contains("操作成功", Move(b, "1", "12"));
+        Assert.Contains("操作成功", Move(b, "1", "0")); // 12 is a leaf again, where articles go
+    }
+
+    // Two top categories with one below each; an article goes into a new one; moving one ends on the list's new tree.
+    [Fact]
+    public void CategoriesAreAddedAndMoved()
+    {
+        var b = Admin();
+        var a = AddCategory(b, "t18甲", "0");
+        var c = AddCategory(b, "t18乙", "0");
+        var a1 = AddCategory(b, "t18甲子", a);
+        AddCategory(b, "t18乙子", c);
+        Assert.Matches("&nbsp;t18甲</td>.*&nbsp;&nbsp;├t18甲子</td>.*&nbsp;t18乙</td>.*&nbsp;&nbsp;├t18乙子</td>", b.Html);
+        b.Get("Admin/channel/YX_News.aspx?ChannelID=1");
+        Assert.Contains("添加成功", b.PostBack("Admin/channel/YX_News.aspx?ChannelID=1", "Button1", ("classroot", a1), ("CH2", "t18文章"), ("FreeTextBox1", "正文")));
+        Assert.Contains("location.href='YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=1'", Move(b, c, a1));
+        Assert.Matches("&nbsp;t18甲</td>.*&nbsp;&nbsp;├t18甲子</td>.*(&nbsp;){4}├t18乙</td>.*(&nbsp;){6}├t18乙子</td>",
+            b.Get("Admin/channel/YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=1"));
     }
 
     [Fact]

@@ -125,6 +125,7 @@ public class MemberTests
         b.PostBack("VipUser/yx_buyer.aspx?type=1", null, ("__EVENTTARGET", Target(b.Html, "修改数量")));
         var box = Regex.Match(b.Html, "name=\"([^\"]*TextBox1)\"").Groups[1].Value;
         Assert.Contains("数量不能为0", b.PostBack("VipUser/yx_buyer.aspx?type=1", null, ("__EVENTTARGET", Target(b.Html, "更新")), (box, "0")));
+        Assert.DoesNotContain("修改成功", b.Html);
         Assert.Contains("修改成功", b.PostBack("VipUser/yx_buyer.aspx?type=1", null, ("__EVENTTARGET", Target(b.Html, "更新")), (box, "7")));
         Assert.Contains("<td>7</td>", b.Get("VipUser/yx_buyer.aspx?type=1"));
         Assert.DoesNotContain("求购手机", b.PostBack("VipUser/yx_buyer.aspx?type=1", "Button1", ("YX_CH", "10")));

@@ -35,6 +35,9 @@ public class SiteAdminTests
         b.Get(Add);
         Assert.Contains("标签名也存在", b.PostBack(Add, "Button1", ("Name", "别名A12"), ("value", "Hope_A12")));
         Assert.Contains("数量 填写类型", b.Get(View + "?YX_FX=" + id));
+        b.Get(View);
+        Assert.Contains("列表A12", b.PostBack(View, "Button4", ("lclass", "0"), ("sclass", "2"), ("sj", "A12")));
+        Assert.DoesNotContain("页头", b.Html);
     }
 
     [Fact]
@@ -147,7 +150,25 @@ public class SiteAdminTests
         Assert.Contains("质量不错", b.Get(R));
         Assert.Contains("回复成功", b.Post(R, ("id", "91"), ("reply", "回复"), ("replycontent", "谢谢 <b>支持</b>")));
         Assert.Contains(">谢谢b支持/b</textarea>", b.Get(R));
-        Assert.Equal("商品评论管理", b.Get("Admin/Yx_Reply.aspx").Trim());
+    }
+
+    // Reviews posted on the storefront are listed, newest first, each linking to its reply page with the list's b.
+    [Fact]
+    public void ReviewsAreListedAndAnswered()
+    {
+        var m = new Browser();
+        foreach (var text in new[] { "评论一A18", "评论二A18" })
+        {
+            Assert.Contains("商品评论发表成功", m.Post("Pinglun.aspx?flag=Add&YX_MID=2&YX_ProName=易想耳机", ("pname", "王A18"), ("pemail", "w@x.cn"), ("pnumber", "4"), ("pcontent", text)));
+        }
+        var b = Admin();
+        Assert.Contains("商品评论管理", b.Get("Admin/Yx_Reply.aspx"));
+        Assert.Matches("评论二A18</td><td></td><td><a href='Yx_Reply.aspx\\?id=\\d+&b=9'>.*评论一A18", b.Html);
+        var reply = Regex.Match(b.Html, "评论一A18</td><td></td><td><a href='(Yx_Reply.aspx\\?id=(\\d+)&b=9)'").Groups;
+        Assert.Contains("评论一A18", b.Get("Admin/" + reply[1].Value));
+        Assert.Contains("Yx_Pinglun.aspx?a=0&b=9", b.Html);
+        Assert.Contains("回复成功", b.Post("Admin/" + reply[1].Value, ("id", reply[2].Value), ("reply", "回复"), ("replycontent", "谢谢A18")));
+        Assert.Contains("评论一A18</td><td>谢谢A18</td>", b.Get("Admin/Yx_Pinglun.aspx?a=0&b=9"));
     }
 
     [Fact]
@@ -161,8 +182,12 @@ public class SiteAdminTests
         var no = b.PostBack(Q, "Button1", ("TextBox1", "12ab56"), ("TextBox2", "客服"), ("TextBox3", "88"), ("TextBox4", "a@b"));
         Assert.Contains("数据类型不正确", no);
         Assert.DoesNotContain("添加成功", no);
+        b.Get(Q);
+        b.PostBack(Q, "Button1", ("TextBox1", "87654321"), ("TextBox2", "客服"), ("TextBox3", "88"), ("TextBox4", "a@b"));
         var id = Regex.Match(b.Get(Q), @"id=(\d+)"">删除</a></td><td>\d+</td><td>12345678<").Groups[1].Value;
         Assert.DoesNotContain("12345678", b.Get(Q + "?id=" + id));
+        Assert.Contains("87654321", b.Html);
+        Assert.DoesNotContain("出错", b.Html);
         foreach (var p in new[] { "Admin/QQ/YX_MSN.aspx", "Admin/QQ/YX_MYT.aspx" })
         {
             b.Get(p);

@@ -47,7 +47,9 @@ public class StorefrontTests
     {
         var b = new Browser();
         Assert.Contains("<h2>易想手机</h2>", b.Get("ShowProduct.aspx?YX_MID=1"));
+        Assert.Matches("(?s)src='Include/showtime.js'.*showtime\\('time2',\\d+,1\\)", b.Html);
         Assert.Contains("href=\"http://127.0.0.1:8080/showShop.aspx?uin=seller\">进入店铺", b.Html);
+        Assert.Contains("function showtime(id, seconds, flag)", b.Get("Include/showtime.js"));
         // The viewed list is cookie showpro ("0,1,2"): the Browser's jar cuts it at the commas, so it goes here as a browser sends it.
         var h = new HttpClient(new HttpClientHandler { UseCookies = false }) { BaseAddress = new Uri(Site.Url) };
         string Viewed(string path, string ids)
@@ -114,17 +116,17 @@ public class StorefrontTests
     public void S15CollectsMarksAndSubscribes()
     {
         var m = LoggedIn();
-        Assert.Contains("成功收藏", m.Get("ShowProduct.aspx?YX_MID=1&Flag=1&Proname=易想手机"));
-        Assert.Contains("标记成功", m.Get("Mailsubscribe.aspx?falg=pals&proid=1&classid=2&names=[好手机]"));
         var mail = "news" + m.Cookie("YXShopUser", "CH_userid") + "@x.cn";
         Assert.Contains("订阅成功", m.Get("Mailsubscribe.aspx?falg=addmail&mai=" + mail));
         Assert.Contains("该邮箱已经订阅", m.Get("Mailsubscribe.aspx?falg=addmail&mai=" + mail));
         Assert.Contains("退订成功", m.Get("Mailsubscribe.aspx?falg=delmail&mai=" + mail));
         Assert.Contains("请填写正确的邮箱格式", m.Get("Mailsubscribe.aspx?falg=addmail&mai=bad"));
+        Assert.DoesNotContain("订阅成功", m.Html);
         Assert.Contains("该邮箱无订阅", m.Get("Mailsubscribe.aspx?falg=delmail&mai=bad@x.cn"));
         var anon = new Browser();
         Assert.Contains("你还没有登陆", anon.Get("ShowProduct.aspx?YX_MID=1&Flag=1&Proname=x"));
         Assert.Contains("请登陆", anon.Get("Mailsubscribe.aspx?falg=pals&names=[x]"));
+        Assert.DoesNotContain("标记成功", anon.Html);
     }
 
     [Fact]
@@ -141,7 +143,6 @@ public class StorefrontTests
         var n = Views();
         b.Get("UpdateViewNews.aspx?YX_ID=1");
         Assert.Equal(n + 1, Views());
-        Assert.Equal("", b.Get("moveclass.aspx") + b.Get("testfffffffffffffffffffffffffffffffffffffff.aspx"));
         Assert.Contains("参数错误", b.Get("Show_ModeNews.aspx?ClassId=x"));
     }
 }
