@@ -96,7 +96,8 @@ public class BuyingTests
     {
         var b = new Browser();
         Assert.Contains("团购：易想手机", b.Get("TanGou.aspx?YX_MID=1"));
-        (string, string)[] Group(string n) => "info holp_price com_name lianxiren mail tel zip address beizhu".Split(' ').Select(f => (f, "x")).Append(("buy_num", n)).ToArray();
+        Assert.Contains("<input type=hidden name=ID value=1>", b.Html);
+        (string, string)[] Group(string n) => "info holp_price com_name lianxiren mail tel zip address beizhu".Split(' ').Select(f => (f, "x")).Append(("buy_num", n)).Append(("ID", "1")).ToArray();
         Assert.Contains("谢谢你订购", b.Post("TanGou.aspx?Flag=Save&YX_MID=1", Group("5")));
         Assert.DoesNotContain("谢谢你订购", b.Post("TanGou.aspx?Flag=Save&YX_MID=1", Group("many")));
         var wish = Enumerable.Range(1, 5).SelectMany(i => new[] { ("name" + i, "手机"), ("prodname" + i, "x") }).Concat(new[] { ("uid", "王"), ("tel", "1"), ("email", "e@x") });

@@ -16,7 +16,7 @@ public partial class Admin_channel_YX_AddArticleClass : System.Web.UI.Page
     {
         Panel1.Visible = Request["YX_SF"] == "Manage";
         Panel2.Visible = !Panel1.Visible;
-        if (!IsPostBack)
+        if (!IsPostBack && Panel2.Visible)
         {
             DropDownList1.Items.Add(new ListItem("一级分类", "0"));
             foreach (DataRow dr in Classes().Rows)
@@ -54,7 +54,7 @@ public partial class Admin_channel_YX_AddArticleClass : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Adds the category as the last child of the chosen parent (0: the last top-level category). Its order comes right
+    /// Adds the category as the last child of the chosen parent (0: the top level). Its order comes right
     /// after the parent's whole subtree, and the rows after it move down one; the previous last sibling links to it.
     /// </summary>
     protected void Button1_Click(object sender, EventArgs e)
