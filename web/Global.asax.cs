@@ -158,10 +158,15 @@ namespace ASP
             }
             catch { }
         }
-        // 会员页面读 Session["userid"]/Session["username"]：取自会员 cookie
+        // 会员页面读 Session["userid"]/Session["username"]：取自会员 cookie；签名不符的 cookie 不算登录
         protected void Application_PostAcquireRequestState(object sender, EventArgs e)
         {
             HttpCookie user = Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()];
+            if (user != null && user.Values["CH_sign"] != RALTAFEN.ProductPages.ProductCMS.Sign(user))
+            {
+                Request.Cookies.Remove(user.Name);
+                user = null;
+            }
             if (Context.Session != null)
             {
                 Session["userid"] = null;

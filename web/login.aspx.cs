@@ -53,6 +53,7 @@ public partial class login : System.Web.UI.Page
                     myuser.Values.Add("CH_username", ProductCMS.Encrypt(yx[1].ToString()));
                     myuser.Values.Add("CH_userid", yx[0].ToString());
                     myuser.Values.Add("CH_userrank", ProductCMS.Encrypt(yx[2].ToString()));
+                    myuser.Values.Add("CH_sign", ProductCMS.Sign(myuser));
                     myuser.HttpOnly = false;
                     Response.AppendCookie(myuser);//写入cookie 
                     Request.Cookies.Set(myuser);//Mono does not copy response cookies into the request as ASP.NET does
