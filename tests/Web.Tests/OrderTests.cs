@@ -85,6 +85,9 @@ public class OrderTests
         Assert.Contains("合计：120<", confirm);
         var saved = b.Get("OrderOk.aspx?flag=SaveOrder");
         Assert.Contains("chinabank/Send.aspx?v_amount=120&v_oid=", saved);
+        var send = b.Get("payonline/chinabank/Send.aspx?v_amount=&v_oid=" + Regex.Match(saved, "v_amount=120&v_oid=(\\d+)").Groups[1].Value);
+        Assert.Equal("120", Field(send, "v_amount"));
+        AssertSigned(send, "sitekey");
         Assert.Contains("还没有商品", b.Get("CartList.aspx"));
     }
 }

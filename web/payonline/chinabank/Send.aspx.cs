@@ -65,18 +65,21 @@ public partial class Send : System.Web.UI.Page
       }
       else if (falg == "rui")
       {
-          c = "SELECT * FROM YX_Onlinepayment where YX_userid=@userid";
+          c = "SELECT * FROM YX_Onlinepayment where YX_ID=2";
       }
       else
       {
           c = "SELECT * FROM YX_Onlinepayment where YX_ID=2"; //当在客户点了购物车后再登录数据库中有保存的管理员与客户的 YX_userid，需要查找到后才能找到网上支付时设置的商户号和交易密钥
+          System.Data.SqlClient.SqlCommand moneyCmd = new System.Data.SqlClient.SqlCommand("Select YX_SumPrice from YX_OrderForm where YX_OrderFormID=@v_oid", Exsql.con);
+          moneyCmd.Parameters.AddWithValue("@v_oid", (object)Request["v_oid"] ?? DBNull.Value);
+          object money = moneyCmd.ExecuteScalar();
+          if (money != null)
+          {
+              v_amount = Convert.ToString(Convert.ToDouble(money));//购物车订单的金额取自保存的订单
+          }
       }
       SqlDataReader dr = null;
       System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(c, Exsql.con);
-      if (falg == "rui")
-      {
-          cmd.Parameters.AddWithValue("@userid", (object)System.Web.HttpContext.Current.Request["userid"] ?? DBNull.Value);
-      }
       try
       {
           dr = cmd.ExecuteReader();
@@ -112,7 +115,7 @@ public partial class Send : System.Web.UI.Page
       else
       {
           v_url =Yx_URL+"payonline/chinabank/Receive.aspx?userid=" + System.Web.HttpContext.Current.Request["userid"] + "";
-          v_amount = Request["v_amount"];
+          v_amount = v_amount ?? Request["v_amount"];
       }
 
       string key = yx_key;
