@@ -43,11 +43,11 @@ public partial class AutoReceive : System.Web.UI.Page
       falg = System.Web.HttpContext.Current.Request["falg"];
       if (falg == "rui")
       {
-          c = "SELECT * FROM YX_Onlinepayment where YX_userid=@userid";
+          c = "SELECT * FROM YX_Onlinepayment where YX_ID=2";
       }
       else if (falg == "user")
       { //如果在线支付是在会员中心中付款
-          System.Data.SqlClient.SqlCommand cmduser = new System.Data.SqlClient.SqlCommand("Select YX_userid from YX_OrderForm where YX_ID=" + Convert.ToInt32(Request["userid"]) + "", Exsql.con);
+          System.Data.SqlClient.SqlCommand cmduser = new System.Data.SqlClient.SqlCommand("Select YX_userid from YX_OrderForm where YX_ID=" + Convert.ToInt32(Request["v_oid"]) + "", Exsql.con);
           int userid = Convert.ToInt32(cmduser.ExecuteScalar());
           c = "SELECT * FROM YX_Onlinepayment where YX_userid=" + userid + "";
       }
@@ -58,10 +58,6 @@ public partial class AutoReceive : System.Web.UI.Page
       }
       SqlDataReader dr = null;
       System.Data.SqlClient.SqlCommand cmd2 = new System.Data.SqlClient.SqlCommand(c, Exsql.con);
-      if (falg == "rui")
-      {
-          cmd2.Parameters.AddWithValue("@userid", (object)System.Web.HttpContext.Current.Request["userid"] ?? DBNull.Value);
-      }
       try
       {
           dr = cmd2.ExecuteReader();
@@ -99,20 +95,20 @@ public partial class AutoReceive : System.Web.UI.Page
           Response.Write("ok");
           if (falg == "user" && v_pstatus.Equals("20"))
           {
-              Exsql.Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id='" + v_oid + "'");
+              Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id=@v_oid");
           }
           if (falg == "rui")
           {
               
               if (v_pstatus.Equals("20"))
               {
-                  sql = "update yx_rui set yx_start=20 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_rui set yx_start=20 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
               else if (v_pstatus.Equals("30"))
               {
-                  sql = "update yx_rui set yx_start=30 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_rui set yx_start=30 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
           }
           else if (falg != "user")
@@ -120,13 +116,13 @@ public partial class AutoReceive : System.Web.UI.Page
               
               if (v_pstatus.Equals("20"))
               {
-                  sql = "update yx_worth set yx_start=20 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_worth set yx_start=20 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
               else if (v_pstatus.Equals("30"))
               {
-                  sql = "update yx_worth set yx_start=30 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_worth set yx_start=30 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
           }
       }
@@ -134,6 +130,16 @@ public partial class AutoReceive : System.Web.UI.Page
       {
           Response.Write("error");
       }
+  }
+
+  // 以参数@v_oid传入订单号执行更新
+  void Executesql(string sql)
+  {
+      System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, Exsql.con);
+      cmd.Parameters.AddWithValue("@v_oid", v_oid);
+      Exsql.Open();
+      cmd.ExecuteNonQuery();
+      Exsql.Close();
   }
 
 }

@@ -45,11 +45,11 @@ public partial class Receive : System.Web.UI.Page
       falg = System.Web.HttpContext.Current.Request["falg"];
       if (falg == "rui")
       {
-          c = "SELECT * FROM YX_Onlinepayment where YX_userid=@userid";
+          c = "SELECT * FROM YX_Onlinepayment where YX_ID=2";
       }
       else if (falg == "user")
       {
-          System.Data.SqlClient.SqlCommand cmduser = new System.Data.SqlClient.SqlCommand("Select YX_userid from YX_OrderForm where YX_ID=" + Convert.ToInt32(Request["userid"]) + "", Exsql.con);
+          System.Data.SqlClient.SqlCommand cmduser = new System.Data.SqlClient.SqlCommand("Select YX_userid from YX_OrderForm where YX_ID=" + Convert.ToInt32(Request["v_oid"]) + "", Exsql.con);
           int userid = Convert.ToInt32(cmduser.ExecuteScalar());
           c = "SELECT * FROM YX_Onlinepayment where YX_userid=" + userid + "";
       }
@@ -59,10 +59,6 @@ public partial class Receive : System.Web.UI.Page
       }
       SqlDataReader dr = null;
       System.Data.SqlClient.SqlCommand cmd2 = new System.Data.SqlClient.SqlCommand(c, Exsql.con);
-      if (falg == "rui")
-      {
-          cmd2.Parameters.AddWithValue("@userid", (object)System.Web.HttpContext.Current.Request["userid"] ?? DBNull.Value);
-      }
       try
       {
           dr = cmd2.ExecuteReader();
@@ -103,33 +99,33 @@ public partial class Receive : System.Web.UI.Page
           {
               if (v_pstatus.Equals("20"))
               {
-                  Exsql.Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id='" + v_oid + "'");
+                  Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id=@v_oid");
               }
           }
           else if (falg == "rui")
           {
               if (v_pstatus.Equals("20"))
               {
-                  sql = "update yx_rui set yx_start=20 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_rui set yx_start=20 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
               else if (v_pstatus.Equals("30"))
               {
-                  sql = "update yx_rui set yx_start=30 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_rui set yx_start=30 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
           }
           else
           {
               if (v_pstatus.Equals("20"))
               {
-                  sql = "update yx_worth set yx_start=20 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_worth set yx_start=20 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
               else if (v_pstatus.Equals("30"))
               {
-                  sql = "update yx_worth set yx_start=30 where yx_orderid='" + v_oid + "'";
-                  Exsql.Executesql(sql);
+                  sql = "update yx_worth set yx_start=30 where yx_orderid=@v_oid";
+                  Executesql(sql);
               }
           }
       }
@@ -137,5 +133,15 @@ public partial class Receive : System.Web.UI.Page
       {
           status_msg = "error";
       }
+  }
+
+  // 以参数@v_oid传入订单号执行更新
+  void Executesql(string sql)
+  {
+      System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, Exsql.con);
+      cmd.Parameters.AddWithValue("@v_oid", v_oid);
+      Exsql.Open();
+      cmd.ExecuteNonQuery();
+      Exsql.Close();
   }
 }
