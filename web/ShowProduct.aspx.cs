@@ -522,7 +522,7 @@ public partial class ShowProduct : System.Web.UI.Page
                     struname = re_dr["yx_user"].ToString();
                     strinfo = "<DIV id=CommInfo><DIV id=UserInfoHead><B>卖家信息 </B></DIV>" +
                     "<DIV id=UserInfo><DIV id=sellerShow>卖家昵称：<SPAN id=sellerName>&nbsp;" +
-                    "<A title=" + re_dr["YX_Nickname"].ToString() + " href=infouser.aspx?uin=" + re_dr["yx_user"].ToString() + " target=_blank>" + re_dr["YX_Nickname"].ToString() + " </A></SPAN></DIV>" +
+                    "<A title=\"" + HttpUtility.HtmlEncode(re_dr["YX_Nickname"].ToString()) + "\" href=infouser.aspx?uin=" + HttpUtility.UrlEncode(re_dr["yx_user"].ToString()) + " target=_blank>" + HttpUtility.HtmlEncode(re_dr["YX_Nickname"].ToString()) + " </A></SPAN></DIV>" +
                     "<DIV>咨询卖家： <SPAN align=left>" + userqqq + "</SPAN> </DIV>" +
                     "<DIV>店铺荣誉： <SPAN align=left>" + struserstr + "</SPAN> </DIV>" +
                     "<DIV>卖家信用： <SPAN align=left><a href=\"creditrate.aspx?userid=" + re_dr["yx_userid"].ToString() + "\">" + re_dr["yx_credit"] + "&nbsp;" + CMS.credit(Convert.ToInt32(re_dr["yx_credit"])) + "</a></SPAN> </DIV>" +
@@ -629,7 +629,7 @@ public partial class ShowProduct : System.Web.UI.Page
                         css_body = "#F8F8F8";
                     }
                     HistoryStr.Append("<table width='100%' border=0 bgcolor=" + css_body + ">");
-                    HistoryStr.Append("<tr><td align=left><a href=../infouser.aspx?uin=" + mmrdr1["yx_user"] + ">" + mmrdr1["yx_user"] + "</a></td><td width=130>");
+                    HistoryStr.Append("<tr><td align=left><a href=../infouser.aspx?uin=" + HttpUtility.UrlEncode(Convert.ToString(mmrdr1["yx_user"])) + ">" + HttpUtility.HtmlEncode(Convert.ToString(mmrdr1["yx_user"])) + "</a></td><td width=130>");
                     if (id_user == userid)
                     {
                         if (mmrdr1["yx_hfContent"].ToString() == "")

@@ -27,7 +27,7 @@ public partial class YX_Handle : System.Web.UI.Page
         int proid = 0; //商品ID的数值形式,用于查询
         int.TryParse(ID, out proid);
         string falg = Request["Falg"]; //获得此次调用方式标志
-        int userid = Convert.ToInt32(Request["userid"]); //发表留言时获得用户ID
+        int userid = exsql.YX_Execint("select yx_userid from yx_product where yx_id=" + proid); //商品发布者的用户ID
         if (!IsPostBack)
         {
             int sessionuserid = 0;
@@ -70,20 +70,20 @@ public partial class YX_Handle : System.Web.UI.Page
                                 Color = "#F8F8F8";
                             }
 
-                            builder.Append("<table width=100% border=0 bgcolor=" + Color + "><tr><td align=left><a href=../infouser.aspx?uin=" + readerhf["yx_user"] + ">" + readerhf["yx_user"] + "</a></td><td width=130>");
+                            builder.Append("<table width=100% border=0 bgcolor=" + Color + "><tr><td align=left><a href=../infouser.aspx?uin=" + HttpUtility.UrlEncode(readerhf["yx_user"].ToString()) + ">" + HttpUtility.HtmlEncode(readerhf["yx_user"].ToString()) + "</a></td><td width=130>");
                             if (sessionuserid == userid) //如果商品是自己的,加回复连接删除连接
                             {
                                 if (readerhf["yx_hfContent"].ToString() == "")
                                 {
-                                    builder.Append("<a href=../yx_provotere.aspx?proid=" + ID + "&voteid=" + Convert.ToInt32(readerhf["yx_id"]) + "><img border=0 src=../images/comm_btn_reply.gif></a>&nbsp;<a href=../yx_provotere.aspx?Action=del&proid=" + ID + "&voteid=" + Convert.ToInt32(readerhf["yx_id"]) + " ><img src=../images/comm_btn_delete.gif border=0></a>");
+                                    builder.Append("<a href=../yx_provotere.aspx?proid=" + proid + "&voteid=" + Convert.ToInt32(readerhf["yx_id"]) + "><img border=0 src=../images/comm_btn_reply.gif></a>&nbsp;<a href=../yx_provotere.aspx?Action=del&proid=" + proid + "&voteid=" + Convert.ToInt32(readerhf["yx_id"]) + " ><img src=../images/comm_btn_delete.gif border=0></a>");
                                 }
                                 else
                                 {
-                                    builder.Append("<a href=../yx_provotere.aspx?Action=del&proid=" + ID + "&voteid=" + Convert.ToInt32(readerhf["yx_id"]) + " ><img src=../images/comm_btn_delete.gif></a>");
+                                    builder.Append("<a href=../yx_provotere.aspx?Action=del&proid=" + proid + "&voteid=" + Convert.ToInt32(readerhf["yx_id"]) + " ><img src=../images/comm_btn_delete.gif></a>");
                                 }
                             }
-                            builder.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + readerhf["yx_votecontent"] + "</td><td width=130 style=color:#959595>[" + readerhf["yx_votetiem"] + "]</td></tr>");
-                            builder.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + readerhf["yx_hfContent"] + "</td><td width=130 style=color:#959595>[" + readerhf["yx_voidhftime"] + "]</td></tr></table>");
+                            builder.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(readerhf["yx_votecontent"].ToString()) + "</td><td width=130 style=color:#959595>[" + readerhf["yx_votetiem"] + "]</td></tr>");
+                            builder.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(readerhf["yx_hfContent"].ToString()) + "</td><td width=130 style=color:#959595>[" + readerhf["yx_voidhftime"] + "]</td></tr></table>");
                             num_1++;
                         }
                         if (sessionuserid != userid)//如果商品不是自己的则出现"我来提问"的表单
@@ -94,7 +94,7 @@ public partial class YX_Handle : System.Web.UI.Page
                             }
                             else
                             {
-                                builder.Append("<form action=../ShowProduct.aspx method=post><input type=hidden name=YX_MID value=" + ID + "><input type=hidden name=yx_user value=" + userid + "><input type=hidden value=ly name=action>"
+                                builder.Append("<form action=../ShowProduct.aspx method=post><input type=hidden name=YX_MID value=" + proid + "><input type=hidden name=yx_user value=" + userid + "><input type=hidden value=ly name=action>"
                                 + "<TABLE cellSpacing=0 cellPadding=0 align=center border=0><TBODY><TR>");
                                 builder.Append("<TD align=left><IMG height=11 src=../images/logo_question.gif width=16>咨询或评论：（字数在2~120之间）</TD><TD align=right></TD></TR>"
                                 + "<TR><TD align=middle colSpan=2><DIV id=hide_msg></DIV>"
@@ -111,7 +111,7 @@ public partial class YX_Handle : System.Web.UI.Page
                         readerhf.Close();
                         readerhf.Dispose();
                     }
-                    Response.Write("document.write('" + builder.ToString() + "')");
+                    Response.Write("document.write('" + HttpUtility.JavaScriptStringEncode(builder.ToString()) + "')");
                 }
                 #endregion
 
@@ -206,13 +206,13 @@ public partial class YX_Handle : System.Web.UI.Page
                             {
                                 disUserQQ = "(已隐藏)";
                             }
-                            build1.Append("<tr align=center class=LineBg0><td height=30 class=price_list_main width=20%>" + readerqbk["yx_user"] + "</td><td align=left class=price_list_main style=color:#808080>" + disUserQQ + "</td><td class=price_list_main>" + readerqbk["yx_sumprice"] + "</td><td class=price_list_main>" + readerqbk["yx_sumcount"] + "件</td><td class=price_list_main>" + readerqbk["yx_orderdate"] + "</td><td class=price_list_main>成功</td></tr>");
+                            build1.Append("<tr align=center class=LineBg0><td height=30 class=price_list_main width=20%>" + HttpUtility.HtmlEncode(readerqbk["yx_user"].ToString()) + "</td><td align=left class=price_list_main style=color:#808080>" + disUserQQ + "</td><td class=price_list_main>" + readerqbk["yx_sumprice"] + "</td><td class=price_list_main>" + readerqbk["yx_sumcount"] + "件</td><td class=price_list_main>" + readerqbk["yx_orderdate"] + "</td><td class=price_list_main>成功</td></tr>");
                         }
                         build1.Append("</table>");
                         readerqbk.Close();
                         readerqbk.Dispose();
                         Hope_xxjl = build1.ToString();
-                        Response.Write("document.write('" + Hope_xxjl.ToString() + "')");
+                        Response.Write("document.write('" + HttpUtility.JavaScriptStringEncode(Hope_xxjl.ToString()) + "')");
                     }
                     else//拍卖方式
                     {
@@ -259,7 +259,7 @@ public partial class YX_Handle : System.Web.UI.Page
                             {
                                 newpai = "出局";
                             }
-                            build1.Append("<tr align=center class=LineBg0><td height=30 class=price_list_main width=20%>" + readerqbk["yx_user"] + "</td><td align=left class=price_list_main style=color:#808080>" + disUserQQ + "</td><td class=price_list_main>" + readerqbk["yx_reusercj"] + "</td><td class=price_list_main>1件</td><td class=price_list_main>" + readerqbk["yx_adddate"] + "</td><td class=price_list_main>" + newpai + "</td></tr>");
+                            build1.Append("<tr align=center class=LineBg0><td height=30 class=price_list_main width=20%>" + HttpUtility.HtmlEncode(readerqbk["yx_user"].ToString()) + "</td><td align=left class=price_list_main style=color:#808080>" + disUserQQ + "</td><td class=price_list_main>" + readerqbk["yx_reusercj"] + "</td><td class=price_list_main>1件</td><td class=price_list_main>" + readerqbk["yx_adddate"] + "</td><td class=price_list_main>" + newpai + "</td></tr>");
                             k++;
                         }
                         build1.Append("</table>");
@@ -267,7 +267,7 @@ public partial class YX_Handle : System.Web.UI.Page
                         readerqbk.Dispose();
                         exsql.Close();
                         Hope_xxjl = build1.ToString();
-                        Response.Write("document.write('" + Hope_xxjl.ToString() + "')");
+                        Response.Write("document.write('" + HttpUtility.JavaScriptStringEncode(Hope_xxjl.ToString()) + "')");
                     }
                 }
                 #endregion

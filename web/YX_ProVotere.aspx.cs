@@ -26,6 +26,7 @@ public partial class YX_ProVotere : System.Web.UI.Page
         else
         {
             DrabeTra_fc.Show_Msg("请先登录", "yx_viplogin.aspx");
+            return;
         }
         if (Request["proid"] != null)
         {
@@ -148,13 +149,13 @@ public partial class YX_ProVotere : System.Web.UI.Page
                 ShowRe.Append("<FORM name=formddd method=post action='?Action=OK" + buproifstr + "' target=_top onsubmit=\"return Validator.Validate(document.getElementById('formddd'),2)\"><TABLE cellSpacing=0 cellPadding=5 width=100% border=0>");
                 ShowRe.Append("<input type=hidden value="+proid+" name=proid>");
                 ShowRe.Append("<input type=hidden value=" + voteid + " name=voteid>");
-                ShowRe.Append("\r\n  <TBODY>\r\n  <TR>\r\n    <TD class=line_dashed2 align=right width=80 height=30><B>提问者：</B></TD>\r\n    <TD class=line_dashed2>"+dlr["yx_user"]+"</TD></TR>");
+                ShowRe.Append("\r\n  <TBODY>\r\n  <TR>\r\n    <TD class=line_dashed2 align=right width=80 height=30><B>提问者：</B></TD>\r\n    <TD class=line_dashed2>"+HttpUtility.HtmlEncode(dlr["yx_user"].ToString())+"</TD></TR>");
                 ShowRe.Append("\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>日　期</B>：</TD>\r\n    <TD class=line_dashed2>"+dlr["yx_votetiem"]+"</TD></TR>");
 
         
-                ShowRe.Append("\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>问　题：</B></TD>\r\n    <TD class=line_dashed2>" + dlr["yx_votecontent"] + "</TD></TR>");
+                ShowRe.Append("\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>问　题：</B></TD>\r\n    <TD class=line_dashed2>" + HttpUtility.HtmlEncode(dlr["yx_votecontent"].ToString()) + "</TD></TR>");
 
-                ShowRe.Append("\r\n  <TR>\r\n    <TD vAlign=top align=right><B>回　复：</B></TD>\r\n    <TD><TEXTAREA name=replycontent rows=6 cols=40 require='true' datatype='LimitB' min='3' max='100'  msg='回复最少3字,最多100字'>" +recontent + "</TEXTAREA></TD></TR>");
+                ShowRe.Append("\r\n  <TR>\r\n    <TD vAlign=top align=right><B>回　复：</B></TD>\r\n    <TD><TEXTAREA name=replycontent rows=6 cols=40 require='true' datatype='LimitB' min='3' max='100'  msg='回复最少3字,最多100字'>" +HttpUtility.HtmlEncode(recontent) + "</TEXTAREA></TD></TR>");
                 ShowRe.Append("\r\n  <TR>\r\n    <TD>&nbsp;</TD>\r\n    <TD>回复最多100字 <INPUT type=submit value= 确定 style='width:50px'> <INPUT type=reset value= 清空  style='width:50px' name=重置></TD></TR></TBODY></TABLE>\t</FORM>");
             }
         }
@@ -167,7 +168,7 @@ public partial class YX_ProVotere : System.Web.UI.Page
         result = cms.GetAllTag("YX_ProVotere");
 
         result = result.Replace("{$Hope_ShowWriteVote$}", ShowRe.ToString());
-        result = result.Replace("{$Hope_SiteUser$}", Request["vipstr"]);
+        result = result.Replace("{$Hope_SiteUser$}", HttpUtility.HtmlEncode(Request["vipstr"]));
         Response.Write(result);
 
     }

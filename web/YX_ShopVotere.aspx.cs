@@ -35,6 +35,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
         else
         {
             DrabeTra.DrabeTra_fc.Show_Msg("请先登录", "yx_viplogin.aspx");
+            return;
         }
         if (Request["proid"] != null)
         {

@@ -69,10 +69,7 @@ public partial class creditrate : System.Web.UI.Page
             userid = "";
         }
 
-        if (!IsPostBack)
-        {
-            bind();
-        }
+        bind();
 
         string action = "";
         action = Request["action"];

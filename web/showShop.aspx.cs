@@ -33,7 +33,7 @@ public partial class showShop : System.Web.UI.Page
 
             if (Request["Action"] == "CollOk")
             {
-                if (Request.Cookies[ProductCMS.GetCookieName()].Values["CH_username"] == null)
+                if (Request.Cookies[ProductCMS.GetCookieName()] == null || Request.Cookies[ProductCMS.GetCookieName()].Values["CH_username"] == null)
                 {
                     DrabeTra_fc.Show_Msg("你还没有登陆，请登陆！", "Default.aspx");
                     Response.End();
@@ -79,7 +79,14 @@ public partial class showShop : System.Web.UI.Page
 
             if (Request["Action"] == "Save")
             {
-                if (Request.Form["sellid"].CompareTo(Request.Form["maiid"]) == 0)
+                string maiid = Request.Cookies[ProductCMS.GetCookieName()] == null ? null : Request.Cookies[ProductCMS.GetCookieName()].Values["CH_userid"];
+                if (string.IsNullOrEmpty(maiid))
+                {
+                    DrabeTra_fc.Show_Msg("你还没有登陆，请登陆！", "Default.aspx");
+                    Response.End();
+                    return;
+                }
+                if (Request.Form["sellid"].CompareTo(maiid) == 0)
                 {
                     DrabeTra_fc.Show_Msg("自己不能给自己留言", "showshop.aspx?uin=" + UserName);
                     Response.End();
@@ -111,7 +118,7 @@ public partial class showShop : System.Web.UI.Page
                     cmd.Parameters.Add(new SqlParameter("@YX_ProID", SqlDbType.BigInt, 8));
 
                     cmd.Parameters[0].Value = Convert.ToInt32(Request.Form["sellid"]);
-                    cmd.Parameters[1].Value = Convert.ToInt32(Request.Form["maiid"]);
+                    cmd.Parameters[1].Value = Convert.ToInt32(maiid);
                     cmd.Parameters[2].Value = Request.Form["leavemsgarea"];
                     cmd.Parameters[3].Value = Request.Form["shopid"];
                     try
@@ -463,7 +470,7 @@ public partial class showShop : System.Web.UI.Page
         {
             while (dr1.Read())
             {
-                str.Append("<tr height=20px bgcolor='#EBF8FC'><td><a href=showshop.aspx?uin=" + dr1["YX_SetUsername"].ToString() + ">&nbsp;" + dr1[1].ToString() + "</a></td></tr>\n");
+                str.Append("<tr height=20px bgcolor='#EBF8FC'><td><a href=showshop.aspx?uin=" + Server.UrlEncode(dr1["YX_SetUsername"].ToString()) + ">&nbsp;" + HttpUtility.HtmlEncode(dr1[1].ToString()) + "</a></td></tr>\n");
             }
         }
         catch { } finally
@@ -604,12 +611,12 @@ public partial class showShop : System.Web.UI.Page
             if ((i + 1) % 2 == 0)
             {
                 str2.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>" + HttpUtility.HtmlEncode(UserMaiName) + ":</td><td>" + HttpUtility.HtmlEncode(dr["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
-                str2.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + dr["YX_hfcontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
+                str2.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + HttpUtility.HtmlEncode(dr["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
             }
             else
             {
                 str2.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + HttpUtility.HtmlEncode(UserMaiName) + "</td><td>" + HttpUtility.HtmlEncode(dr["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
-                str2.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + dr["YX_hfcontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
+                str2.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>店长回复：</td><td>" + HttpUtility.HtmlEncode(dr["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
             }
         }
         //形成分页

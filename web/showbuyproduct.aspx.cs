@@ -252,7 +252,7 @@ public partial class showbuyproduct : System.Web.UI.Page
                         qq = Cms.dis_userQQ(dr["yx_user"].ToString());
                     }
                     struserinfoer = dr["yx_user"].ToString();
-                    struserinfoer = "<DIV id=CommInfo><DIV id=UserInfoHead><B>买家信息 </B></DIV><DIV id=UserInfo><DIV id=sellerShow>买家昵称：<SPAN id=sellerName>&nbsp;" + "<A title=\"" + dr["yx_nickname"].ToString() + "\" href=infouser.aspx?uin=" + dr["yx_user"].ToString() + " target=_blank>" + dr["yx_nickname"].ToString() + " </A></SPAN></DIV><DIV>咨询买家： <SPAN align=left>"+qq+"</SPAN> </DIV><DIV>卖家信用： <SPAN align=left>"+dr["yx_credit"] +"&nbsp;"+ Cms.credit(Convert.ToInt32(dr["yx_credit"])) + "</SPAN> </DIV><DIV>买家信用： <SPAN align=left>"+dr["yx_bcredit"]+"&nbsp;" + Cms.credit(Convert.ToInt32(dr["yx_bcredit"]))+ "</SPAN> </DIV>";
+                    struserinfoer = "<DIV id=CommInfo><DIV id=UserInfoHead><B>买家信息 </B></DIV><DIV id=UserInfo><DIV id=sellerShow>买家昵称：<SPAN id=sellerName>&nbsp;" + "<A title=\"" + HttpUtility.HtmlEncode(dr["yx_nickname"].ToString()) + "\" href=infouser.aspx?uin=" + HttpUtility.UrlEncode(dr["yx_user"].ToString()) + " target=_blank>" + HttpUtility.HtmlEncode(dr["yx_nickname"].ToString()) + " </A></SPAN></DIV><DIV>咨询买家： <SPAN align=left>"+qq+"</SPAN> </DIV><DIV>卖家信用： <SPAN align=left>"+dr["yx_credit"] +"&nbsp;"+ Cms.credit(Convert.ToInt32(dr["yx_credit"])) + "</SPAN> </DIV><DIV>买家信用： <SPAN align=left>"+dr["yx_bcredit"]+"&nbsp;" + Cms.credit(Convert.ToInt32(dr["yx_bcredit"]))+ "</SPAN> </DIV>";
                     struserinfoer = struserinfoer + "<DIV>最近登录： " + dr["yx_logintime"].ToString() + " </DIV><DIV>注册时间： " + dr["YX_Regtime"].ToString() + " </DIV>";
                     if (dr["yx_sfzpic"] != null && Convert.ToInt32(dr["YX_Authentication"]) == 1)
                     {
@@ -327,7 +327,7 @@ public partial class showbuyproduct : System.Web.UI.Page
                         strcolor = "#ffffff";
                     }
                     else { strcolor = "#F8F8F8"; }
-                    sber.Append("<table width='100%' border=0 bgcolor="+strcolor+"><tr><td align=left><a href=../infouser.aspx?uin=" + dvote["yx_user"] + ">" + dvote["yx_user"] + "</a></td><td width=130>");
+                    sber.Append("<table width='100%' border=0 bgcolor="+strcolor+"><tr><td align=left><a href=../infouser.aspx?uin=" + HttpUtility.UrlEncode(dvote["yx_user"].ToString()) + ">" + HttpUtility.HtmlEncode(dvote["yx_user"].ToString()) + "</a></td><td width=130>");
                     //卖家回复
                     if (buyvUser == userid)
                     {
@@ -411,7 +411,7 @@ public partial class showbuyproduct : System.Web.UI.Page
             }
             if (exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + Convert.ToInt32(id) + ")") != null)
             {
-                builder.Replace("{$Hope_ShopUser$}", exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + Convert.ToInt32(id) + ")").ToString());
+                builder.Replace("{$Hope_ShopUser$}", HttpUtility.HtmlEncode(exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + Convert.ToInt32(id) + ")").ToString()));
             }
             else
             {
@@ -491,7 +491,7 @@ public partial class showbuyproduct : System.Web.UI.Page
         if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null && RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_username"])!="")
         {
             StringBuilder sb1=new StringBuilder();
-            sb1.Append("<FORM onsubmit='return checkleavemsg()' method='post' action='?uin=" + Request["uin"] + "&Action=Save'>");
+            sb1.Append("<FORM onsubmit='return checkleavemsg()' method='post' action='?uin=" + Server.UrlEncode(Request["uin"]) + "&Action=Save'>");
             //留言
             sb1.Append("<SPAN \r\n                id=html_tem_msgPage>\r\n                <DIV><IMG height='11' src='{$Hope_SitUrl$}{$Hope_Skin$}images/logo_question.gif' width='16'>咨询或评论:(字数在2~250之间）</DIV>\r\n                <DIV>\r\n                  <textarea onKeyUp='CountWord(this,200) ' tabindex='1' name='leavemsgarea' rows='10' cols='50' id='leavemsgarea'></textarea>\r\n                </DIV>\r\n                <DIV>请输入右侧验证码:<INPUT tabIndex='2' id='verifycode' maxLength='4' size='16' name='verifycode' msg='附加码长度为4字节' min='4'><iframe height='40' id='ifrm' width='70' frameborder='0' scrolling='no' src='include/Image.aspx' ></iframe><span onclick='refreshImg()' style='cursor:hand'>刷 新</span><a name='nn1'></a></DIV>\r\n                <DIV>\r\n                  <INPUT tabIndex='3' type='submit' value='确 定' name='Submit'>\r\n                  <INPUT tabIndex='4' type='reset' value=' 清 空 ' name='Submit'>");
             sb1.Append("<input name='sellid' type='hidden' value='" + exsql.YX_Execint("select YX_UserID  from YX_userinfo where YX_user='" + (Request["uin"] ?? "").Replace("'", "''") + "'") + "' />");
@@ -526,12 +526,12 @@ public partial class showbuyproduct : System.Web.UI.Page
             strbyyh = exsql.YX_GetObj("select YX_User from YX_Userinfo where YX_Userid=" + Convert.ToInt32(row["YX_maiuser"])).ToString();
             if (((i + 1) % 2) == 0)
             {
-                builder.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>" +strbyyh + ":</td><td>" + HttpUtility.HtmlEncode(row["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>["+row["YX_votetiem"].ToString()+"]</td></tr>");
+                builder.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>" +HttpUtility.HtmlEncode(strbyyh) + ":</td><td>" + HttpUtility.HtmlEncode(row["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>["+row["YX_votetiem"].ToString()+"]</td></tr>");
                 builder.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>求购者回复：</td><td>" + HttpUtility.HtmlEncode(row["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + row["YX_voidhftime"].ToString() + "]</td></tr>");
             }
             else
             {
-                builder.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + strbyyh + "</td><td>" + HttpUtility.HtmlEncode(row["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + row["YX_votetiem"].ToString() + "]</td></tr>");
+                builder.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + HttpUtility.HtmlEncode(strbyyh) + "</td><td>" + HttpUtility.HtmlEncode(row["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + row["YX_votetiem"].ToString() + "]</td></tr>");
                 builder.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>求购者回复：</td><td>" + HttpUtility.HtmlEncode(row["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + row["YX_voidhftime"].ToString() + "]</td></tr>");
             }
         }

@@ -15,6 +15,8 @@ public class ShopTests
         Assert.Contains("好评率:<span class=font_orange>50%", b.Html);
         Assert.Contains("耳机坏了", b.Html);
         Assert.DoesNotContain("手机很好", b.Html);
+        Assert.Contains("好评率:<span class=font_orange>50%", b.PostBack("creditrate.aspx?userid=1&action=3&cerdit=30", null));
+        Assert.Contains("你还没有登陆", b.Get("showShop.aspx?uin=seller&Action=CollOk&ShopId=1&Shopname=数码小店"));
     }
 
     [Fact]
@@ -24,16 +26,20 @@ public class ShopTests
         var name = Member.SignUp(m);
         Member.LogIn(m, name, Member.Password);
         Assert.Contains("src='include/Image.aspx'", m.Get("showShop.aspx?uin=seller"));
-        (string, string)[] Message(string code) => new[] { ("leavemsgarea", "有货吗"), ("verifycode", code), ("sellid", "1"), ("maiid", m.Cookie("YXShopUser", "CH_userid")), ("shopid", "1") };
+        var me = m.Cookie("YXShopUser", "CH_userid");
+        (string, string)[] Message(string code) => new[] { ("leavemsgarea", "有货吗"), ("verifycode", code), ("sellid", "1"), ("maiid", me), ("shopid", "1") };
         var code = AdminTests.Captcha(m, "include/Image.aspx");
         Assert.Contains("验证码不正确", m.Post("showShop.aspx?uin=seller&Action=Save", Message("x")));
         Assert.Contains("留言成功", m.Post("showShop.aspx?uin=seller&Action=Save", Message(code)));
         Assert.Contains("有货吗", m.Get("showShop.aspx?uin=seller"));
+        m.Get("Default.aspx?Flag=LoginOut");
+        Assert.Contains("你还没有登陆", m.Post("showShop.aspx?uin=seller&Action=Save", Message(AdminTests.Captcha(m, "include/Image.aspx"))));
+        Assert.DoesNotContain("留言成功", m.Html);
         var s = new Browser();
         Member.LogIn(s, "seller", "seller888");
         Assert.Contains("包邮吗？", s.Get("YX_ShopVotere.aspx?proid=1&voteid=15"));
-        Assert.Contains("回复成功", s.Post("YX_ShopVotere.aspx?Action=OK", ("proid", "1"), ("voteid", "15"), ("replycontent", "包邮到家")));
-        Assert.Contains("包邮到家", s.Get("showShop.aspx?uin=seller"));
+        Assert.Contains("回复成功", s.Post("YX_ShopVotere.aspx?Action=OK", ("proid", "1"), ("voteid", "15"), ("replycontent", "<b>包邮到家</b>")));
+        Assert.Contains("&lt;b&gt;包邮到家", s.Get("showShop.aspx?uin=seller"));
     }
 
     [Fact]

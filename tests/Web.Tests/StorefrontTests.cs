@@ -96,13 +96,16 @@ public class StorefrontTests
         var m = LoggedIn();
         (string, string)[] Ask(string text) => new[] { ("YX_MID", "2"), ("yx_user", "1"), ("action", "ly"), ("leavemsgarea", text) };
         Assert.Contains("请填写留言评论内容", m.Post("ShowProduct.aspx", Ask("")));
-        Assert.Contains("留言评论成功", m.Post("ShowProduct.aspx", Ask("有现货吗")));
+        Assert.Contains("留言评论成功", m.Post("ShowProduct.aspx", Ask("有现货吗<b>")));
         var s = LoggedIn("seller", "seller888");
         Assert.Contains("你不能给自已留言", s.Post("ShowProduct.aspx", Ask("自问")));
         var vote = Regex.Match(s.Get("ShowProduct.aspx?YX_MID=2"), @"proid=2&voteid=(\d+)").Groups[1].Value;
-        Assert.Contains("有现货吗", s.Get("YX_ProVotere.aspx?proid=2&voteid=" + vote));
-        Assert.Contains("回复成功", s.Post("YX_ProVotere.aspx?Action=OK", ("proid", "2"), ("voteid", vote), ("replycontent", "现货充足")));
-        Assert.Contains("现货充足", m.Get("ShowProduct.aspx?YX_MID=2"));
+        Assert.Contains("有现货吗&lt;b&gt;", s.Get("YX_ProVotere.aspx?proid=2&voteid=" + vote + "&vipstr=<i>"));
+        Assert.Contains("&lt;i&gt;", s.Html);
+        Assert.DoesNotContain("回复成功", new Browser().Post("YX_ProVotere.aspx?Action=OK", ("proid", "2"), ("voteid", vote), ("replycontent", "无")));
+        Assert.Contains("回复成功", s.Post("YX_ProVotere.aspx?Action=OK", ("proid", "2"), ("voteid", vote), ("replycontent", "现货<b>充足")));
+        Assert.Contains("现货&lt;b&gt;充足", m.Get("ShowProduct.aspx?YX_MID=2"));
+        Assert.Contains(">现货&lt;b&gt;充足</TEXTAREA>", s.Get("YX_ProVotere.aspx?proid=2&voteid=" + vote));
         Assert.Contains("删除成功", s.Get("YX_ProVotere.aspx?Action=del&proid=2&voteid=" + vote));
         Assert.DoesNotContain("有现货吗", m.Get("ShowProduct.aspx?YX_MID=2"));
 
