@@ -44,9 +44,9 @@ public partial class ViewProductClassInfo : System.Web.UI.Page
                if (_seek == "" && Request["keywordtype"] == "1" && Request["shoptype"] != "" && Request["address"] != "")
                {
 
-                   string sqlSeek = "select yx_shop.yx_shopuserid, yx_shop.yx_shopName,yx_shop.yx_shopLogo,yx_shop.yx_Createshoptime,yx_userinfo.yx_user,yx_productClass.yx_ClassName,yx_userinfo.yx_user,yx_userinfo.yx_UserAddr  from yx_shop inner join yx_productClass on yx_shopclass=yx_productClass.yx_id inner join yx_userinfo on yx_shop.yx_shopuserid=yx_userinfo.yx_userid where yx_ClassName='家居用品' and yx_userinfo.yx_UserAddr='" + (Request["address"] ?? "").Replace("'", "''") + "'";
-                   string sqlConut = "select count(*), yx_shop.yx_shopuserid, yx_shop.yx_shopName,yx_shop.yx_shopLogo,yx_shop.yx_Createshoptime,yx_userinfo.yx_user,yx_productClass.yx_ClassName,yx_userinfo.yx_user,yx_userinfo.yx_UserAddr  from yx_shop inner join yx_productClass on yx_shopclass=yx_productClass.yx_id inner join yx_userinfo on yx_shop.yx_shopuserid=yx_userinfo.yx_userid where yx_ClassName='家居用品' and yx_userinfo.yx_UserAddr='" + (Request["address"] ?? "").Replace("'", "''") + "'";
-                   Response.Write(getProductClassList(sqlConut, sqlSeek));
+                   string sqlSeek = "select yx_shop.yx_shopuserid, yx_shop.yx_shopName,yx_shop.yx_shopLogo,yx_shop.yx_Createshoptime,yx_userinfo.yx_user,yx_productClass.yx_ClassName,yx_userinfo.yx_user,yx_userinfo.yx_UserAddr  from yx_shop inner join yx_productClass on yx_shopclass=yx_productClass.yx_id inner join yx_userinfo on yx_shop.yx_shopuserid=yx_userinfo.yx_userid where yx_ClassName=@p0 and yx_userinfo.yx_UserAddr=@p1";
+                   string sqlConut = "select count(*) from yx_shop inner join yx_productClass on yx_shopclass=yx_productClass.yx_id inner join yx_userinfo on yx_shop.yx_shopuserid=yx_userinfo.yx_userid where yx_ClassName=@p0 and yx_userinfo.yx_UserAddr=@p1";
+                   Response.Write(getProductClassList(sqlConut, sqlSeek, Request["shoptype"] ?? "", Request["address"] ?? ""));
                    return;
                }
             }
@@ -90,7 +90,7 @@ public partial class ViewProductClassInfo : System.Web.UI.Page
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
             __sqlConut = "select count(*) from yx_product where yx_userid=" + dr["yx_shopuserid"].ToString();
-            sb.Append("<tr><td height='26' align='center' width='17%'><img src='" + dr["yx_shopLogo"].ToString() + "'/></td>");
+            sb.Append("<tr><td height='26' align='center' width='17%'><img src='" + HttpUtility.HtmlEncode(dr["yx_shopLogo"].ToString()) + "'/></td>");
             sb.Append("<td height='26' align='center' width='27%'>" + HttpUtility.HtmlEncode(dr["yx_shopName"].ToString()) + "</td>");
             sb.Append("<td height='26' align='center'width='10%'>" +Exsql.YX_Execint(__sqlConut) + " </td>");
             sb.Append("<td height='26' align='center'width='15%' width='16%'>" + HttpUtility.HtmlEncode(dr["yx_user"].ToString()) + "</td>");
@@ -103,16 +103,17 @@ public partial class ViewProductClassInfo : System.Web.UI.Page
     }
 
 
-    protected string getProductClassList(string t_sqlConut, string t_sqlSeek)
+    protected string getProductClassList(string t_sqlConut, string t_sqlSeek, params object[] t_args)
     {
         string sql = "";
       
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         System.Data.SqlClient.SqlDataAdapter Dsda;
         DataSet ds = new DataSet();
-        int count1 = Exsql.YX_Execint(t_sqlConut);
+        int count1 = Convert.ToInt32(YX_sql.Scalar(t_sqlConut, t_args));
         YX_sql _obj = new YX_sql();
         Dsda = new System.Data.SqlClient.SqlDataAdapter(t_sqlSeek, _obj.con);//查出所有的
+        for (int i = 0; i < t_args.Length; i++) Dsda.SelectCommand.Parameters.AddWithValue("@p" + i, t_args[i]);
         Dsda.Fill(ds);    
          
         sb.Append("<table cellpadding='0' cellspacing='0' width='930' align='center' >");
@@ -135,7 +136,7 @@ public partial class ViewProductClassInfo : System.Web.UI.Page
         {
             sql = "select count(*) from yx_product where yx_userid=" + dr["yx_shopuserid"].ToString();
            
-            sb.Append("<tr><td height='26' align='center' width='17%'><img src='" + dr["yx_shopLogo"].ToString() + "'/></td>");
+            sb.Append("<tr><td height='26' align='center' width='17%'><img src='" + HttpUtility.HtmlEncode(dr["yx_shopLogo"].ToString()) + "'/></td>");
             sb.Append("<td height='26' align='center' width='27%'>" + HttpUtility.HtmlEncode(dr["yx_shopName"].ToString()) + "</td>");
             sb.Append("<td height='26' align='center'width='10%'>" + Exsql.YX_Execint(sql) + " </td>");
             sb.Append("<td height='26' align='center'width='15%' width='16%'>" + HttpUtility.HtmlEncode(dr["yx_user"].ToString()) + "</td>");

@@ -45,6 +45,9 @@ public class ShopTests
         var html = new Browser().Get("shop_search.aspx?keyword=数码&keywordtype=1&address=");
         Assert.Contains("总共找到<font size=4 color='red'>1</font>", html);
         Assert.DoesNotContain("朋友的杂货铺", html);
+        html = new Browser().Get("shop_search.aspx?keywordtype=1&address=北京市&shoptype=数码产品");
+        Assert.Contains("总共找到<font size=4 color='red'>1</font>", html);
+        Assert.Contains("数码小店", html);
     }
 
     [Fact]
