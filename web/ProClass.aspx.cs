@@ -37,31 +37,38 @@ public partial class ProClass : System.Web.UI.Page
         string ParentPath2 = "";
         int yx_child = 0;
         Exsql.Open();
-        System.Data.SqlClient.SqlDataReader Reader = Exsql.Re_dr("select YX_ParentPath,YX_Child from YX_ProductClass where YX_ID=" + YX_ID + "");
-        if (Reader.Read())
+        try
         {
-            ParentPath = Reader["YX_ParentPath"].ToString() + "," + YX_ID;
-            yx_child = Convert.ToInt16(Reader["YX_Child"]);
+            System.Data.SqlClient.SqlDataReader Reader = Exsql.Re_dr("select YX_ParentPath,YX_Child from YX_ProductClass where YX_ID=" + YX_ID + "");
+            if (Reader.Read())
+            {
+                ParentPath = Reader["YX_ParentPath"].ToString() + "," + YX_ID;
+                yx_child = Convert.ToInt16(Reader["YX_Child"]);
+            }
+            Reader.Close();
+            if (yx_child != 0)
+            {
+                System.Data.SqlClient.SqlDataReader Reader2 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath+',' like '" + ParentPath + ",%'");
+                while (Reader2.Read())
+                {
+                    ParentPath2 = ParentPath2 + Reader2["YX_ID"] + ",";
+                }
+                if (ParentPath2 != "")
+                {
+                    int NuLeng = ParentPath2.Length - 1;
+                    ParentPath2 = ParentPath2.Substring(0, NuLeng);
+                }
+                Reader2.Close();
+                Exsql.Close();
+            }
+            else
+            {
+                ParentPath2 = YX_ID.ToString();
+            }
         }
-        Reader.Close();
-        if (yx_child != 0)
+        finally
         {
-            System.Data.SqlClient.SqlDataReader Reader2 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath like '" + ParentPath + "%'");
-            while (Reader2.Read())
-            {
-                ParentPath2 = ParentPath2 + Reader2["YX_ID"] + ",";
-            }
-            if (ParentPath2 != "")
-            {
-                int NuLeng = ParentPath2.Length - 1;
-                ParentPath2 = ParentPath2.Substring(0, NuLeng);
-            }
-            Reader2.Close();
             Exsql.Close();
-        }
-        else
-        {
-            ParentPath2 = YX_ID.ToString();
         }
         return ParentPath2;
     }

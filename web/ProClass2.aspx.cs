@@ -40,31 +40,38 @@ public partial class ProClass2 : System.Web.UI.Page
         string tui2 = "";
         int chid = 0;
         Exsql.Open();
-        SqlDataReader dr2 = Exsql.Re_dr("select YX_ParentPath,YX_Child from YX_ProductClass where YX_ID=" + YX_ID + "");
-        if (dr2.Read())
+        try
         {
-            tui = dr2["YX_ParentPath"].ToString() + "," + YX_ID.ToString();
-            chid = Convert.ToInt16(dr2["YX_Child"]);
+            SqlDataReader dr2 = Exsql.Re_dr("select YX_ParentPath,YX_Child from YX_ProductClass where YX_ID=" + YX_ID + "");
+            if (dr2.Read())
+            {
+                tui = dr2["YX_ParentPath"].ToString() + "," + YX_ID.ToString();
+                chid = Convert.ToInt16(dr2["YX_Child"]);
+            }
+            dr2.Close();
+            if (chid != 0)//有孩子
+            {
+                SqlDataReader dr1 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath+',' like '" + tui + ",%'");
+                while (dr1.Read())
+                {
+                    tui2 = tui2 + dr1["YX_ID"].ToString() + ",";
+                }
+                if (tui2 != "")
+                {
+                    int leg = tui2.Length - 1;
+                    tui2 = tui2.Substring(0, leg);
+                }
+                dr1.Close();
+                Exsql.Close();
+            }
+            else//没有孩子
+            {
+                tui2 = YX_ID.ToString();
+            }
         }
-        dr2.Close();
-        if (chid != 0)//有孩子
+        finally
         {
-            SqlDataReader dr1 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath like '" + tui + "%'");
-            while (dr1.Read())
-            {
-                tui2 = tui2 + dr1["YX_ID"].ToString() + ",";
-            }
-            if (tui2 != "")
-            {
-                int leg = tui2.Length - 1;
-                tui2 = tui2.Substring(0, leg);
-            }
-            dr1.Close();
             Exsql.Close();
-        }
-        else//没有孩子
-        {
-            tui2 = YX_ID.ToString();
         }
         return tui2;
     }

@@ -45,6 +45,7 @@ public partial class Productlist : System.Web.UI.Page
         {
             title = dr[0].ToString() + "-";
         }
+        dr.Close();
         html = CHP.GetAllTag("Productlist_1");//调用静态数据
         html = Art.GetUserTag(html);
         html = Art.ReplaceHtmlTag(html);
@@ -69,31 +70,38 @@ public partial class Productlist : System.Web.UI.Page
         string classchild = "";
         int parentchild = 0;
         Exsql.Open();
-        SqlDataReader dr = Exsql.Re_dr("select YX_ParentPath,YX_Child from YX_ProductClass where YX_ID=" + YX_ID);
-        if (dr.Read())
+        try
         {
-            classparentpath = dr["YX_ParentPath"].ToString() + "," + YX_ID.ToString();
-            parentchild = Convert.ToInt16(dr["YX_Child"]);
+            SqlDataReader dr = Exsql.Re_dr("select YX_ParentPath,YX_Child from YX_ProductClass where YX_ID=" + YX_ID);
+            if (dr.Read())
+            {
+                classparentpath = dr["YX_ParentPath"].ToString() + "," + YX_ID.ToString();
+                parentchild = Convert.ToInt16(dr["YX_Child"]);
+            }
+            dr.Close();
+            if (parentchild != 0)
+            {
+                SqlDataReader dr2 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath+',' like '" + classparentpath + ",%'");
+                while (dr2.Read())
+                {
+                    classchild = classchild + dr2["YX_ID"].ToString() + ",";
+                }
+                if (classchild!="")
+                {
+                    int len = classchild.Length-1;
+                    classchild = classchild.Substring(0,len);
+                }
+                dr2.Close();
+                Exsql.Close();
+            }
+            else
+            {
+                classchild = YX_ID.ToString();
+            }
         }
-        dr.Close();
-        if (parentchild != 0)
+        finally
         {
-            SqlDataReader dr2 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath like '" + classparentpath + "%'");
-            while (dr2.Read())
-            {
-                classchild = classchild + dr2["YX_ID"].ToString() + ",";
-            }
-            if (classchild!="")
-            {
-                int len = classchild.Length-1;
-                classchild = classchild.Substring(0,len);
-            }
-            dr2.Close();
             Exsql.Close();
-        }
-        else
-        {
-            classchild = YX_ID.ToString();
         }
         return classchild;
     }
