@@ -47,7 +47,7 @@ public partial class votes : System.Web.UI.Page
         string sql = "SELECT SUM(YX_OkNum) AS nums FROM YX_Inves";
         SqlCommand com = new SqlCommand(sql,Exsql.con);
         SqlDataReader dr = com.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
-        if (dr.Read())
+        if (dr.Read() && dr[0] != DBNull.Value)
         {
             num = Convert.ToInt32(dr[0].ToString());
         }

@@ -24,6 +24,7 @@ public class StorefrontTests
         Assert.DoesNotContain("不满意：(0%)", b.Get("votes.aspx"));
         Assert.Contains("网站维护中", b.Get("closeweb.aspx"));
         b = LoggedIn("seller", "seller888");
+        Assert.Contains("seller 您好", b.Get("Login_Stat.aspx"));
         b.Get("Default.aspx?Flag=LoginOut");
         Assert.Null(b.Cookie("YXShopUser"));
     }
