@@ -33,6 +33,7 @@ public class MemberTests
         Assert.Contains("设置新密码", b.Post("VipUser/Yx_FindPass.aspx?Action=Submit", ("vipuser", name), ("question", "q"), ("Daan", "a")));
         Assert.Contains("修改成功", b.Post("VipUser/FindPass2.aspx?Action=Ok", ("pass1", "found1")));
         Member.LogIn(b, name, "found1");
+        Assert.Contains("请先回答密码提示问题", new Browser().Post("VipUser/FindPass2.aspx?Action=Ok", ("pass1", "found2")));
     }
 
     [Fact]
@@ -48,11 +49,11 @@ public class MemberTests
     public void M4ProfileFieldsShowInTheirPlaces()
     {
         var b = NewMember(out _);
-        Assert.Contains("操作成功", b.Post("VipUser/Yx_VipInfo.aspx?Action=Save", ("vipanswer", "a2"), ("vipborn", "1990-01-02"), ("vipemail", "p@localhost"),
-            ("viphome", "home.example"), ("vipmobile", "13800000000"), ("prov", "1"), ("city", "2"), ("vipmsn", "m@msn"), ("vippost", "100000"),
+        Assert.Contains("操作成功", b.Post("VipUser/Yx_VipInfo.aspx?Action=Save", ("vipanswer", "a'2"), ("vipborn", "1990-01-02"), ("vipemail", "p@localhost"),
+            ("viphome", "home.example"), ("vipmobile", "13800000000"), ("prov", "1"), ("city", "<b>2</b>"), ("vipmsn", "m@msn"), ("vippost", "100000"),
             ("vipqq", "12345"), ("vipquestion", "q2"), ("vipsex", "1"), ("dq", "010"), ("viptel", "87654321"), ("viprealname", "王五")));
         var html = b.Get("VipUser/Yx_VipInfo.aspx");
-        foreach (var f in new[] { "vipmsn value=\"m@msn\"", "dq value=\"010\"", "viptel value=\"87654321\"", "viprealname value=\"王五\"", "value='1' checked", "地址：<br>" })
+        foreach (var f in new[] { "vipmsn value=\"m@msn\"", "dq value=\"010\"", "viptel value=\"87654321\"", "viprealname value=\"王五\"", "city value=\"&lt;b&gt;2&lt;/b&gt;\"", "vipanswer value=\"a&#39;2\"", "value='1' checked", "地址：<br>" })
             Assert.Contains(f, html);
     }
 
@@ -78,6 +79,7 @@ public class MemberTests
     public void M7MessageToTheAdministrator()
     {
         Assert.Contains("请重新登陆", new Browser().Get("VipUser/Yx_Messages.aspx"));
+        Assert.Contains("最新商品", new Browser().Post("VipUser/Yx_VipSend.aspx?Action=Send", ("Yx_MTitle", "退货"), ("Yx_MContent", "请帮我退货")));
         var b = NewMember(out _);
         Assert.Contains("消息发送成功", b.Post("VipUser/Yx_VipSend.aspx?Action=Send", ("Yx_MTitle", "退货"), ("Yx_MContent", "请帮我退货")));
         var id = Regex.Match(b.Get("VipUser/Yx_Messages.aspx"), "Yx_VipNews.aspx\\?id=(\\d+)'>退货").Groups[1].Value;

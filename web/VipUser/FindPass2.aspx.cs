@@ -38,6 +38,11 @@ public partial class VipUser_FindPass2 : System.Web.UI.Page
     }    
     private void OkPass()
     {
+        if (Session["tempuser"] == null)
+        {
+            DrabeTra_fc.Show_Msg("请先回答密码提示问题", "Yx_FindPass.aspx");
+            return;
+        }
         try
         {
             Exsql.Open();

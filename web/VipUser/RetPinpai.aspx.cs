@@ -42,10 +42,11 @@ public partial class VipUser_RetPinpai : System.Web.UI.Page
             writer.IndentChar = ' ';//指定要用于缩进的字符。
             ds.WriteXml(writer);
             writer.Flush();
+            Exsql.Close();
             Response.End();
             writer.Close();
         }
-
+        Exsql.Close();
     }
 
     public void fill(string str)
@@ -62,6 +63,7 @@ public partial class VipUser_RetPinpai : System.Web.UI.Page
         writer.IndentChar = ' ';//指定要用于缩进的字符。
         ds.WriteXml(writer);
         writer.Flush();
+        Exsql.Close();
         Response.End();
         writer.Close();
     }

@@ -54,13 +54,17 @@ public partial class VipUser_VipReg : System.Web.UI.Page
             if (Convert.ToInt16(dr1["YX_UserReg"])==0)
             {
                 DrabeTra_fc.Show_Msg("当然系统不允许注册", "../default.aspx");
+                dr1.Close();
+                myconn1.Close();
+                Response.End();
             }
         }
+        dr1.Close();
+        dr1.Dispose();
+        myconn1.Close();
         if (Request["Action"] == "Add")
             Reg();
 
-        dr1.Close();
-        dr1.Dispose();
         Exsql.Close();
         string Pagestr = "";
         StringBuilder builder = new StringBuilder();
@@ -185,6 +189,8 @@ public partial class VipUser_VipReg : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("用户注册时出错！<br>" + ex.Message);
+            Exsql.Close();
+            Response.End();
         }
 
         Exsql.Close();
@@ -249,6 +255,7 @@ public partial class VipUser_VipReg : System.Web.UI.Page
         if (IsAgainEmail(this.ClearInputString(Request["vipemail"], Request["vipemail"].Length)))
         {
             DrabeTra_fc.Show_Msg("提示：对不起！你所注册邮箱已经被使用，请你换一个邮箱!");
+            Exsql.Close();
             Response.End();
         }
 

@@ -123,6 +123,7 @@ public partial class VipUser_YX_VipJF : System.Web.UI.Page
         oda_1.SelectCommand.Parameters.AddWithValue("@YX_UserName", Session["username"].ToString());
         DataSet sth_ds = new DataSet();
         oda_1.Fill(sth_ds, "h1");
+        Exsql.Close();
         DataTable table_1 = sth_ds.Tables["h1"];
         for (int i = 0; i < table_1.Rows.Count; i++)
         {

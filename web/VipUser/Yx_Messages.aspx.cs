@@ -33,10 +33,11 @@ public partial class VipUser_Yx_Messages : System.Web.UI.Page
         }
 
 
-        string strcomm = "SELECT * FROM Yx_Messages WHERE Yx_SendID=" + Convert.ToInt16(Session["userid"]) + " ORDER BY Yx_Time DESC";
+        string strcomm = "SELECT * FROM Yx_Messages WHERE Yx_SendID=@Yx_SendID ORDER BY Yx_Time DESC";
         try
         {
             SqlCommand somd = new SqlCommand(strcomm, Exsql.con);
+            somd.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt32(Session["userid"]));
             SqlDataReader sdr = somd.ExecuteReader(CommandBehavior.CloseConnection);
 
             while (sdr.Read())
@@ -147,7 +148,7 @@ public partial class VipUser_Yx_Messages : System.Web.UI.Page
             string strcomm = "DELETE  FROM Yx_Messages WHERE Yx_ID=@Yx_ID AND Yx_SendID=@Yx_SendID";
             SqlCommand somd = new SqlCommand(strcomm, Exsql.con);
             somd.Parameters.AddWithValue("@Yx_ID", Request.QueryString["YX_MID"].ToString());
-            somd.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt16(Session["userid"]));
+            somd.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt32(Session["userid"]));
             try
             {
                 somd.ExecuteNonQuery();

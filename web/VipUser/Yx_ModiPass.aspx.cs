@@ -80,6 +80,7 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
             else
             {
                 DrabeTra_fc.Show_Msg("密码不正确，请从新输入");
+                dataReader.Close();
             }          
         }
     }    
@@ -115,6 +116,8 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("修改密码时出错！<br>" + ex.Message);
+            Exsql.Close();
+            return;
         }
         Exsql.Close();
 

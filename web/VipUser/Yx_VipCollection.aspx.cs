@@ -73,6 +73,7 @@ public partial class VipUser_Yx_VipCollection : System.Web.UI.Page
         {
             Response.Write("查询收藏产品信息时出错！<br>" + ee.Message);
         }
+        Exsql.Close();
         mystr_sql.Append(mystr_tem);
         mystr_sql.Append("</table>");
         return mystr_sql.ToString();

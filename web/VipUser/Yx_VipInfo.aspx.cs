@@ -66,22 +66,22 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
 
 
                 sb.Append(Html);//生成最终HTML
-                sb.Replace("{$prov$}", prov);
-                sb.Replace("{$city$}", city);
-                sb.Replace("{$Hope_Userdq$}", qh);
-                sb.Replace("{$Hope_UserWebSit$}", t6);
-                sb.Replace("{$Hope_UserEmail$}", t5);
-                sb.Replace("{$Hope_UserTName$}", t14);
-                sb.Replace("{$Hope_UserBirthday$}", t4);
-                sb.Replace("{$Hope_UserAddr$}", t1);
-                sb.Replace("{$Hope_UserPost$}", t9);
-                sb.Replace("{$Hope_UserMovePhoto$}", t7);
-                sb.Replace("{$Hope_UserTel$}", t2);
-                sb.Replace("{$Hope_UserQQ$}", t10);
-                sb.Replace("{$Hope_UserMSN$}", t8);
+                sb.Replace("{$prov$}", Server.HtmlEncode(prov));
+                sb.Replace("{$city$}", Server.HtmlEncode(city));
+                sb.Replace("{$Hope_Userdq$}", Server.HtmlEncode(qh));
+                sb.Replace("{$Hope_UserWebSit$}", Server.HtmlEncode(t6));
+                sb.Replace("{$Hope_UserEmail$}", Server.HtmlEncode(t5));
+                sb.Replace("{$Hope_UserTName$}", Server.HtmlEncode(t14));
+                sb.Replace("{$Hope_UserBirthday$}", Server.HtmlEncode(t4));
+                sb.Replace("{$Hope_UserAddr$}", Server.HtmlEncode(t1));
+                sb.Replace("{$Hope_UserPost$}", Server.HtmlEncode(t9));
+                sb.Replace("{$Hope_UserMovePhoto$}", Server.HtmlEncode(t7));
+                sb.Replace("{$Hope_UserTel$}", Server.HtmlEncode(t2));
+                sb.Replace("{$Hope_UserQQ$}", Server.HtmlEncode(t10));
+                sb.Replace("{$Hope_UserMSN$}", Server.HtmlEncode(t8));
                 sb.Replace("{$Hope_UserSex$}", t15);
-                sb.Replace("{$Hope_UserAnswer$}", t3);
-                sb.Replace("{$Hope_UserQuestion$}", t11);
+                sb.Replace("{$Hope_UserAnswer$}", Server.HtmlEncode(t3));
+                sb.Replace("{$Hope_UserQuestion$}", Server.HtmlEncode(t11));
 
                 sb.Replace("{$Hope_Skin$}", cms.SitSkinName());//站点皮肤
 
@@ -182,11 +182,11 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
 
 
         SqlCommand thisCmd = new SqlCommand(strcomm, Exsql.con);
-        thisCmd.Parameters.AddWithValue("@YX_UserAnswer", DrabeTra_fc.newstr(Request["vipanswer"]) ?? "");
+        thisCmd.Parameters.AddWithValue("@YX_UserAnswer", Request["vipanswer"] ?? "");
         thisCmd.Parameters.AddWithValue("@YX_UserBrithday", ClearInputString(Request["vipborn"], Request["vipborn"].Length));
         thisCmd.Parameters.AddWithValue("@YX_UserEmail", ClearInputString(Request["vipemail"], Request["vipemail"].Length));
-        thisCmd.Parameters.AddWithValue("@YX_UserHttp", DrabeTra_fc.newstr(Request["viphome"]) ?? "");
-        thisCmd.Parameters.AddWithValue("@YX_Mobel", DrabeTra_fc.newstr(Request["vipmobile"]) ?? "");
+        thisCmd.Parameters.AddWithValue("@YX_UserHttp", Request["viphome"] ?? "");
+        thisCmd.Parameters.AddWithValue("@YX_Mobel", Request["vipmobile"] ?? "");
         thisCmd.Parameters.AddWithValue("@YX_Area", strxx);
         thisCmd.Parameters.AddWithValue("@YX_UserMSN", ClearInputString(Request["vipmsn"], Request["vipmsn"].Length));
         thisCmd.Parameters.AddWithValue("@YX_UserCode", ClearInputString(Request["vippost"], Request["vippost"].Length));
@@ -205,6 +205,8 @@ public partial class VipUser_Yx_VipInfo : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("修改用户信息时出错！<br>" + ex.Message);
+            Exsql.Close();
+            return;
         }
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功", "Yx_VipInfo.aspx");

@@ -73,7 +73,7 @@ public partial class VipUser_Yx_VipNews : System.Web.UI.Page
         string str = "select * from Yx_Messages where Yx_ID=@Yx_ID and Yx_SendID=@Yx_SendID";
         SqlCommand cmd = new SqlCommand(str, Exsql.con);
         cmd.Parameters.AddWithValue("@Yx_ID", noNews);
-        cmd.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt16(Session["userid"]));
+        cmd.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt32(Session["userid"]));
         SqlDataReader sdr = null;
         try
         {
@@ -114,7 +114,7 @@ public partial class VipUser_Yx_VipNews : System.Web.UI.Page
         string str = "UPDATE Yx_Messages SET Yx_IsRead=1 where Yx_ID=@Yx_ID and Yx_SendID=@Yx_SendID";
         SqlCommand cmd = new SqlCommand(str, Exsql.con);
         cmd.Parameters.AddWithValue("@Yx_ID", no);
-        cmd.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt16(Session["userid"]));
+        cmd.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt32(Session["userid"]));
         try
         {
             cmd.ExecuteNonQuery();

@@ -22,6 +22,10 @@ public partial class VipUser_Yx_VipSend : System.Web.UI.Page
 
         if (Request["Action"] == "Send")
         {
+            if (Session["userid"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             SendMessages();
            DrabeTra_fc.Show_Msg("消息发送成功","Managevip_index.aspx");
         }
@@ -83,6 +87,8 @@ public partial class VipUser_Yx_VipSend : System.Web.UI.Page
             catch (Exception ex)
             {
                 Response.Write("添加在线信息时出错！<br>" + ex.Message);
+                Exsql.Close();
+                Response.End();
             }
             Exsql.Close();
         }
