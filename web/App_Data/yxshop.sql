@@ -318,7 +318,7 @@ INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSCon
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'HighlevelSearch', '1', '{$Hope_Head$}<title>{$Hope_Context$}{$Hope_Brand$}{$Hope_Type$}{$Hope_Title$}</title>{$Hope_Top$}
-<a id=search_pro href=HighlevelSearch.aspx>搜商品</a> <a id=search_shop href=HighlevelSearch.aspx?searchtype=1>搜店铺</a><div id=searchpro><form action=search_pros.aspx>关键字<input name=keyword> 分类号<input name=type size=4><input type=submit value=搜索></form></div><div id=searchshop><form action=shop_search.aspx><input type=hidden name=keywordtype value=1>店铺<input name=keyword> 地区<input name=address><input type=submit value=搜索></form></div>{$Hope_searchtype$}
+<a id=search_pro href=HighlevelSearch.aspx>搜商品</a> <a id=search_shop href=HighlevelSearch.aspx?searchtype=1>搜店铺</a><div id=searchpro><form action=search_pros.aspx>关键字<input name=keyword> 分类号<input name=type size=4><input type=submit value=搜索></form></div><div id=searchshop><form action=shop_search.aspx><input type=hidden name=keywordtype value=1>店铺<input name=keyword> 地区<input name=address> 类型<input name=shoptype><input type=submit value=搜索></form></div>{$Hope_searchtype$}
 {$Hope_Foot$}', 0)
 GO
 INSERT INTO YX_CMSModel (YX_TemplateType, YX_CMSModelName, YX_CMSType, YX_CMSContent, ChannelID) VALUES (1, 'History_Pro', '1', '{$Hope_Head$}<title>{$Hope_Title$}</title>{$Hope_Top$}
