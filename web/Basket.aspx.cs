@@ -164,15 +164,15 @@ using RALTAFEN.Pages;
                 userfile = chcms.GetStaticTag(userfile);
            
                 userfile = userfile.Replace("{$yx_basket_shdz$}", buy_shdz);
-                userfile = userfile.Replace("{$yx_basket_buy$}", yx_user);
-                userfile = userfile.Replace("{$yx_basket_proname$}", yx_productname);
+                userfile = userfile.Replace("{$yx_basket_buy$}", HtmlText(yx_user));
+                userfile = userfile.Replace("{$yx_basket_proname$}", HtmlText(yx_productname));
                 userfile = userfile.Replace("{$yx_basket_price$}", yx_proprice);
                 userfile = userfile.Replace("{$yx_basket_yhfs$}", yx_yhdyf);
                 userfile = userfile.Replace("{$yx_basket_gmxz$}", yx_gmxz);
                 userfile = userfile.Replace("{$yx_basket_gmcount$}", yx_gmcount);
                 sb.Append(userfile);
                 // -----------------------公司自适应替换------------------------
-                sb.Replace("{$Hope_Context$}", yx_productname);
+                sb.Replace("{$Hope_Context$}", HtmlText(yx_productname));
                 sb.Replace("{$Hope_Brand$}", "");
                 sb.Replace("{$Hope_Type$}", "-确认购买-");
                 sb.Replace("{$Hope_Skin$}", chcms.SitSkinName());

@@ -42,9 +42,8 @@ public partial class BasketNext : System.Web.UI.Page
         {
 
             string sql = "";
-            //采用时间生成订单号
-            string[] dt ={ DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString(), DateTime.Now.Day.ToString(),DateTime.Now.TimeOfDay.Hours.ToString(),
-                     DateTime.Now.TimeOfDay.Minutes.ToString(),DateTime.Now.TimeOfDay.Milliseconds.ToString()};
+            //采用时间生成订单号，加线程号区分同一毫秒的订单
+            string[] dt ={ DateTime.Now.ToString("yyyyMMddHHmmssfff"), System.Threading.Thread.CurrentThread.ManagedThreadId.ToString()};
             string formid = String.Concat(dt);
 
             if (Request["yx_id"] != null && Request["yx_id"] != "")
@@ -59,6 +58,7 @@ public partial class BasketNext : System.Web.UI.Page
             if (Request["dwnum"] != null && Request["dwnum"] != "")
             {
                 dwNum = Convert.ToInt32(Request["dwNum"]);
+                if (dwNum < 1) { DrabeTra.DrabeTra_fc.Show_Msg("请输入正确的数量"); Response.End(); }
             }
             else
             {
@@ -110,8 +110,12 @@ public partial class BasketNext : System.Web.UI.Page
             }
             else
             {
-                sql = "select * from yx_promanger where yx_id=" + dz + "";
-                SqlDataReader dr0 = Exsql.Re_dr(sql);
+                sql = "select * from yx_promanger where yx_id=@dz and yx_userid=@yx_userid";
+                Exsql.Open();
+                SqlCommand cmdDz = new SqlCommand(sql, Exsql.con);
+                cmdDz.Parameters.AddWithValue("@dz", dz);
+                cmdDz.Parameters.AddWithValue("@yx_userid", userid);
+                SqlDataReader dr0 = cmdDz.ExecuteReader();
                 if (dr0.Read())
                 {
                     yx_userproname = dr0["yx_userproname"].ToString();

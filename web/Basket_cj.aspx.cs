@@ -50,7 +50,7 @@ public partial class Basket_cj : System.Web.UI.Page
                 promes = "<tr><td width=18% align=right valign=top >选择收货地址：</td><td align=left class=desc><img onclick=document.getElementById('xs').style.display='';document.getElementById('news').value='0'; src=images/new_address.gif>";
                 while (dr1.Read())
                 {
-                    promes += "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(dr1["yx_id"]) + ">" + Convert.ToString(dr1["yx_userproname"]) + ";" + dr1["yx_userpromoble"].ToString() + "/" + dr1["yx_userprotel"].ToString() + ";" + dr1["yx_userproaddress"].ToString() + ";(" + dr1["yx_userpropost"].ToString() + ")</div>";
+                    promes += "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(dr1["yx_id"]) + ">" + HttpUtility.HtmlEncode(Convert.ToString(dr1["yx_userproname"])) + ";" + HttpUtility.HtmlEncode(dr1["yx_userpromoble"].ToString()) + "/" + HttpUtility.HtmlEncode(dr1["yx_userprotel"].ToString()) + ";" + HttpUtility.HtmlEncode(dr1["yx_userproaddress"].ToString()) + ";(" + HttpUtility.HtmlEncode(dr1["yx_userpropost"].ToString()) + ")</div>";
                 }
                 promes += "</td></tr>";
                 promes += "<tr><td colspan=2><div id=xs style='display:none'><table><tr><td width=18% align=right valign=top>收货人姓名：</td><td align=left class=desc>";
@@ -125,8 +125,8 @@ public partial class Basket_cj : System.Web.UI.Page
             html = CHP.ReplaceHtmlTag(html);
             html = CHP.GetStaticTag(html);
             html = html.Replace("{$yx_basket_shdz$}", promes);
-            html = html.Replace("{$yx_basket_buy$}", user);
-            html = html.Replace("{$yx_basket_proname$}", proname);
+            html = html.Replace("{$yx_basket_buy$}", HttpUtility.HtmlEncode(user));
+            html = html.Replace("{$yx_basket_proname$}", HttpUtility.HtmlEncode(proname));
             html = html.Replace("{$yx_basket_price$}", proprice.ToString());
             html = html.Replace("{$yx_basket_jjprice$}", projjfd.ToString());
             html = html.Replace("{$yx_basket_cjprice$}", cjprice.ToString()+cjprice1.ToString());

@@ -144,8 +144,12 @@ public class Basket_cjNext : System.Web.UI.Page
             }
             else
             {
-                sql = "select * from yx_promanger where yx_id=" + dz + "";
-                SqlDataReader dr = Exsql.Re_dr(sql);
+                sql = "select * from yx_promanger where yx_id=@dz and yx_userid=@yx_userid";
+                Exsql.Open();
+                SqlCommand cmdDz = new SqlCommand(sql, Exsql.con);
+                cmdDz.Parameters.AddWithValue("@dz", dz);
+                cmdDz.Parameters.AddWithValue("@yx_userid", userid);
+                SqlDataReader dr = cmdDz.ExecuteReader();
                 if (dr.Read())
                 {
                     yx_userproname = dr["yx_userproname"].ToString();
@@ -261,6 +265,10 @@ public class Basket_cjNext : System.Web.UI.Page
             catch (Exception ex)
             {
                 throw new Exception(ex.Message);
+            }
+            finally
+            {
+                Exsql.Close();
             }
             cmd.Dispose();
             DrabeTra.DrabeTra_fc.Show_Msg("出价成功!", "ShowProduct.aspx?YX_MID=" + yx_id + "");

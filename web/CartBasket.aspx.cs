@@ -74,7 +74,7 @@ public partial class CartBasket : System.Web.UI.Page
                     "<img onclick=document.getElementById('xs').style.display='';document.getElementById('news').value='0'; style='cursor:hand' src=images/new_address.gif>";
                 while (dlr.Read())
                 {
-                    shdz = shdz + "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(dlr["yx_id"]) + ">" + Convert.ToString(dlr["yx_userproname"]) + ";" + dlr["yx_userpromoble"].ToString() + "/" + dlr["yx_userprotel"].ToString() + ";" + dlr["yx_userproaddress"].ToString() + ";(" + dlr["yx_userpropost"].ToString() + ")</div>";
+                    shdz = shdz + "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(dlr["yx_id"]) + ">" + HttpUtility.HtmlEncode(Convert.ToString(dlr["yx_userproname"])) + ";" + HttpUtility.HtmlEncode(dlr["yx_userpromoble"].ToString()) + "/" + HttpUtility.HtmlEncode(dlr["yx_userprotel"].ToString()) + ";" + HttpUtility.HtmlEncode(dlr["yx_userproaddress"].ToString()) + ";(" + HttpUtility.HtmlEncode(dlr["yx_userpropost"].ToString()) + ")</div>";
                     user = Convert.ToString(dlr["yx_userproname"]);
                     soblie = Convert.ToString(dlr["yx_userpromoble"]);
                     tel = Convert.ToString(dlr["yx_userprotel"]);
@@ -84,24 +84,24 @@ public partial class CartBasket : System.Web.UI.Page
 
                 }
                 shdz = shdz + "</td></tr>";
-                shdz = shdz + "<tr><td colspan=2><div id=xs style='display:none'><table><tr><td width=18% align=right valign=top>收货人姓名：</td><td align=left class=desc><input name=news value=1 id=news type=hidden size=80 maxlength=100/><input value='" + user + "' dataType=Chinese msg=收货人姓名只能为中文 name=yx_userproname id=Precvinfo size=80 maxlength=100/>";
+                shdz = shdz + "<tr><td colspan=2><div id=xs style='display:none'><table><tr><td width=18% align=right valign=top>收货人姓名：</td><td align=left class=desc><input name=news value=1 id=news type=hidden size=80 maxlength=100/><input value='" + HttpUtility.HtmlEncode(user) + "' dataType=Chinese msg=收货人姓名只能为中文 name=yx_userproname id=Precvinfo size=80 maxlength=100/>";
             }
             else
             {
-                shdz = shdz + "<tr><td colspan=2><div id=xs><table><tr><td width=18% align=right valign=top>收货人姓名：</td><td align=left class=desc><input name=news value=0 id=news type=hidden size=80 maxlength=100/><input dataType=Chinese value='" + user + "' msg=收货人姓名只能为中文 name=yx_userproname id=Precvinfo size=80 maxlength=100/>";
+                shdz = shdz + "<tr><td colspan=2><div id=xs><table><tr><td width=18% align=right valign=top>收货人姓名：</td><td align=left class=desc><input name=news value=0 id=news type=hidden size=80 maxlength=100/><input dataType=Chinese value='" + HttpUtility.HtmlEncode(user) + "' msg=收货人姓名只能为中文 name=yx_userproname id=Precvinfo size=80 maxlength=100/>";
             }
             shdz = shdz + "</td></tr>";
             shdz = shdz + "<tr id=yx_shdz><td width=18% align=right valign=top >联系电话：</td><td align=left class=desc>";
-            shdz = shdz + "<input name=yx_userprotel id=yx_userprotel size=80 value='" + tel + "' dataType=Phone msg=请填写正确的电话号码 maxlength=100/><br>参照格式:000-00000000</td></tr>";
+            shdz = shdz + "<input name=yx_userprotel id=yx_userprotel size=80 value='" + HttpUtility.HtmlEncode(tel) + "' dataType=Phone msg=请填写正确的电话号码 maxlength=100/><br>参照格式:000-00000000</td></tr>";
             shdz = shdz + "<tr id=yx_shdz><td width=18% align=right valign=top >联系手机：</td><td align=left class=desc>";
-            shdz = shdz + "<input name=yx_userpromoble id=yx_userpromoble size=80 value='" + soblie + "'  maxlength=100 dataType=Mobile msg=请填写正确的手机号码 /></td></tr>";
+            shdz = shdz + "<input name=yx_userpromoble id=yx_userpromoble size=80 value='" + HttpUtility.HtmlEncode(soblie) + "'  maxlength=100 dataType=Mobile msg=请填写正确的手机号码 /></td></tr>";
             shdz = shdz + "<tr id=yx_shdz><td width=18% align=right valign=top >详细收货地址：</td><td align=left class=desc>";
-            shdz = shdz + "<input name=yx_userproaddress id=yx_userproaddress size=80 value='" + address + "' maxlength=100 dataType=Require msg=请填写详细收货地址>";
+            shdz = shdz + "<input name=yx_userproaddress id=yx_userproaddress size=80 value='" + HttpUtility.HtmlEncode(address) + "' maxlength=100 dataType=Require msg=请填写详细收货地址>";
             shdz = shdz + "</td></tr><tr id=yx_shdz><td width=18% align=right valign=top >邮政编码：</td>";
-            shdz = shdz + "<td align=left class=desc><input name=yx_userpropost id=yx_userpropost  value='" + post + "' size=80 maxlength=100 dataType=Zip msg=请填写正确的邮政编码>";
+            shdz = shdz + "<td align=left class=desc><input name=yx_userpropost id=yx_userpropost  value='" + HttpUtility.HtmlEncode(post) + "' size=80 maxlength=100 dataType=Zip msg=请填写正确的邮政编码>";
             shdz = shdz + "</td></tr><tr id=yx_shdz><td width=18% align=right valign=top></td>";
             shdz = shdz + "<td align=left class=desc><div style=color:#808080><input type=checkbox value=1 name=checkd />保存为常用地址</div></td></tr></table></div></td></tr>" +
-                "<input type=hidden value='" + id + "' name=yx_id>";
+                "<input type=hidden value='" + HttpUtility.HtmlEncode(id) + "' name=yx_id>";
 
             dlr.Close();
             dlr.Dispose();

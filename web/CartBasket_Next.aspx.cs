@@ -131,8 +131,12 @@ public class CartBasket_Next : System.Web.UI.Page
         }
         else
         {
-            sql = "select * from yx_promanger where yx_id=" + dz + "";
-            SqlDataReader dr = Exsql.Re_dr(sql);
+            sql = "select * from yx_promanger where yx_id=@dz and yx_userid=@yx_userid";
+            Exsql.Open();
+            SqlCommand cmdDz = new SqlCommand(sql, Exsql.con);
+            cmdDz.Parameters.AddWithValue("@dz", dz);
+            cmdDz.Parameters.AddWithValue("@yx_userid", userid);
+            SqlDataReader dr = cmdDz.ExecuteReader();
             if (dr.Read())
             {
                 //用户信息表
@@ -184,12 +188,8 @@ public class CartBasket_Next : System.Web.UI.Page
         #region//factor begin
 
         string RandomNum =
-            System.DateTime.Now.Year.ToString()
-            + System.DateTime.Now.Month.ToString()
-            + System.DateTime.Now.Day.ToString()
-            + System.DateTime.Now.TimeOfDay.Hours.ToString()
-            + System.DateTime.Now.TimeOfDay.Minutes.ToString()
-            + System.DateTime.Now.TimeOfDay.Milliseconds.ToString();
+            System.DateTime.Now.ToString("yyyyMMddHHmmssfff")
+            + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString();
 
 
         StringBuilder sb = new StringBuilder();

@@ -29,13 +29,13 @@ public partial class OkOrderSave : System.Web.UI.Page
         string yx_alipay = "";
         if (Request["Alipay"] == "支付宝")
         {
-            yx_alipay = "<a href=payonline/Alipay/StandardPay.aspx?proPrice=" + Request["SumPri"] + "&proName=" + Request["Order"] + "&proPost=" + yx_posttype + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/Alipay1.gif\" border=0></a>";
+            yx_alipay = "<a href=payonline/Alipay/StandardPay.aspx?proPrice=" + HttpUtility.UrlEncode(Request["SumPri"]) + "&proName=" + HttpUtility.UrlEncode(Request["Order"]) + "&proPost=" + yx_posttype + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/Alipay1.gif\" border=0></a>";
         }
         else
         {
             if (Request["Alipay"] == "网银在线")
             {
-                yx_alipay = "<a href=payonline/chinabank/Send.aspx?v_amount=" + Request["SumPri"] + "&v_oid=" + Request["Order"] + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/12060.gif\" border=0></a>";
+                yx_alipay = "<a href=payonline/chinabank/Send.aspx?v_amount=" + HttpUtility.UrlEncode(Request["SumPri"]) + "&v_oid=" + HttpUtility.UrlEncode(Request["Order"]) + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/12060.gif\" border=0></a>";
             }
             else
             {
@@ -56,8 +56,8 @@ public partial class OkOrderSave : System.Web.UI.Page
         result = result.Replace("{$Hope_Alipay$}", yx_alipay);
         result = cms.GetStaticTag(result);
         htmbulider.Append(result);
-        htmbulider.Replace("{$Hope_SumPrice$}", Request["SumPri"]);
-        htmbulider.Replace("{$Hope_OrderID$}", Request["Order"]);
+        htmbulider.Replace("{$Hope_SumPrice$}", HttpUtility.HtmlEncode(Request["SumPri"]));
+        htmbulider.Replace("{$Hope_OrderID$}", HttpUtility.HtmlEncode(Request["Order"]));
         htmbulider.Replace("{$Hope_Skin$}", cms.SitSkinName());
         Response.Write(htmbulider.ToString());
 

@@ -68,6 +68,11 @@ public partial class OrderOk : System.Web.UI.Page
             d5 = Request["addr"];
             d6 = Request["BZ"];
             d7 = sumprice();
+            if (d7 == "")
+            {
+                DrabeTra_fc.Show_Msg("请选择商品", "Default.aspx");
+                Response.End();
+            }
             d8 = Request.Form["1_rid"];
             d9 = ps(Convert.ToInt16(Request.Form["2_rid"]), weight((DataTable)Session["myCartTable"]));
             d13 = Request.Form["2_rid"];
@@ -315,15 +320,11 @@ public partial class OrderOk : System.Web.UI.Page
         exsql.Open();
         string OrderID, sqlxz;
         SqlCommand exsqlcmd;
-        string[] Num = new string[6];
-        Num[0] = DateTime.Now.Year.ToString();
-        Num[1] = DateTime.Now.Month.ToString();
-        Num[2] = DateTime.Now.Day.ToString();
-        Num[3] = DateTime.Now.TimeOfDay.Hours.ToString();
-        Num[4] = DateTime.Now.TimeOfDay.Minutes.ToString();
-        Num[5] = DateTime.Now.TimeOfDay.Milliseconds.ToString();
+        string[] Num = new string[2];
+        Num[0] = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+        Num[1] = System.Threading.Thread.CurrentThread.ManagedThreadId.ToString();
 
-        OrderID = Num[0] + Num[1] + Num[2] + Num[3] + Num[4] + Num[5];
+        OrderID = Num[0] + Num[1];
         sqlxz = " insert into YX_Shoping (YX_OrderID,YX_User,YX_ProBianMa,YX_ProName,YX_ProID,YX_OrderProNum,YX_Price,YX_ShopPrice,YX_OrderAddtime) values (@YX_OrderID,@YX_User,@YX_ProBianMa,@YX_ProName,@YX_ProID,@YX_OrderProNum,@YX_Price,@YX_ShopPrice,@YX_OrderAddtime)";
         exsqlcmd = new SqlCommand(sqlxz, exsql.con);
 
@@ -369,6 +370,8 @@ public partial class OrderOk : System.Web.UI.Page
         catch (Exception e) 
         {
             Response.Write(e.Message);
+            exsql.Close();
+            return;
         }
 
         if (Session["TempArr"] != null)

@@ -76,8 +76,16 @@ public class BuyingTests
         int stock = Stock(b, 1);
         (string, string)[] Order(int n) => new[] { ("yx_id", "1"), ("dwNum", n.ToString()), ("news", "0"), ("yx_userproname", "李四"), ("yx_yhdyf", "1") };
         Assert.Contains("当前只有" + stock + "件库存", b.Post("BasketNext.aspx", Order(stock + 1)));
-        Assert.Contains("订购成功", b.Post("BasketNext.aspx", Order(1)));
+        Assert.Contains("请输入正确的数量", b.Post("BasketNext.aspx", Order(0)));
+        Assert.Contains("订购成功", b.Post("BasketNext.aspx", Order(1).Append(("checkd", "1")).Append(("yx_userproaddress", "北京<b>1</b>号")).ToArray()));
         Assert.Equal(stock - 1, Stock(b, 1));
+        // The saved address shows as text, and only its owner's orders take it.
+        var dz = Regex.Match(b.Get("CartBasket.aspx"), "name=dz value=(\\d+)>").Groups[1].Value;
+        Assert.Contains("/;北京&lt;b&gt;1&lt;/b&gt;号;(", b.Html);
+        var (other, _) = Buyer();
+        Assert.Contains("订购成功", other.Post("BasketNext.aspx", ("yx_id", "1"), ("dwNum", "1"), ("news", "1"), ("dz", dz), ("yx_yhdyf", "1")));
+        Assert.DoesNotContain("北京", other.Get("VipUser/Pay_state_info.aspx?orderid=" + Regex.Match(other.Html, "orderid=(\\d+)").Groups[1].Value + "&YX_proID=1"));
+        Assert.Contains("易想手机", other.Html);
     }
 
     [Fact]

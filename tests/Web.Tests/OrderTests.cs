@@ -79,6 +79,7 @@ public class OrderTests
     {
         var b = new Browser();
         Member.LogIn(b, Member.SignUp(b), Member.Password);
+        Assert.Contains("请选择商品", b.Post("OrderOk.aspx?flag=Add", ("1_rid", "网银在线"), ("2_rid", "1")));
         b.Get("Comm_ShoppingCart.aspx?addItem=111");
         var confirm = b.Post("OrderOk.aspx?flag=Add", ("1_rid", "网银在线"), ("2_rid", "1"), ("shr", "李四"), ("Post", "100000"), ("Email", "l@localhost"), ("Tel", "110"), ("addr", "北京"), ("BZ", ""));
         Assert.Contains("网银商品", confirm);
