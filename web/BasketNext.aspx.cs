@@ -264,6 +264,7 @@ public partial class BasketNext : System.Web.UI.Page
             Exsql.Open();
             sql = "select yx_id from yx_orderform where yx_orderformid='" + formid + "'";
             int orderid = Exsql.YX_Execint(sql);
+            Exsql.Close();
             string mssageher = "订购成功!";
             DrabeTra.DrabeTra_fc.Show_Msg(mssageher, "vipuser/Pay_state_info.aspx?orderid=" + orderid + "&YX_proID=" + yx_id + "");
             Response.End();

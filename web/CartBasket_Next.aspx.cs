@@ -345,6 +345,7 @@ public class CartBasket_Next : System.Web.UI.Page
 
                 sql = "select yx_id from yx_orderform where yx_orderformid='" + RandomNum + "'";
                 Exsql.YX_Execint(sql);
+                Exsql.Close();
             }
             #endregion//把订单相关数据写进数据库
 

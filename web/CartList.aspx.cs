@@ -182,7 +182,7 @@ public partial class CartList : System.Web.UI.Page
                 sb.Append("<ul class=\"shop4\">");
                 sb.Append("<li class=\"shop4-1\"><input type=\"checkbox\" name=\"ShoppCartID\" value=\"" + cartitem.ProductId + "\"></li>");
                 sb.Append("<li class=\"shop4-2\"><img src=\"" + new DrabeTra_CMS().Hope_SitUrl + cartitem.Image + "\" width=\"83px\" height=\"60px\"></li>");
-                sb.Append("<li class=\"shop4-3\">" + cartitem.ProductName + "</li>");
+                sb.Append("<li class=\"shop4-3\">" + HttpUtility.HtmlEncode(cartitem.ProductName) + "</li>");
                 sb.Append("<li class=\"shop4-4\"><span style=\"color:#FF6600; font-weight:700\">" + cartitem.Price + "</span></li>"
                         + "<li class=\"shop4-8\"><span style=\"color:#FF6600; font-weight:700\">");
                 string str = "";

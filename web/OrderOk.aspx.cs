@@ -256,7 +256,7 @@ public partial class OrderOk : System.Web.UI.Page
         {
             html += "<tr height=25px>\n";
             html += "<td style=\"background-color:#EBE9ED;\">" + dr[0].ToString() + "</td>" +
-                    "<td style=\"background-color:#EBE9ED;\">" + dr["YX_ProName"].ToString() + "</td>" +
+                    "<td style=\"background-color:#EBE9ED;\">" + HttpUtility.HtmlEncode(dr["YX_ProName"].ToString()) + "</td>" +
             "<td style=\"background-color:#EBE9ED;\">" + dr["YX_Price"].ToString() + "</td>" +
           "<td style=\"background-color:#EBE9ED;\">" + dr["ZK"].ToString() + "</td>" +
           "<td style=\"background-color:#EBE9ED;\">" + dr["YX_ShopPrice"].ToString() + "</td>" +
@@ -433,6 +433,7 @@ public partial class OrderOk : System.Web.UI.Page
             PetShop.Model.ProfileCommon profile = new PetShop.Model.ProfileCommon();
             profile.ShoppingCart.Clear();
             profile.Save();
+            exsql.Close();
             Response.Redirect("OkOrderSave.aspx?order=" + OrderID + "&SumPri=" + szdata[11].ToString() + "&Alipay=" + szdata[7].ToString() + "&Tal=" + szdata[11].ToString() + "&Post=" + szdata[10].ToString() + "");
             Response.End();
             }

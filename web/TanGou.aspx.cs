@@ -99,7 +99,7 @@ public partial class TanGou : System.Web.UI.Page
         // This id comes straight from the request, so it is HTML-encoded before it goes into the
         // page.
         sbContent.Replace("{$Hope_ProID$}", HttpUtility.HtmlEncode(Request["YX_MID"]));
-        sbContent.Replace("{$Hope_ProName$}", Proname);
+        sbContent.Replace("{$Hope_ProName$}", HttpUtility.HtmlEncode(Proname));
         sbContent.Replace("{$Hope_ProSimg$}", Spic);
         sbContent.Replace("{$Hope_ProContent$}", ProContent);
         sbContent.Replace("{$Hope_ProBMa$}", ProBMa);
