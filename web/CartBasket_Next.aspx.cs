@@ -350,6 +350,11 @@ public class CartBasket_Next : System.Web.UI.Page
             #endregion//把订单相关数据写进数据库
 
         }
+        else
+        {
+            DrabeTra.DrabeTra_fc.Show_Msg("您的购物车还没有商品", "CartList.aspx");
+            Response.End();
+        }
 
     }
 

@@ -67,6 +67,7 @@ public class BuyingTests
         Assert.Equal(stock - 1, Stock(b, 1));
         Assert.Equal(mails + 2, Mails(name));
         Assert.Contains("还没有商品", b.Get("CartList.aspx"));
+        Assert.DoesNotContain("订购成功", b.Post("CartBasket_Next.aspx", ("news", "0"), ("yx_userproname", "李四"), ("yx_yhdyf", "1")));
     }
 
     [Fact]
