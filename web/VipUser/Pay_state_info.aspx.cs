@@ -48,7 +48,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         {
             this.userid = Convert.ToInt32(Request.Cookies.Get(ProductCMS.GetCookieName()).Values["CH_userid"]);
         }
-        if (Request.Form["fhsj"] != null && Request.Form["dhsj"] != null && Request.Form["ydgs"] != null && Request.Form["lxfs"] != null)
+        if (Request.Form["fhsj"] != null && Request.Form["dhsj"] != null && Request.Form["ydgs"] != null && Request.Form["lxfs"] != null && this.userid == this.Exsql.YX_Execint("select YX_userid from YX_OrderForm where yx_id=" + this.orderid))
         {
             string addsql = "insert into yx_postform (yx_orderid,yx_fhsj,yx_dhsj,yx_ydgs,yx_lxfs,yx_kddh,yx_kdgsdh,yx_msdh,yx_bz) values (@yx_orderid,@yx_fhsj,@yx_dhsj,@yx_ydgs,@yx_lxfs,@yx_kddh,@yx_kdgsdh,@yx_msdh,@yx_bz)";
             this.Exsql.Open();
@@ -59,6 +59,8 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
             if (t1 >= t2)
             {
                 DrabeTra_fc.Show_Msg("发货时间不能大于收货时间");
+                this.Exsql.Close();
+                return;
             }
             Excomm.Parameters.Add("@yx_fhsj", SqlDbType.DateTime).Value = Convert.ToDateTime(Request.Form["fhsj"]);
             Excomm.Parameters.Add("@yx_dhsj", SqlDbType.DateTime).Value = Convert.ToDateTime(Request.Form["dhsj"]);
@@ -312,20 +314,27 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         }
         if (this.falg == "end")
         {
-            sql = "select yx_proid,yx_sumcount,YX_userid,YX_reuserid from yx_orderform where yx_id=" + this.orderid.ToString();
+            sql = "select yx_proid,yx_sumcount,YX_userid,YX_reuserid,yx_orderstart from yx_orderform where yx_id=" + this.orderid.ToString();
             SqlDataReader rs = this.Exsql.Re_dr(sql);
             int pid = 0;
             int procount = 0;
             int yx_reuserid = 0;
             int yx_userid = 0;
+            int yx_orderstart = 0;
             while (rs.Read())
             {
                 pid = Convert.ToInt32(rs["yx_proid"]);
                 procount = Convert.ToInt32(rs["yx_sumcount"]);
                 yx_reuserid = Convert.ToInt32(rs["YX_reuserid"]);
                 yx_userid = Convert.ToInt32(rs["YX_userid"]);
+                yx_orderstart = Convert.ToInt32(rs["yx_orderstart"]);
             }
             rs.Close();
+            if (yx_orderstart != 4 || (this.userid != yx_reuserid && this.userid != yx_userid))
+            {
+                DrabeTra_fc.Show_Msg("你无权改变状态");
+                return;
+            }
             this.Exsql.YX_ExecSql("update yx_orderform set yx_orderstart=5 where yx_id=" + this.orderid.ToString());
             this.Exsql.YX_ExecSql("update YX_UserInfo set YX_credit=YX_credit+" + System.Configuration.ConfigurationManager.AppSettings["SellerCreditStanding"].ToString() + " where YX_UserID=" + yx_userid + "");
             this.Exsql.YX_ExecSql("update YX_UserInfo set YX_bcredit=YX_bcredit+" + System.Configuration.ConfigurationManager.AppSettings["BuyerCreditStanding"].ToString() + " where YX_UserID=" + yx_reuserid + "");
@@ -337,7 +346,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         SqlDataAdapter da = new SqlDataAdapter("select yx_orderstart from yx_orderForm where yx_id=" + this.orderid.ToString(), Exsql.con);
         DataSet ds = new DataSet();
         da.Fill(ds);
-        if (ds.Tables[0].Rows[0]["yx_orderstart"].ToString() == "0")
+        if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["yx_orderstart"].ToString() == "0")
         {
             Exsql.Executesql("update yx_orderForm set yx_orderstart=1 where yx_id=" + this.orderid.ToString());
         }
@@ -347,9 +356,14 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
             action = Request["action"].ToString();
             if (action == "close")
             {
-                this.sql = "select yx_proid,yx_sumcount from yx_orderform where yx_id=" + this.orderid.ToString();
+                this.sql = "select yx_proid,yx_sumcount from yx_orderform where yx_orderstart=1 and (yx_userid=" + this.userid + " or yx_reuserid=" + this.userid + ") and yx_id=" + this.orderid.ToString();
                 SqlDataReader rse = this.Exsql.Re_dr(sql);
-                rse.Read();
+                if (!rse.Read())
+                {
+                    rse.Close();
+                    DrabeTra_fc.Show_Msg("你无权改变状态");
+                    return;
+                }
                 int pid = Convert.ToInt32(rse[0]);
                 int procount = Convert.ToInt32(rse[1]);
                 rse.Close();
@@ -378,7 +392,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         {
             DataRow row = dt.Rows[0];
             sb.Append("<TABLE width='100%' height=269 border=0 cellPadding=0 cellSpacing=0><TBODY>");
-            sb.Append("<TR><TD align=right width=100 class=tdhead>商品名称：</TD><TD width=400 class=tdhead><A href=../../ShowProduct.aspx?YX_MID=" + row["yx_proid"] + ">" + row["yx_proname"] + "</A></TD></TR>");
+            sb.Append("<TR><TD align=right width=100 class=tdhead>商品名称：</TD><TD width=400 class=tdhead><A href=../../ShowProduct.aspx?YX_MID=" + row["yx_proid"] + ">" + Server.HtmlEncode(row["yx_proname"].ToString()) + "</A></TD></TR>");
             sb.Append("<TR><TD align=right class=tdhead>订单编号：</TD><TD class=tdhead>" + row["yx_orderformid"] + "</TD></TR>");
             sb.Append("<TR><TD align=right class=tdhead>交易类型：</TD><TD class=tdhead>" + this.jyfs() + "</TD></TR>");
             if (jyfsType == "款到发货")
@@ -414,7 +428,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
             this.Exsql.Close();
            
             this.Exsql.Open();
-            sb.Append("<TR id=trRecvAddr style=DISPLAY: block><TD align=right class=tdhead>收货信息：</TD><TD class=tdhead><SPAN class=fontOrange \r\n            style=FONT-SIZE: 12px>【提醒：收货信息为买家自己填写】<BR></SPAN>" + row["yx_rgoodsuser"] + "&nbsp;&nbsp;" + row["yx_rgoodsaddr"] + "(" + row["yx_rgoodscode"] + ")<BR>" + row["yx_userpromoble"] + "&nbsp;&nbsp;" + row["YX_RGoodsTel"] + "&nbsp;&nbsp;</TD></TR>");
+            sb.Append("<TR id=trRecvAddr style=DISPLAY: block><TD align=right class=tdhead>收货信息：</TD><TD class=tdhead><SPAN class=fontOrange \r\n            style=FONT-SIZE: 12px>【提醒：收货信息为买家自己填写】<BR></SPAN>" + Server.HtmlEncode(row["yx_rgoodsuser"].ToString()) + "&nbsp;&nbsp;" + Server.HtmlEncode(row["yx_rgoodsaddr"].ToString()) + "(" + Server.HtmlEncode(row["yx_rgoodscode"].ToString()) + ")<BR>" + Server.HtmlEncode(row["yx_userpromoble"].ToString()) + "&nbsp;&nbsp;" + Server.HtmlEncode(row["YX_RGoodsTel"].ToString()) + "&nbsp;&nbsp;</TD></TR>");
             sb.Append(" </TBODY></TABLE>");
             if (usertype == 0)
             {
@@ -644,14 +658,14 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
                     SqlDataReader rspost = this.Exsql.Re_dr(sqlPost);
                     if (rspost.Read())
                     {
-                        yx_fhsj = rspost["yx_fhsj"].ToString();
-                        yx_dhsj = rspost["yx_dhsj"].ToString();
-                        yx_ydgs = rspost["yx_ydgs"].ToString();
-                        yx_lxfs = rspost["yx_lxfs"].ToString();
-                        yx_kddh = rspost["yx_kddh"].ToString();
-                        yx_kdgsdh = rspost["yx_kdgsdh"].ToString();
-                        yx_msdh = rspost["yx_msdh"].ToString();
-                        yx_bz = rspost["yx_bz"].ToString();
+                        yx_fhsj = Server.HtmlEncode(rspost["yx_fhsj"].ToString());
+                        yx_dhsj = Server.HtmlEncode(rspost["yx_dhsj"].ToString());
+                        yx_ydgs = Server.HtmlEncode(rspost["yx_ydgs"].ToString());
+                        yx_lxfs = Server.HtmlEncode(rspost["yx_lxfs"].ToString());
+                        yx_kddh = Server.HtmlEncode(rspost["yx_kddh"].ToString());
+                        yx_kdgsdh = Server.HtmlEncode(rspost["yx_kdgsdh"].ToString());
+                        yx_msdh = Server.HtmlEncode(rspost["yx_msdh"].ToString());
+                        yx_bz = Server.HtmlEncode(rspost["yx_bz"].ToString());
                     }
                     rspost.Close();
                     if (usertype == 0)
@@ -1144,8 +1158,8 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         string bank1 = "";
         if (rs.Read())
         {
-            bank1 += rs["yx_user"].ToString();
-            bank1 += "(" + rs["yx_userqq"].ToString() + ")";
+            bank1 += Server.HtmlEncode(rs["yx_user"].ToString());
+            bank1 += "(" + Server.HtmlEncode(rs["yx_userqq"].ToString()) + ")";
             if (rs["yx_userqq"].ToString() != null && rs["yx_userqq"].ToString() != "")
             {
                 bank1 += pub.dis_userQQ(rs["yx_user"].ToString());
