@@ -192,7 +192,7 @@ INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_Class, YX_ProPric
 GO
 -- seed: orders and payment (a buyer with a balance; products 11 (官方担保) and 111 (网银在线) of the seller; orders 11 and 111 new,
 -- 112 completed; the gateway keys of the site (row 2) and of the seller; a top-up record T1; a shipping method)
-UPDATE YX_Onlinepayment SET YX_HankXX='sitekey', YX_HankUser='1001' WHERE YX_ID=2
+UPDATE YX_Onlinepayment SET YX_HankXX='sitekey', YX_HankUser='1001', YX_HankOk=1 WHERE YX_ID=2
 INSERT INTO YX_Onlinepayment (YX_ID, YX_HankName, YX_HankXX, YX_HankUser, YX_HankOk, YX_userid) VALUES (111, '网银在线', 'sellerkey', '1002', 1, 1)
 INSERT INTO [YX_UserInfo] (YX_UserID, YX_User, YX_UserPassWd, YX_UserEmail, YX_SHE, YX_Money) VALUES (11, 'buyer', '82F44B9109F164943B3CC984D244AF3B', 'buyer@localhost', 1, 2000)
 INSERT INTO [YX_Product] (YX_ID, YX_UserID, YX_ProductName, YX_ProPrice, YX_KcNum, YX_jyfs) VALUES (11, 1, '担保商品', 100, 10, 3)

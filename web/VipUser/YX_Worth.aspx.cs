@@ -20,7 +20,7 @@ public partial class VipUser_YX_Worth : System.Web.UI.Page
         orderid = Context.Request["orderid"];
         money = Context.Request["money"];
         Exc_sql.Open();
-        sql = "select top 2 * from YX_Onlinepayment where yx_id=2 or yx_id=1  and yx_hankok<>0";
+        sql = "select top 2 * from YX_Onlinepayment where (yx_id=2 or yx_id=1)  and yx_hankok<>0";
         SqlDataReader YX_Onlinepayment = Exc_sql.Re_dr(sql);
         System.Text.StringBuilder strB = new System.Text.StringBuilder();
         while (YX_Onlinepayment.Read())
