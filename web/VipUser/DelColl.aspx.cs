@@ -33,9 +33,10 @@ public partial class VipUser_DelColl : System.Web.UI.Page
         }
 
         string sql;
-        sql = "delete from YX_Collection where YX_ID=@id";
+        sql = "delete from YX_Collection where YX_ID=@id and YX_CollUser=@user";
         SqlCommand sqlcom = new SqlCommand(sql, Exsql.con);
         sqlcom.Parameters.AddWithValue("@id", id);
+        sqlcom.Parameters.AddWithValue("@user", Convert.ToString(Session["username"]));
         try
         {
             sqlcom.ExecuteNonQuery();

@@ -266,6 +266,7 @@ public partial class VipUser_Left_vip : System.Web.UI.UserControl
 
         }
         sqlReader.Close();
+        Exc_sql.Close();
         return shopflag;
     }
 }

@@ -45,16 +45,16 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
 
                 this.BindDate(Session["username"].ToString(), Request.QueryString["id"].ToString());
                 //替换界面上的样式标签
-                sbContent.Replace("{$Hope_SiteUserOrderID$}", t1);//该用户的订单号
-                sbContent.Replace("{$Hope_SiteUserOrderIDTime$}", t2);//订单产生的时间
-                sbContent.Replace("{$Hope_SiteUser$}", t3);//产生该订单的用户
-                sbContent.Replace("{$Hope_SiteProSHR$}", t6);// 收货人
-                sbContent.Replace("{$Hope_SiteProShrEmail$}", t4);//收货人的邮箱
-                sbContent.Replace("{$Hope_SiteProShrTel$}", t5);//收货人的电话
+                sbContent.Replace("{$Hope_SiteUserOrderID$}", Server.HtmlEncode(t1));//该用户的订单号
+                sbContent.Replace("{$Hope_SiteUserOrderIDTime$}", Server.HtmlEncode(t2));//订单产生的时间
+                sbContent.Replace("{$Hope_SiteUser$}", Server.HtmlEncode(t3));//产生该订单的用户
+                sbContent.Replace("{$Hope_SiteProSHR$}", Server.HtmlEncode(t6));// 收货人
+                sbContent.Replace("{$Hope_SiteProShrEmail$}", Server.HtmlEncode(t4));//收货人的邮箱
+                sbContent.Replace("{$Hope_SiteProShrTel$}", Server.HtmlEncode(t5));//收货人的电话
 
-                sbContent.Replace("{$Hope_SiteProAddr$}", t7);// 收货人的地址
-                sbContent.Replace("{$Hope_SiteProCode$}", t8);// 收货人地区的邮政编码
-                sbContent.Replace("{$Hope_SiteProVoit$}", t9);
+                sbContent.Replace("{$Hope_SiteProAddr$}", Server.HtmlEncode(t7));// 收货人的地址
+                sbContent.Replace("{$Hope_SiteProCode$}", Server.HtmlEncode(t8));// 收货人地区的邮政编码
+                sbContent.Replace("{$Hope_SiteProVoit$}", Server.HtmlEncode(t9));
 
                 sbContent.Replace("{$Hope_SiteProMany$}", t10);
 
@@ -146,7 +146,7 @@ public partial class VipUser_Yx_OderSearch : System.Web.UI.Page
 
             while (myReader.Read())
             {
-                tempStr += "<tr bg><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_ProBianMa"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_ProName"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_OrderProNum"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_Price"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_ShopPrice"].ToString() + "</td></tr>";
+                tempStr += "<tr bg><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_ProBianMa"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + Server.HtmlEncode(myReader["YX_ProName"].ToString()) + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_OrderProNum"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_Price"].ToString() + "</td><td height='25' align='center' bgcolor='#D9E6FF'>" + myReader["YX_ShopPrice"].ToString() + "</td></tr>";
             }
         }
         catch (Exception ex)

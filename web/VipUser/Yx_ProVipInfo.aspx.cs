@@ -35,11 +35,11 @@ public partial class VipUser_Yx_ProVipInfo : System.Web.UI.Page
             str = mylab.GetStaticTag(str);
             str = mylab.GetStaticTag(str);
             str_temp2.Append(str);
-            str_temp2.Replace("{$Hope_ProUserName$}", t1);
-            str_temp2.Replace("{$Hope_ProUserEmail$}", t3);
-            str_temp2.Replace("{$Hope_ProUserAddr$}", t2);
-            str_temp2.Replace("{$Hope_ProUserPost$}", t4);
-            str_temp2.Replace("{$Hope_ProUserTel$}", t5);
+            str_temp2.Replace("{$Hope_ProUserName$}", Server.HtmlEncode(t1));
+            str_temp2.Replace("{$Hope_ProUserEmail$}", Server.HtmlEncode(t3));
+            str_temp2.Replace("{$Hope_ProUserAddr$}", Server.HtmlEncode(t2));
+            str_temp2.Replace("{$Hope_ProUserPost$}", Server.HtmlEncode(t4));
+            str_temp2.Replace("{$Hope_ProUserTel$}", Server.HtmlEncode(t5));
             str_temp2.Replace("{$Hope_Skin$}", mylab.SitSkinName());
 
             Response.Write(str_temp2.ToString());
@@ -47,7 +47,7 @@ public partial class VipUser_Yx_ProVipInfo : System.Web.UI.Page
     }
     protected void Update()
     {
-        int conp_inv = Convert.ToInt16(Session["userid"]);
+        int conp_inv = Convert.ToInt32(Session["userid"]);
         //通过ID去判断
         try
         {
