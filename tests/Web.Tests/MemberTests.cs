@@ -60,8 +60,9 @@ public class MemberTests
     public void M5ShippingContact()
     {
         var b = NewMember(out _);
-        Assert.Contains("操作成功", b.Post("VipUser/Yx_ProVipInfo.aspx?Action=Save", ("vippname", "赵六"), ("vippaddr", "广州市"), ("vippemail", "z@localhost"), ("vipppost", "510000"), ("vipptel", "020-1234")));
+        Assert.Contains("操作成功", b.Post("VipUser/Yx_ProVipInfo.aspx?Action=Save", ("vippname", "赵<b>六"), ("vippaddr", "广州市"), ("vippemail", "z@localhost"), ("vipppost", "510000"), ("vipptel", "020-1234")));
         Assert.Contains("vippaddr value=\"广州市\"", b.Get("VipUser/Yx_ProVipInfo.aspx"));
+        Assert.Contains("vippname value=\"赵&lt;b&gt;六\"", b.Html);
     }
 
     [Fact]

@@ -25,15 +25,19 @@ public class OrderTests
         Browser buyer = As("buyer", "buyer888"), seller = As("seller", "seller888");
         const string page = "VipUser/Pay_state_info.aspx?orderid=11&YX_proID=11";
         Assert.Contains("falg=xiugai", buyer.Get(page));
+        Assert.Contains("参数错误", buyer.Get("VipUser/Pay_state_info.aspx?orderid=999"));
         Assert.Contains("买家信息", seller.Get(page));
         Assert.Contains("通过官方担保支付成功", buyer.Get("VipUser/Pay_state_info.aspx?falg=xiugai&orderid=11"));
         Assert.Contains("请等待卖家发货", buyer.Get(page));
         Assert.Contains("name=\"ydfrm\"", seller.Get(page));
-        Assert.Contains("发货成功", seller.Post(page + "&falg=send&usertype=1", ("fhsj", "2026-01-01"), ("dhsj", "2026-01-03"), ("ydgs", "顺丰"), ("lxfs", "110"), ("kddh", "SF123"), ("kdgsdh", ""), ("mjdh", ""), ("bz", "")));
+        Assert.DoesNotContain("发货成功", seller.Post(page + "&falg=send&usertype=1", ("fhsj", "2026-01-03"), ("dhsj", "2026-01-01"), ("ydgs", "顺丰"), ("lxfs", "110"), ("kddh", "SF000"), ("kdgsdh", ""), ("mjdh", ""), ("bz", "")));
+        Assert.Contains("发货成功", seller.Post(page + "&falg=send&usertype=1", ("fhsj", "2026-01-01"), ("dhsj", "2026-01-03"), ("ydgs", "顺丰"), ("lxfs", "110"), ("kddh", "SF123"), ("kdgsdh", ""), ("mjdh", ""), ("bz", "<b>轻放")));
         Assert.Contains("SF123", buyer.Get(page));
+        Assert.Contains("value=\"&lt;b&gt;轻放\"", buyer.Html);
         Assert.Contains("确认成功", buyer.Get(page + "&falg=rel"));
         Assert.Contains("falg=end", buyer.Get(page));
         Assert.Contains("此笔交易已成功完成", buyer.Get(page + "&falg=end"));
+        Assert.DoesNotContain("此笔交易已成功完成", buyer.Get(page + "&falg=end"));
         Assert.Contains("√交易已完成", seller.Get(page));
     }
 
@@ -56,6 +60,8 @@ public class OrderTests
     {
         var buyer = As("buyer", "buyer888");
         Assert.Contains("name=v_oid value=\"T1\"", buyer.Get("VipUser/YX_Worth.aspx?orderid=T1&money=50"));
+        Assert.Contains("type=submit value='网银在线'", buyer.Html);
+        Assert.DoesNotContain("支付宝", buyer.Html);
         var send = buyer.Post("payonline/chinabank/Send.aspx", ("v_oid", "T1"), ("v_amount", "50"));
         AssertSigned(send, "sitekey");
         Assert.Equal("ok", new Browser().Get(GatewayResult("payonline/chinabank/AutoReceive.aspx", send, "sitekey")).Trim());
@@ -80,11 +86,13 @@ public class OrderTests
         var b = new Browser();
         Member.LogIn(b, Member.SignUp(b), Member.Password);
         b.Get("Comm_ShoppingCart.aspx?addItem=111");
-        var confirm = b.Post("OrderOk.aspx?flag=Add", ("1_rid", "网银在线"), ("2_rid", "1"), ("shr", "李四"), ("Post", "100000"), ("Email", "l@localhost"), ("Tel", "110"), ("addr", "北京"), ("BZ", ""));
+        var confirm = b.Post("OrderOk.aspx?flag=Add", ("1_rid", "网银在线"), ("2_rid", "1"), ("shr", "李<b>四"), ("Post", "100000"), ("Email", "l@localhost"), ("Tel", "110"), ("addr", "北京"), ("BZ", ""));
         Assert.Contains("网银商品", confirm);
         Assert.Contains("合计：120<", confirm);
         var saved = b.Get("OrderOk.aspx?flag=SaveOrder");
         Assert.Contains("chinabank/Send.aspx?v_amount=120&v_oid=", saved);
         Assert.Contains("还没有商品", b.Get("CartList.aspx"));
+        var id = Regex.Match(b.Get("VipUser/Yx_VipOder.aspx"), "Yx_OderSearch.aspx\\?type=1&id=(\\w+)").Groups[1].Value;
+        Assert.Contains("收货人：李&lt;b&gt;四", b.Get("VipUser/Yx_OderSearch.aspx?type=1&id=" + id));
     }
 }
