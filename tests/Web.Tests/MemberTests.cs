@@ -94,6 +94,7 @@ public class MemberTests
         Assert.Contains("Yx_OderSearch.aspx?type=1&id=V10", b.Get("VipUser/Yx_VipOder.aspx"));
         Assert.Contains("易想手机", b.Get("VipUser/Yx_OderSearch.aspx?type=1&id=V10"));
         Assert.Contains("无此订单号", NewMember(out _).Get("VipUser/Yx_OderSearch.aspx?type=1&id=V10"));
+        Assert.DoesNotContain("担保商品", b.Get("VipUser/yx_cerdpj.aspx?action=pj&orderid=11")); // the buyer's order, not vip's
     }
 
     [Fact]
@@ -126,6 +127,7 @@ public class MemberTests
         var box = Regex.Match(b.Html, "name=\"([^\"]*TextBox1)\"").Groups[1].Value;
         Assert.Contains("数量不能为0", b.PostBack("VipUser/yx_buyer.aspx?type=1", null, ("__EVENTTARGET", Target(b.Html, "更新")), (box, "0")));
         Assert.DoesNotContain("修改成功", b.Html);
+        Assert.Contains("请输入数正确的数量", b.PostBack("VipUser/yx_buyer.aspx?type=1", null, ("__EVENTTARGET", Target(b.Html, "更新")), (box, "7个")));
         Assert.Contains("修改成功", b.PostBack("VipUser/yx_buyer.aspx?type=1", null, ("__EVENTTARGET", Target(b.Html, "更新")), (box, "7")));
         Assert.Contains("<td>7</td>", b.Get("VipUser/yx_buyer.aspx?type=1"));
         Assert.DoesNotContain("求购手机", b.PostBack("VipUser/yx_buyer.aspx?type=1", "Button1", ("YX_CH", "10")));
@@ -147,6 +149,12 @@ public class MemberTests
         var id = Regex.Match(b.Get("UserDetail.aspx"), "Flag=edit&YX_ID=(\\d+)").Groups[1].Value;
         Assert.Contains("value=\"好手机\"", b.Get("UserDetail.aspx?Flag=edit&YX_ID=" + id));
         Assert.Contains("操作成功", b.PostBack("UserDetail.aspx?Flag=edit&YX_ID=" + id, "Button1", ("TextBox1", "旧手机")));
+        Assert.Contains("手机 旧手机", b.Get("UserDetail.aspx"));
+        Assert.DoesNotContain("<b>", b.Get("UserDetail.aspx?Flag=edit&YX_ID=<b>" + id));
+        var other = NewMember(out _);
+        other.Get("UserDetail.aspx?Flag=Del&YX_ID=" + id);
+        Assert.DoesNotContain("旧手机", other.Get("UserDetail.aspx?Flag=edit&YX_ID=" + id));
+        other.PostBack("UserDetail.aspx?Flag=edit&YX_ID=" + id, "Button1", ("TextBox1", "他的"));
         Assert.Contains("手机 旧手机", b.Get("UserDetail.aspx"));
         Assert.DoesNotContain("旧手机", b.Get("UserDetail.aspx?Flag=Del&YX_ID=" + id));
     }

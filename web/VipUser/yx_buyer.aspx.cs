@@ -113,12 +113,11 @@ public partial class VipUser_yx_buyer : System.Web.UI.Page
     {
         int mn = 0;
         TextBox TB = (TextBox)e.Item.FindControl("TextBox1");
-        if (TB.Text == "")
+        if (!int.TryParse(TB.Text, out mn))
         {
             DrabeTra.DrabeTra_fc.Show_Msg("请输入数正确的数量");
             return;
         }
-        mn = Convert.ToInt32(TB.Text);
         if (mn == 0)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("数量不能为0,请填写正确");

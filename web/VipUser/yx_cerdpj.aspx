@@ -3,10 +3,10 @@
 <uc:Top_vip ID="top_vip1" runat="server" />
 <form id="form1" runat="server">
 <asp:Panel ID="Panel1" runat="server" Visible="false">评价卖家
-<asp:DataGrid ID="dg1" runat="server" AutoGenerateColumns="false"><Columns><asp:TemplateColumn><ItemTemplate><%#Eval("yx_proname")%> <a href="?action=pj&orderid=<%#Eval("yx_id")%>">评价</a></ItemTemplate></asp:TemplateColumn></Columns></asp:DataGrid>
+<asp:DataGrid ID="dg1" runat="server" AutoGenerateColumns="false"><Columns><asp:TemplateColumn><ItemTemplate><%#Server.HtmlEncode(Convert.ToString(Eval("yx_proname")))%> <a href="?action=pj&orderid=<%#Eval("yx_id")%>">评价</a></ItemTemplate></asp:TemplateColumn></Columns></asp:DataGrid>
 <cc1:WebPager ID="WebPager1" runat="server" OnPageChanged="WebPager1_PageChanged" /></asp:Panel>
 <asp:Panel ID="Panel3" runat="server" Visible="false">评价买家
-<asp:DataGrid ID="DataGrid1" runat="server" AutoGenerateColumns="false"><Columns><asp:TemplateColumn><ItemTemplate><%#Eval("yx_proname")%> <a href="?action=pj2&orderid=<%#Eval("yx_id")%>">评价</a></ItemTemplate></asp:TemplateColumn></Columns></asp:DataGrid>
+<asp:DataGrid ID="DataGrid1" runat="server" AutoGenerateColumns="false"><Columns><asp:TemplateColumn><ItemTemplate><%#Server.HtmlEncode(Convert.ToString(Eval("yx_proname")))%> <a href="?action=pj2&orderid=<%#Eval("yx_id")%>">评价</a></ItemTemplate></asp:TemplateColumn></Columns></asp:DataGrid>
 <cc1:WebPager ID="WebPager2" runat="server" OnPageChanged="WebPager2_PageChanged" /></asp:Panel>
 </form>
 <asp:Panel ID="Panel2" runat="server" Visible="false"><form method="post" action="yx_cerdpj.aspx?action=Add"><%=addssband()%>卖家 <asp:Label ID="Label1" runat="server" /> 商品 <asp:Label ID="Label2" runat="server" />

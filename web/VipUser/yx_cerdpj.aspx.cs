@@ -111,25 +111,29 @@ public partial class VipUser_yx_cerdpj : System.Web.UI.Page
         {
             DrabeTra_fc.Show_Msg("参数错误");
         }
-        string sql = "select yx_id,yx_proid,yx_proname,yx_userid from yx_orderform where yx_id=" + orderid + " and yx_ispj<>1";
+        string sql = "select yx_id,yx_proid,yx_proname,yx_userid from yx_orderform where yx_id=@yx_id and yx_reuserid=@yx_reuserid and yx_ispj<>1";
         string returnstring = "";
         int yx_userid = 0;
        
         try
         {
-            SqlDataReader sdr = Exc_sql.Re_dr(sql);
+            SqlCommand cmd = new SqlCommand(sql, Exc_sql.con);
+            cmd.Parameters.AddWithValue("@yx_id", orderid);
+            cmd.Parameters.AddWithValue("@yx_reuserid", top_vip1.user_id);
+            Exc_sql.Open();
+            SqlDataReader sdr = cmd.ExecuteReader();
             if (sdr.Read())
             {
                 
                 returnstring = returnstring + "<input type=hidden value=" + sdr["yx_id"].ToString() + " name=yx_orderid><input type=hidden value=" + sdr["yx_userid"].ToString() + " name=yx_userid><input type=hidden value=" + sdr["yx_proid"].ToString() + " name=YX_proid><input type=hidden value=" + sdr["yx_userid"].ToString() + " name=yx_id>";
 
                 yx_userid = Convert.ToInt32(sdr["yx_userid"].ToString());
-                Label2.Text = "<a href=../showProduct.aspx?YX_MID=" + sdr["yx_proid"] + " target=_blank>" + sdr["yx_proname"].ToString() + "</a>";
+                Label2.Text = "<a href=../showProduct.aspx?YX_MID=" + sdr["yx_proid"] + " target=_blank>" + Server.HtmlEncode(sdr["yx_proname"].ToString()) + "</a>";
             }
             sdr.Close();
             sdr.Dispose();
 
-            Label1.Text = Exc_sql.YX_GetObj("select yx_user from YX_UserInfo where yx_userid = " + yx_userid + "").ToString();
+            Label1.Text = Convert.ToString(Exc_sql.YX_GetObj("select yx_user from YX_UserInfo where yx_userid = " + yx_userid + ""));
                  Exc_sql.Close();
         }
         catch (Exception ex)
@@ -155,19 +159,23 @@ public partial class VipUser_yx_cerdpj : System.Web.UI.Page
         {
             DrabeTra_fc.Show_Msg("参数错误");
         }
-        string sql = "select yx_id,yx_proid,yx_proname,yx_reuserid  from yx_orderform where yx_id=" + orderid + " and yx_ispj2<>1";
+        string sql = "select yx_id,yx_proid,yx_proname,yx_reuserid  from yx_orderform where yx_id=@yx_id and yx_userid=@yx_userid and yx_ispj2<>1";
         string returnstring = "";
 
         try
         {
-            SqlDataReader sdr = Exc_sql.Re_dr(sql);
+            SqlCommand cmd = new SqlCommand(sql, Exc_sql.con);
+            cmd.Parameters.AddWithValue("@yx_id", orderid);
+            cmd.Parameters.AddWithValue("@yx_userid", top_vip1.user_id);
+            Exc_sql.Open();
+            SqlDataReader sdr = cmd.ExecuteReader();
             if (sdr.Read())
             {
 
                 returnstring = returnstring + "<input type=hidden value=" + sdr["yx_id"].ToString() + " name=yx_orderid><input type=hidden value=" + sdr["yx_reuserid"].ToString() + " name=yx_userid><input type=hidden value=" + sdr["yx_proid"].ToString() + " name=YX_proid><input type=hidden value=" + sdr["yx_reuserid"].ToString() + " name=yx_id>";
 
                 Label3.Text = sdr["yx_reuserid"].ToString();
-                Label4.Text = "<a href=../showProduct.aspx?YX_MID=" + sdr["yx_proid"] + " target=_blank>" + sdr["yx_proname"].ToString() + "</a>";
+                Label4.Text = "<a href=../showProduct.aspx?YX_MID=" + sdr["yx_proid"] + " target=_blank>" + Server.HtmlEncode(sdr["yx_proname"].ToString()) + "</a>";
             }
             sdr.Close();
             sdr.Dispose();
