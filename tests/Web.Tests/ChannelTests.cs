@@ -41,10 +41,17 @@ public class ChannelTests
     {
         var b = Admin();
         AddChannel(b, "t8edit");
+        AddChannel(b, "t8e&x");
         var id = Regex.Match(b.Get(List), "YX_EditChannel.aspx\\?YX_ID=(\\d+)\">编辑</a> <a[^>]*ChannelDir=t8edit").Groups[1].Value;
-        b.Get("Admin/channel/YX_EditChannel.aspx?YX_ID=" + id);
+        var del2 = Regex.Match(b.Html, "href=\"(YX_EditChannel.aspx\\?Flag=Del[^\"]*ChannelDir=t8e&x[^\"]*)\"").Groups[1].Value;
+        var form = b.Get("Admin/channel/YX_EditChannel.aspx?YX_ID=" + id);
+        b.Get("Admin/channel/YX_EditChannel.aspx?YX_ID=" + Regex.Match(del2, "YX_ID=(\\d+)").Groups[1].Value); // the other channel opened meanwhile
+        b.Html = form;
         Assert.Contains("操作成功", b.PostBack("Admin/channel/YX_EditChannel.aspx?YX_ID=" + id, "Button1", ("Channelname", "改名频道"), ("dir", "t8edit")));
         Assert.True(File.Exists(Path.Combine(Web, "t8edit", "ArticleList.aspx")));
+        Assert.True(File.Exists(Path.Combine(Web, "t8e&x", "ArticleList.aspx")));
+        b.Get("Admin/channel/" + del2);
+        Assert.False(Directory.Exists(Path.Combine(Web, "t8e&x")));
         Assert.Contains("改名频道", b.Get(List));
         Assert.Contains("操作成功", b.Get("Admin/channel/YX_EditChannel.aspx?Flag=Del&YX_ID=" + id + "&ChannelDir=t8edit&ChannelID=" + id));
         Assert.False(Directory.Exists(Path.Combine(Web, "t8edit")));
@@ -134,6 +141,14 @@ public class ChannelTests
         b.Get(mine + "1");
         Assert.Contains("操作成功", b.PostBack(mine + "1", "Button2", ("YX_CH", row.Groups[1].Value), ("DropDownList1", "0")));
         Assert.DoesNotContain("t8文章", b.Get(mine + "1"));
+        var other = new Browser(); // another member deletes his own articles of the channel
+        Member.LogIn(other, "buyer", "buyer888");
+        other.Get("Admin/channel/YX_News.aspx?YX_FS=Del&YX_MID=" + row.Groups[1].Value + "&ChannelID=1");
+        other.Get(page);
+        other.PostBack(page, "Button1", ("classroot", "12"), ("CH2", "t8他文"), ("FreeTextBox1", "他文"));
+        var its = Regex.Match(other.Get(mine + "0"), "value=\"(\\d+)\" /> <a[^>]*>t8他文<").Groups[1].Value;
+        Assert.Contains("操作成功", other.PostBack(mine + "0", "Button2", ("YX_CH", its), ("DropDownList1", "8")));
+        Assert.DoesNotContain("t8他文", other.Get(mine + "0"));
         Assert.Contains("t8文章", b.Get(mine + "2"));
         File.Delete(Path.Combine(Web, row.Groups[2].Value));
     }

@@ -114,6 +114,11 @@ using DrabeTra;
                 DrabeTra.DrabeTra_fc.Show_Msg("不能把栏目移动到自身分类");
                 Response.End();
             }
+            if (MyClassID == 0 && ClassParentClassID == 0)
+            {
+                DrabeTra.DrabeTra_fc.Show_Msg("不允许一级分类移动到一级分类");
+                Response.End();
+            }
             //----分类合法性检查
 
 
@@ -140,11 +145,6 @@ using DrabeTra;
             
             if (MyClassID == 0)
             {
-                if (ClassParentClassID == 0)
-                {
-                    DrabeTra.DrabeTra_fc.Show_Msg("不允许一级分类移动到一级分类");
-                    Response.End();
-                }
                 int testint = 0;
                 TestSql = "select count(*) From YX_Article_CMSClass where YX_ParentPath+',' like ('" + ClassParentPath + "," + ClassID + ",%')";
                 cmd.CommandText = TestSql; cmd.Connection = Exsql.con; testint = Convert.ToInt16(cmd.ExecuteScalar());

@@ -59,8 +59,11 @@ public partial class Admin_YX_SitModel_YX_channel_SitModel : System.Web.UI.Page
                         DropDownList5.SelectedValue = YX_dr["ChannelID"].ToString();
                     }
                 }
-                catch
+                catch (Exception Ex)
                 {
+                    //读取失败时不显示表单，以免保存时用空值覆盖原数据
+                    Panel3.Visible = false;
+                    DrabeTra_fc.Show_Msg("系统发生错误！" + Ex.Message);
                 }
                 finally
                 {

@@ -39,7 +39,11 @@ public partial class Admin_channel_YX_EditChannel : System.Web.UI.Page
     {
         //路径转换掉虚拟路径
         string _basePath = Server.MapPath("..\\..\\");
-        System.IO.FileInfo file = new System.IO.FileInfo(_basePath + Request["ChannelDir"]);
+        //频道目录取自数据库中的记录
+        SqlDataReader _dir_dr = new YX_sql().Re_dr(Convert.ToInt16(Request.QueryString["YX_ID"]), "YX_Channel");
+        string _dir = _dir_dr.Read() ? _dir_dr["YX_ChannelDir"].ToString() : "";
+        _dir_dr.Close();
+        System.IO.FileInfo file = new System.IO.FileInfo(_basePath + _dir);
         if (IsUnderFolder(_basePath, file.FullName) && System.IO.Directory.Exists(file.FullName))
         {
             string[] _file_list = System.IO.Directory.GetFileSystemEntries(file.FullName);
@@ -129,7 +133,20 @@ public partial class Admin_channel_YX_EditChannel : System.Web.UI.Page
         s6 = 1; 
         YX_sql Exc_sql = new YX_sql();
         DrabeTra_CMS Cms = new DrabeTra_CMS();
+        //新目录须在网站目录之内
+        if (!IsUnderFolder(Server.MapPath("~"), Server.MapPath("~") + dir.Value))
+        {
+            DrabeTra_fc.Show_Msg("目录名称无效！");
+            return;
+        }
         Exc_sql.Open();
+        //原目录取自数据库中的记录
+        SqlDataReader old_dr = Exc_sql.Re_dr(Convert.ToInt16(Request["YX_ID"]), "YX_Channel");
+        if (old_dr.Read())
+        {
+            Session["oldpath"] = old_dr["YX_ChannelDir"].ToString();
+        }
+        old_dr.Close();
         string strsql = "update YX_Channel set YX_ChannelName=@YX_ChannelName,YX_ChannelExc=@YX_ChannelExc,YX_ChannelType=@YX_ChannelType,YX_ChannelMode=@YX_ChannelMode,YX_ChannelDir=@YX_ChannelDir,YX_ChannelStat=@YX_ChannelStat,YX_ChannelUrl=@YX_ChannelUrl where YX_ID=@YX_ID";
         SqlCommand mycom = new SqlCommand(strsql, Exc_sql.con);
 
@@ -187,7 +204,8 @@ public partial class Admin_channel_YX_EditChannel : System.Web.UI.Page
         }
         catch (System.Exception ex)
         {
-            DrabeTra_fc.Show_Msg("操作成功！");
+            DrabeTra_fc.Show_Msg("文件夹修改失败！" + ex.Message);
+            return;
         }
         DrabeTra_fc.Show_Msg("操作成功!对文件夹修改需要重新登陆!");
     }

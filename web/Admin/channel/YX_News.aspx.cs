@@ -390,10 +390,15 @@ namespace ASP {
                 else if ((this.Request.QueryString["YX_FS"] == "Del"))
                 {
                     global::RALTAFEN.Pages.ArticleCMS CAticle = new global::RALTAFEN.Pages.ArticleCMS();
-                    CAticle.DelHtmlFile(CAticle.GetHtmlFileName(this.Request.QueryString["YX_MID"]));
+                    string htmlFile = CAticle.GetHtmlFileName(this.Request.QueryString["YX_MID"]);
                     this.Exc_sql.Open();
-                    string sql_Delete = ("delete from YX_CmsArticle where YX_ID=" + global::System.Convert.ToInt16(this.Request.QueryString["YX_MID"]));
-                    this.Exc_sql.YX_ExecSql(sql_Delete);
+                    System.Data.SqlClient.SqlCommand sql_Delete = new System.Data.SqlClient.SqlCommand("delete from YX_CmsArticle where YX_ID=@YX_ID and yx_zuoze=@yx_zuoze", this.Exc_sql.con);
+                    sql_Delete.Parameters.AddWithValue("@YX_ID", global::System.Convert.ToInt16(this.Request.QueryString["YX_MID"]));
+                    sql_Delete.Parameters.AddWithValue("@yx_zuoze", this.top_vip1._username);
+                    if (sql_Delete.ExecuteNonQuery() > 0)
+                    {
+                        CAticle.DelHtmlFile(htmlFile);
+                    }
                     this.Exc_sql.Close();
                     this.Response.Redirect(("YX_News.aspx?YX_FS=Admin&ChannelID=" + this.Request["ChannelID"]));
                 }
@@ -982,6 +987,9 @@ namespace ASP {
             string bs = this.DropDownList1.SelectedValue;
             string nnn = this.Request.Form["YX_CH"];
             string sql = "";
+            // Only the current member's own articles are touched.
+            System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("", TSQL.con);
+            cmd.Parameters.AddWithValue("@yx_zuoze", this.top_vip1._username);
             if ((nnn != null))
             {
                 global::System.Collections.Generic.List<string> idList = new global::System.Collections.Generic.List<string>();
@@ -1003,7 +1011,11 @@ namespace ASP {
                     string[] id_value=nnn.Split(',');
                     for(int a=0;a<id_value.Length;a++)
                     {
-                        Articlepages.DelHtmlFile(Articlepages.GetHtmlFileName(id_value[a]));
+                        cmd.CommandText = "select count(*) from YX_CmsArticle where YX_ID=" + id_value[a] + " and yx_zuoze=@yx_zuoze";
+                        if (global::System.Convert.ToInt32(cmd.ExecuteScalar()) > 0)
+                        {
+                            Articlepages.DelHtmlFile(Articlepages.GetHtmlFileName(id_value[a]));
+                        }
                     }
                     sql = ("delete from  YX_CmsArticle where YX_ID in (" + (nnn + ")"));
                 }
@@ -1039,7 +1051,8 @@ namespace ASP {
                 {
                     sql=("select * from YX_CmsArticle where YX_ChannelID=" + global::System.Convert.ToInt32(this.Request["ChannelID"]));
                     System.Data.SqlClient.SqlDataReader dr;
-                    dr = Exc_sql.Re_dr(sql);
+                    cmd.CommandText = sql + " and yx_zuoze=@yx_zuoze";
+                    dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
                         Articlepages.DelHtmlFile(Articlepages.GetHtmlFileName(dr["YX_ID"].ToString()));
@@ -1051,7 +1064,8 @@ namespace ASP {
                 {
                     sql = ("update YX_CmsArticle set YX_NewsSH=1 where YX_ChannelID=" + global::System.Convert.ToInt32(this.Request["ChannelID"]));
                 }
-                TSQL.YX_ExecSql(sql);
+                cmd.CommandText = sql + " and yx_zuoze=@yx_zuoze";
+                cmd.ExecuteNonQuery();
                 string msg = "操作成功";
                 string URL = ((this.Request.CurrentExecutionFilePath + ("?iPage=1&YX_fla=" + (this.YX_flag + ("&classroot=" + (this.classid + ("&YX_FS=" + (this.Request.QueryString["YX_FS"] + ("&ChannelID=" + (this.Request["ChannelID"] + ""))))))))));
 
@@ -1062,6 +1076,7 @@ namespace ASP {
             {
                 global::DrabeTra.DrabeTra_fc.Show_Msg("请选择项");
             }
+            TSQL.Close();
         }
         
         protected void Button3_Click(object sender, global::System.EventArgs e)
