@@ -18,7 +18,7 @@ public partial class updatetype : System.Web.UI.Page
         string tablestyle="onelb";
         int lbid=33;
         SqlConnection myConn = null;
-		myConn = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["YXPath"]);
+		myConn = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["xmbuyPath"]);
         if(tablestyle=="onelb")
 		{
 			string a="select xlbid from xlb where lbid="+lbid+"";
