@@ -72,8 +72,10 @@ for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m)
     public void WrongCaptchaOrPasswordIsRefused()
     {
         Assert.Contains("验证码不正确", Login(code: "0000").Html);
-        var b = Login(pwd: "wrong");
-        Assert.Contains("登录用户名密码不正确", b.Html);
+        var b = new Browser();
+        var code = Captcha(b);
+        Assert.Contains("登录用户名密码不正确", b.Post("Admin/index.aspx", ("Flag", "Login"), ("username", "admin"), ("password", "wrong"), ("code1", code)));
+        Assert.Contains("验证码不正确", b.Post("Admin/index.aspx", ("Flag", "Login"), ("username", "admin"), ("password", "admin888"), ("code1", code)));
         Assert.Null(b.Cookie("adminlogin"));
     }
 
@@ -84,6 +86,8 @@ for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m)
         var id = Regex.Match(b.Get("Admin/YX_Login_info.aspx"), "value=\"(\\d+)\"> admin [^<]*√").Groups[1].Value;
         Assert.Contains("操作成功", b.PostBack("Admin/YX_Login_info.aspx", "Button1", ("YX_CH", id)));
         Assert.DoesNotContain("value=\"" + id + "\"", b.Get("Admin/YX_Login_info.aspx"));
+        Assert.Contains("删除所选", b.Get("Admin/YX_Login_info.aspx?YX_MID=40000"));
+        Assert.DoesNotContain("操作成功", b.PostBack("Admin/YX_Login_info.aspx", "Button1"));
     }
 
     [Fact]
@@ -114,6 +118,7 @@ for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m)
         var p = Login("pm7", "pw1234");
         Assert.Equal("1|0|0|0|0|0|0|0|0", p.Cookie("adminlogin", "yx_diction"));
         Assert.Contains("你没有权限查看", p.Get("Admin/YX_SystemMaster.aspx"));
+        Assert.DoesNotContain("添加管理员", p.Html);
         Assert.DoesNotContain("你没有权限查看", b.Get("Admin/YX_SystemMaster.aspx"));
     }
 
@@ -135,6 +140,8 @@ for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m)
             var file = Regex.Match(b.Html, "name=delname value=([^>]*)>").Groups[1].Value;
             Assert.Contains("一共有:20张", b.Get("Admin/ManageImage.aspx?dir=T7&delname=," + file));
             Assert.False(File.Exists(file));
+            Assert.Contains("删除&lt;b&gt;a.gif文件时出错", b.Get("Admin/ManageImage.aspx?dir=T7&id=<b>a.gif"));
+            Assert.Contains("删除&lt;b&gt;a.gif文件时出错", b.Get("Admin/ManageImage.aspx?dir=T7&delname=,<b>a.gif"));
         }
         finally { Directory.Delete(dir, true); }
     }

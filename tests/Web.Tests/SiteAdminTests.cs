@@ -69,6 +69,8 @@ public class SiteAdminTests
         b.Get(W);
         var tb = Regex.Match(Select(b, W, "DropDown_name", "写A14"), @"name=""(tb\d+)""").Groups[1].Value;
         Assert.Contains("{#Hope_A14*5#}", b.PostBack(W, "Button1", ("DropDown_name", "写A14"), (tb, "5")));
+        b.Get(W);
+        Assert.Contains("{#Hope_A14*#}", b.PostBack(W, "Button1", ("DropDown_name", "写A14")));
         Assert.DoesNotContain("{#", Select(b, W, "DropDown_name", "选择标签"));
     }
 
@@ -106,6 +108,7 @@ public class SiteAdminTests
         Assert.Contains("共有0条记录", b.PostBack(T + "jb", "Button4", ("sclass", "1"), ("sj", "abc")));
         Assert.Contains("商品与描述不符 处理中", b.Get(T + "ts"));
         Assert.Contains("商品与描述不符 <font color='red'>已处理", b.PostBack(T + "ts", "Button2", ("DropDownList1", "3")));
+        Assert.Contains("商品与描述不符", b.PostBack(T + "ts", "Button2", ("DropDownList1", "1")));
     }
 
     [Fact]
@@ -130,6 +133,15 @@ public class SiteAdminTests
         b.Get(P);
         Assert.Contains("操作成功", b.PostBack(P, "Button1", ("TextBox2", "支付宝"), ("TextBox3", "pay@a18"), ("TextBox4", "k18"), ("TextBox7", "2088")));
         Assert.Contains("value=\"pay@a18\"", b.Get(P));
+        b.PostBack(P, "Button1", ("TextBox2", "支付宝A18"));
+        b.Get(P);
+        b.PostBack(P, "Button1", ("TextBox2", "支付宝"), ("TextBox3", "pay2@a18"));
+        b.Get(P);
+        b.PostBack(P, "Button7", ("Tb_db", "担保A18"));
+        b.Get(P);
+        b.PostBack(P, "Button7", ("Tb_db", "官方担保"), ("Cb_db", "on"));
+        Assert.Contains("value=\"pay2@a18\"", b.Get(P));
+        Assert.Contains("value=\"官方担保\"", b.Html);
     }
 
     [Fact]
@@ -178,6 +190,8 @@ public class SiteAdminTests
         var b = Admin();
         b.Get(Q);
         Assert.Contains("添加成功", b.PostBack(Q, "Button1", ("TextBox1", "12345678"), ("TextBox2", "客服"), ("TextBox3", "88"), ("TextBox4", "a@b")));
+        b.Get(Q);
+        Assert.Contains("请填写完整所有数据", b.PostBack(Q, "Button1", ("TextBox1", ""), ("TextBox2", "客服"), ("TextBox3", "88"), ("TextBox4", "a@b")));
         b.Get(Q);
         var no = b.PostBack(Q, "Button1", ("TextBox1", "12ab56"), ("TextBox2", "客服"), ("TextBox3", "88"), ("TextBox4", "a@b"));
         Assert.Contains("数据类型不正确", no);

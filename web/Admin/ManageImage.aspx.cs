@@ -75,7 +75,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
         {
             if (!IsUnderUpFile(path))
             {
-                Response.Write("<font color=red><b>删除文件失败！</b>删除" + path + "文件时出错!</font>");
+                Response.Write("<font color=red><b>删除文件失败！</b>删除" + Server.HtmlEncode(path) + "文件时出错!</font>");
                 return;
             }
             System.IO.File.Delete(path);  //删除 选中的图片
@@ -84,7 +84,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            Response.Write("<font color=red><b>删除文件失败！</b>删除" + path + "文件时出错!</font>" + ex.Message + "<br>解决方法：请你检查文件名的书写是否合法！　");
+            Response.Write("<font color=red><b>删除文件失败！</b>删除" + Server.HtmlEncode(path) + "文件时出错!</font>" + Server.HtmlEncode(ex.Message) + "<br>解决方法：请你检查文件名的书写是否合法！　");
         }
     }
 
@@ -99,14 +99,14 @@ public partial class Admin_ManageImage : System.Web.UI.Page
             {
                 if (!IsUnderUpFile(stArray[i].ToString()))
                 {
-                    Response.Write("<font color=red><b>删除文件失败！</b>删除" + stArray[i].ToString() + "文件时出错!</font>");
+                    Response.Write("<font color=red><b>删除文件失败！</b>删除" + Server.HtmlEncode(stArray[i].ToString()) + "文件时出错!</font>");
                     continue;
                 }
                 System.IO.File.Delete(stArray[i].ToString());  //删除 选中的图片
             }
             catch (Exception ex)
             {
-                Response.Write("<font color=red><b>删除文件失败！</b>删除" + stArray[i].ToString() + "文件时出错!</font>" + ex.Message + "<br>解决方法：请你检查文件名的书写是否合法！　");
+                Response.Write("<font color=red><b>删除文件失败！</b>删除" + Server.HtmlEncode(stArray[i].ToString()) + "文件时出错!</font>" + Server.HtmlEncode(ex.Message) + "<br>解决方法：请你检查文件名的书写是否合法！　");
             }
         }
     }

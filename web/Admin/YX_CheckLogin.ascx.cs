@@ -22,7 +22,10 @@ public partial class Admin_YX_CheckLogin : System.Web.UI.UserControl
         try
         {
             if (Request.Cookies["adminlogin"] == null)
+            {
                 DrabeTra.DrabeTra_fc.Show_Msg("登录超时，将跳转到登录!", db.System_Http() + "/admin/index.aspx");
+                Response.End();
+            }
 
             if (Request.Cookies["adminlogin"] != null)
             {
@@ -32,9 +35,14 @@ public partial class Admin_YX_CheckLogin : System.Web.UI.UserControl
                 if (Power[j] == "0")
                 {
                     Response.Write("<script>alert('你没有权限查看，请联系管理员');history.go(-1);</script>");
+                    Response.End();
                 }
             }
            
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {

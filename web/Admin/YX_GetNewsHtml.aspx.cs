@@ -34,6 +34,9 @@ public class Admin_YX_GetNewsHtml : System.Web.UI.Page
     protected Admin_Admin_Btm ChangHope_btm1;
     protected void Page_Load(object sender, EventArgs e)
     {
+        // Set on every request, postbacks included, so that the button handlers can also run long
+        // rebuilds.
+        Server.ScriptTimeout = 9999999;
         if (!IsPostBack)
         {
                 // A first request carrying actionstring rebuilds the whole channel at once,
@@ -43,9 +46,6 @@ public class Admin_YX_GetNewsHtml : System.Web.UI.Page
                     getall();
                 }
         }
-        // Set on every request, postbacks included, so that the button handlers can also run long
-        // rebuilds.
-        Server.ScriptTimeout = 9999999;
     }
     protected void processBar(int c, int t, int seconds)
     {

@@ -272,14 +272,15 @@ public partial class Admin_YX_Link : System.Web.UI.Page
         Exc_sql.Open();
         string strCh = Request.Form["YX_CH"];
         string strSql;
-        // ToIdList reduces the checked YX_CH values to a list of integers; if none parse, the
-        // result is "in ()".
+        // ToIdList reduces the checked YX_CH values to a list of integers; if none parse, nothing
+        // is deleted.
         strSql = "delete from YX_Link where YX_ID in (" + ToIdList(strCh) + ")";
-        Exc_sql.YX_ExecSql(strSql);
+        if (ToIdList(strCh) != "")
+            Exc_sql.YX_ExecSql(strSql);
 
-        // Response.Redirect ends the request, so the Close call after it does not run.
-        Response.Redirect("YX_Link.aspx");
+        // Closed before Response.Redirect, which ends the request.
         Exc_sql.Close();
+        Response.Redirect("YX_Link.aspx");
     }
 
     /// <summary>

@@ -25,9 +25,10 @@ public partial class Admin_YX_Login_info : System.Web.UI.Page
             }
             else
             {
-                string sql = "delete from YX_LoginInfo where YX_ID=" + Convert.ToInt16(YX_MID);
+                string sql = "delete from YX_LoginInfo where YX_ID=" + Convert.ToInt32(YX_MID);
                 SqlCommand com = new SqlCommand(sql, Exsql.con);
                 com.ExecuteNonQuery();
+                Exsql.Close();
                 Response.Redirect("YX_Login_Info.aspx");
             }
         }
@@ -158,6 +159,7 @@ public partial class Admin_YX_Login_info : System.Web.UI.Page
             if (YX_CH == null)
             {
                 DrabeTra_fc.Show_Msg("请选择要删除的数据");
+                return;
 
             }
 

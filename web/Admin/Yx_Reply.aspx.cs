@@ -112,8 +112,12 @@ public partial class Admin_Yx_Reply : System.Web.UI.Page
         catch(Exception ex)
         {
         Response.Write("修改回复信息时出错！"+ex.Message);
+        return;
         }
-        // The success alert is sent even when the update threw and the error was written above.
+        finally
+        {
+            exsql.Close();
+        }
         Response.Write("<script>alert('回复成功!');history.back(-1);</script>");
         // Ends the response so nothing after the script is rendered.
         Response.End();

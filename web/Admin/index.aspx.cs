@@ -50,6 +50,7 @@ public partial class Admin_index : System.Web.UI.Page
         {
             DrabeTra_fc.Show_Msg("验证码不正确！");
         }
+        Session["CheckCode"] = null;
 
         if (Flag == 1)//验证码正确
         {

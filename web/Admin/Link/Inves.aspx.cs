@@ -45,11 +45,13 @@ public partial class Admin_Link_Inves : System.Web.UI.Page
             else if (YX_FS == "Del")
             {
                 Exc_sql.Open();
-                if (YX_MID == "0")
+                if (Convert.ToInt32(YX_MID) == 0)
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("标题不能删除");
+                    Exc_sql.Close();
+                    return;
                 }
-                string sqlse = "delete from YX_Inves where YX_ID=" + Convert.ToInt16(YX_MID) + "";
+                string sqlse = "delete from YX_Inves where YX_ID=" + Convert.ToInt32(YX_MID) + "";
                 Exc_sql.YX_ExecSql(sqlse);
                 Exc_sql.Close();
                 // Redirecting back to the plain page URL drops YX_FS, so a refresh does not run

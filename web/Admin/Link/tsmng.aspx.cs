@@ -38,12 +38,13 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
             if (sj == "Del")
             {
                 Exc_sql.Open();
-                // Show_Msg is called for id 0, but the delete below still runs regardless.
-                if (sc == "0")
+                if (Convert.ToInt32(sc) == 0)
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("标题不能删除");
+                    Exc_sql.Close();
+                    return;
                 }
-                sql = "delete from yx_ts where yx_id=" + Convert.ToInt16(sc);
+                sql = "delete from yx_ts where yx_id=" + Convert.ToInt32(sc);
                 Exc_sql.YX_ExecSql(sql);
                 Exc_sql.Close();
                 Response.Redirect("tsmng.aspx");
@@ -66,10 +67,9 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
             }
             else if (Request["type"] == "jb")
             {
-                // User reports are the rows with yx_proid 0; yx_tstype b is listed but never
-                // joined, so each row repeats once for every row in yx_tstype.
+                // User reports are the rows with yx_proid 0.
                 sql = "select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 "
-                  + "where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_tstype b,yx_userinfo c "
+                  + "where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_userinfo c "
                 + "where a.yx_userid=c.yx_userid and a.yx_proid=0";
             }
             DrabeTra.SolsaLio_DB db1 = new DrabeTra.SolsaLio_DB();
@@ -149,7 +149,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
         else if (Request["type"] == "jb")
         {
             sql = "select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 "
-              + "where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_tstype b,yx_userinfo c "
+              + "where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_userinfo c "
             + "where a.yx_userid=c.yx_userid and a.yx_proid=0";
         }
 
@@ -268,12 +268,12 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
 
         }
 
-        // A value that matches no branch leaves strSql empty, and that empty string is passed on
-        // to be executed.
-        Exc_sql.YX_ExecSql(strSql);
+        // A value that matches no branch leaves strSql empty, and nothing is executed.
+        if (strSql != "")
+            Exc_sql.YX_ExecSql(strSql);
 
-        Response.Redirect("tsmng.aspx?type=" + Request["type"]);
         Exc_sql.Close();
+        Response.Redirect("tsmng.aspx?type=" + Request["type"]);
     }
 
     private static string ToIdList(string ids)
@@ -347,7 +347,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
             string sql = "";
             Exc_sql.Open();
             sql = "select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 "
-                + "where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_tstype b,yx_userinfo c "
+                + "where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_userinfo c "
             + "where a.yx_userid=c.yx_userid and a.yx_proid=0" + typestr;
 
             DrabeTra.SolsaLio_DB db1 = new DrabeTra.SolsaLio_DB();

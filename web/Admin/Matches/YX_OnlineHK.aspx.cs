@@ -170,7 +170,7 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
             hc = 0 ;
         }
         Exsql.Open();
-        sql="Update [YX_Onlinepayment] set YX_HankName='"+DrabeTra_fc.newstr(TextBox2.Text)+"',YX_HankUser='"+DrabeTra_fc.newstr(TextBox3.Text)+"',YX_HankXX='"+DrabeTra_fc.newstr(TextBox4.Text)+"',YX_HankOk="+hc+",YX_AdiUser='"+DrabeTra_fc.newstr(TextBox7.Text)+"' where YX_HankName='支付宝'";
+        sql="Update [YX_Onlinepayment] set YX_HankName='"+DrabeTra_fc.newstr(TextBox2.Text)+"',YX_HankUser='"+DrabeTra_fc.newstr(TextBox3.Text)+"',YX_HankXX='"+DrabeTra_fc.newstr(TextBox4.Text)+"',YX_HankOk="+hc+",YX_AdiUser='"+DrabeTra_fc.newstr(TextBox7.Text)+"' where YX_ID=1";
         Exsql.YX_ExecSql(sql);
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
@@ -187,7 +187,7 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
             hc = 0;
         }
         Exsql.Open();
-        sql = "Update [YX_Onlinepayment] set YX_HankName='" + DrabeTra_fc.newstr(TextBox1.Text) + "',YX_HankUser='"+DrabeTra_fc.newstr(TextBox5.Text)+"',YX_HankXX='"+DrabeTra_fc.newstr(TextBox6.Text)+"',YX_HankOk="+hc+" where YX_HankName='网银在线'";
+        sql = "Update [YX_Onlinepayment] set YX_HankName='" + DrabeTra_fc.newstr(TextBox1.Text) + "',YX_HankUser='"+DrabeTra_fc.newstr(TextBox5.Text)+"',YX_HankXX='"+DrabeTra_fc.newstr(TextBox6.Text)+"',YX_HankOk="+hc+" where YX_ID=2";
         Exsql.YX_ExecSql(sql);
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
@@ -205,7 +205,7 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
         }
         Exsql.Open();
         sql = string.Empty;
-        sql = "Update [YX_Onlinepayment] set YX_HankName='"+DrabeTra_fc.newstr(TextBox8.Text.Trim())+"',YX_HankUser='"+DrabeTra_fc.newstr(TextBox9.Text)+"',YX_HankXX='"+DrabeTra_fc.newstr(TextBox10.Text)+"',YX_AdiUser='"+DrabeTra_fc.newstr(TextBox11.Text)+"',YX_HankOk="+hc+" where YX_HankName='财付通'";
+        sql = "Update [YX_Onlinepayment] set YX_HankName='"+DrabeTra_fc.newstr(TextBox8.Text.Trim())+"',YX_HankUser='"+DrabeTra_fc.newstr(TextBox9.Text)+"',YX_HankXX='"+DrabeTra_fc.newstr(TextBox10.Text)+"',YX_AdiUser='"+DrabeTra_fc.newstr(TextBox11.Text)+"',YX_HankOk="+hc+" where YX_ID=11";
         Exsql.YX_ExecSql(sql);
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
@@ -223,7 +223,7 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
         }
         Exsql.Open();
         sql = string.Empty;
-        sql = "Update [YX_Zffs] set YX_fs='" + DrabeTra_fc.newstr(Tb_db.Text.Trim()) + "',YX_State=" + hc + " where YX_fs='官方担保'";
+        sql = "Update [YX_Zffs] set YX_fs='" + DrabeTra_fc.newstr(Tb_db.Text.Trim()) + "',YX_State=" + hc + " where YX_Type=0";
         Exsql.YX_ExecSql(sql);
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
@@ -241,7 +241,7 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
         }
         Exsql.Open();
         sql = string.Empty;
-        sql = "Update [YX_Zffs] set YX_fs='" + DrabeTra_fc.newstr(Tb_kd.Text.Trim()) + "',YX_State=" + hc + " where YX_fs='款到发货'";
+        sql = "Update [YX_Zffs] set YX_fs='" + DrabeTra_fc.newstr(Tb_kd.Text.Trim()) + "',YX_State=" + hc + " where YX_Type=2";
         Exsql.YX_ExecSql(sql);
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");
@@ -259,7 +259,7 @@ public partial class Admin_Matches_YX_OnlineHK : System.Web.UI.Page
         }
         Exsql.Open();
         sql = string.Empty;
-        sql = "Update [YX_Zffs] set YX_fs='" + DrabeTra_fc.newstr(Tb_hd.Text.Trim()) + "',YX_State=" + hc + " where YX_fs='货到付款'";
+        sql = "Update [YX_Zffs] set YX_fs='" + DrabeTra_fc.newstr(Tb_hd.Text.Trim()) + "',YX_State=" + hc + " where YX_Type=1";
         Exsql.YX_ExecSql(sql);
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功！", "YX_OnlineHK.aspx");

@@ -29,7 +29,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
-        if (this.ClearInputString(TextBox1.Text.ToString(), TextBox1.Text.Length) != null && this.ClearInputString(TextBox2.Text.ToString(), TextBox2.Text.Length) != null && this.ClearInputString(TextBox3.Text.ToString(), TextBox3.Text.Length) != null && this.ClearInputString(TextBox4.Text.ToString(), TextBox4.Text.Length) != null)
+        if (this.ClearInputString(TextBox1.Text.ToString(), TextBox1.Text.Length) != "" && this.ClearInputString(TextBox2.Text.ToString(), TextBox2.Text.Length) != "" && this.ClearInputString(TextBox3.Text.ToString(), TextBox3.Text.Length) != "" && this.ClearInputString(TextBox4.Text.ToString(), TextBox4.Text.Length) != "")
         {
             if (this.InsertQQ())
             Response.Write("<script>alert('在线服务QQ添加成功！');location.href='Yx_QQ.aspx';</script>");
@@ -126,6 +126,11 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("添加在线服务时出错！<br>" + ex.Message);
+            return false;
+        }
+        finally
+        {
+            Exc_sql.Close();
         }
         return true;
     }

@@ -53,9 +53,10 @@ public partial class YX_labe_Yx_labeadd : System.Web.UI.Page
            tname = sqlreader["yx_name"].ToString();
            tvalue = sqlreader["yx_value"].ToString();
            // Values read from the reader are never null, so any matching row triggers the alert
-           // and return, leaving the reader open.
+           // and return.
            if (tname!=null || tvalue!=null) {
                Response.Write("<script language=javascript>alert('标签名也存在');</script>");
+           sqlreader.Close();
            return;
            }
        }
@@ -77,16 +78,11 @@ public partial class YX_labe_Yx_labeadd : System.Web.UI.Page
                sql_conn.Close();
 
            }
-
+           Response.Write("<script language=javascript>alert('操作成功');</script>");
        }
        catch (Exception)
        {
            Response.Write("<script language=javascript>alert('操作失败');</script>");
-       }
-       finally 
-       {
-           // This runs after a failure too, so a failed insert shows both alerts.
-           Response.Write("<script language=javascript>alert('操作成功');</script>");
        }
 
         if (DropDownList1.Items.Count>0)

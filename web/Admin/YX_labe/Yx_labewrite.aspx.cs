@@ -155,7 +155,7 @@ public class YX_labe_Yx_labewrite : global::System.Web.UI.Page, global::System.W
                 if (t == 0) //获取文本框的值将其进行连接
                 {
                     string strid = "tb" + dste.Tables[0].Rows[i]["yx_id"].ToString();
-                    strall = strall + Request[strid].ToString() + ",";
+                    strall = strall + System.Convert.ToString(Request[strid]) + ",";
                 }
 
             }
