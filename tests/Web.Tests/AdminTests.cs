@@ -84,6 +84,8 @@ for(int x=0;x<60;x++)for(int y=0;y<22;y++)e+=Math.Abs(k(c,x,y)-k(r,x,y));if(e<m)
     {
         var b = Login();
         var id = Regex.Match(b.Get("Admin/YX_Login_info.aspx"), "value=\"(\\d+)\"> admin [^<]*√").Groups[1].Value;
+        Assert.Contains("登录超时", new Browser().Get("Admin/YX_Login_info.aspx?YX_MID=" + id));
+        Assert.Contains("value=\"" + id + "\"> admin", b.Get("Admin/YX_Login_info.aspx"));
         Assert.Contains("操作成功", b.PostBack("Admin/YX_Login_info.aspx", "Button1", ("YX_CH", id)));
         Assert.DoesNotContain("value=\"" + id + "\"", b.Get("Admin/YX_Login_info.aspx"));
         Assert.Contains("删除所选", b.Get("Admin/YX_Login_info.aspx?YX_MID=40000"));

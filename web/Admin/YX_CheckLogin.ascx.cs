@@ -17,7 +17,7 @@ public partial class Admin_YX_CheckLogin : System.Web.UI.UserControl
     private DrabeTra.SolsaLio_DB db = new DrabeTra.SolsaLio_DB();
     private int Column = 1;
 
-    protected void Page_Load(object sender, EventArgs e)
+    protected void Page_Init(object sender, EventArgs e)
     {
         try
         {
