@@ -63,6 +63,7 @@ public partial class YX_AddMaster : System.Web.UI.Page
         if (Dr.Read())
         {
             Response.Write("<script language=javascript>alert('此用户名已经存在！');history.back();</script>");
+            Dr.Close();
             Response.End();
         }
         Dr.Close();
@@ -75,11 +76,8 @@ public partial class YX_AddMaster : System.Web.UI.Page
         com.Parameters.Add(new SqlParameter("@YX_Pwd", SqlDbType.VarChar, 50));
         com.Parameters["@YX_Pwd"].Value = FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra.DrabeTra_fc.newstr(YX_Pwd.Text.ToString()), "md5");
         com.ExecuteNonQuery();
-        Server.Transfer("YX_Success.html");
-     
-
-
         Exsql.Close();
+        Server.Transfer("YX_Success.html");
     }
     protected void Button2_Click(object sender, EventArgs e)
     {

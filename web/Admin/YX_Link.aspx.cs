@@ -53,6 +53,7 @@ public partial class Admin_YX_Link : System.Web.UI.Page
                         YX_fcurl.Text = sqlr[3].ToString();
                         HiddenField1.Value = sqlr[0].ToString();
                     }
+                    sqlr.Close();
                 }
 
                 if (sj == "SJ")
