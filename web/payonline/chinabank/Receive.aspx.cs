@@ -99,33 +99,33 @@ public partial class Receive : System.Web.UI.Page
           {
               if (v_pstatus.Equals("20"))
               {
-                  Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id=@v_oid");
+                  YX_sql.Exec("update YX_OrderForm set YX_OrderStart=2 where yx_id=@p0", v_oid);
               }
           }
           else if (falg == "rui")
           {
               if (v_pstatus.Equals("20"))
               {
-                  sql = "update yx_rui set yx_start=20 where yx_orderid=@v_oid";
-                  Executesql(sql);
+                  sql = "update yx_rui set yx_start=20 where yx_orderid=@p0";
+                  YX_sql.Exec(sql, v_oid);
               }
               else if (v_pstatus.Equals("30"))
               {
-                  sql = "update yx_rui set yx_start=30 where yx_orderid=@v_oid";
-                  Executesql(sql);
+                  sql = "update yx_rui set yx_start=30 where yx_orderid=@p0";
+                  YX_sql.Exec(sql, v_oid);
               }
           }
           else
           {
               if (v_pstatus.Equals("20"))
               {
-                  sql = "update yx_worth set yx_start=20 where yx_orderid=@v_oid";
-                  Executesql(sql);
+                  sql = "update yx_worth set yx_start=20 where yx_orderid=@p0";
+                  YX_sql.Exec(sql, v_oid);
               }
               else if (v_pstatus.Equals("30"))
               {
-                  sql = "update yx_worth set yx_start=30 where yx_orderid=@v_oid";
-                  Executesql(sql);
+                  sql = "update yx_worth set yx_start=30 where yx_orderid=@p0";
+                  YX_sql.Exec(sql, v_oid);
               }
           }
       }
@@ -133,15 +133,5 @@ public partial class Receive : System.Web.UI.Page
       {
           status_msg = "error";
       }
-  }
-
-  // 以参数@v_oid传入订单号执行更新
-  void Executesql(string sql)
-  {
-      System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, Exsql.con);
-      cmd.Parameters.AddWithValue("@v_oid", v_oid);
-      Exsql.Open();
-      cmd.ExecuteNonQuery();
-      Exsql.Close();
   }
 }

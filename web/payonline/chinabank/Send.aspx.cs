@@ -70,9 +70,7 @@ public partial class Send : System.Web.UI.Page
       else
       {
           c = "SELECT * FROM YX_Onlinepayment where YX_ID=2"; //当在客户点了购物车后再登录数据库中有保存的管理员与客户的 YX_userid，需要查找到后才能找到网上支付时设置的商户号和交易密钥
-          System.Data.SqlClient.SqlCommand moneyCmd = new System.Data.SqlClient.SqlCommand("Select YX_SumPrice from YX_OrderForm where YX_OrderFormID=@v_oid", Exsql.con);
-          moneyCmd.Parameters.AddWithValue("@v_oid", (object)Request["v_oid"] ?? DBNull.Value);
-          object money = moneyCmd.ExecuteScalar();
+          object money = YX_sql.Scalar("Select YX_SumPrice from YX_OrderForm where YX_OrderFormID=@p0", Request["v_oid"]);
           if (money != null)
           {
               v_amount = Convert.ToString(Convert.ToDouble(money));//购物车订单的金额取自保存的订单
