@@ -110,12 +110,9 @@ public partial class BasketNext : System.Web.UI.Page
             }
             else
             {
-                sql = "select * from yx_promanger where yx_id=@dz and yx_userid=@yx_userid";
+                sql = "select * from yx_promanger where yx_id=@p0 and yx_userid=@p1";
                 Exsql.Open();
-                SqlCommand cmdDz = new SqlCommand(sql, Exsql.con);
-                cmdDz.Parameters.AddWithValue("@dz", dz);
-                cmdDz.Parameters.AddWithValue("@yx_userid", userid);
-                SqlDataReader dr0 = cmdDz.ExecuteReader();
+                SqlDataReader dr0 = Exsql.Re_dr(sql, dz, userid);
                 if (dr0.Read())
                 {
                     yx_userproname = dr0["yx_userproname"].ToString();

@@ -144,12 +144,9 @@ public class Basket_cjNext : System.Web.UI.Page
             }
             else
             {
-                sql = "select * from yx_promanger where yx_id=@dz and yx_userid=@yx_userid";
+                sql = "select * from yx_promanger where yx_id=@p0 and yx_userid=@p1";
                 Exsql.Open();
-                SqlCommand cmdDz = new SqlCommand(sql, Exsql.con);
-                cmdDz.Parameters.AddWithValue("@dz", dz);
-                cmdDz.Parameters.AddWithValue("@yx_userid", userid);
-                SqlDataReader dr = cmdDz.ExecuteReader();
+                SqlDataReader dr = Exsql.Re_dr(sql, dz, userid);
                 if (dr.Read())
                 {
                     yx_userproname = dr["yx_userproname"].ToString();

@@ -131,12 +131,9 @@ public class CartBasket_Next : System.Web.UI.Page
         }
         else
         {
-            sql = "select * from yx_promanger where yx_id=@dz and yx_userid=@yx_userid";
+            sql = "select * from yx_promanger where yx_id=@p0 and yx_userid=@p1";
             Exsql.Open();
-            SqlCommand cmdDz = new SqlCommand(sql, Exsql.con);
-            cmdDz.Parameters.AddWithValue("@dz", dz);
-            cmdDz.Parameters.AddWithValue("@yx_userid", userid);
-            SqlDataReader dr = cmdDz.ExecuteReader();
+            SqlDataReader dr = Exsql.Re_dr(sql, dz, userid);
             if (dr.Read())
             {
                 //用户信息表

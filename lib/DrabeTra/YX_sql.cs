@@ -106,6 +106,12 @@ namespace DrabeTra
             return Reader(cmd);
         }
 
+        /// <summary>A reader on con whose values go as @p0, @p1, ...</summary>
+        public SqlDataReader Re_dr(string sql, params object[] args)
+        {
+            return Reader(Command(sql, con, args));
+        }
+
         public SqlDataReader Re_dr(int id, string table)
         {
             SqlCommand cmd = new SqlCommand("select * from [" + table + "] where YX_ID=@YX_ID", con);
